@@ -1747,7 +1747,7 @@ public class UILogic : MonoBehaviour {
 	}
 
 	private void onBuyCallback(string key, PayStatus status, object data) {
-		if(status == PayStatus.Success) {
+		if(status == PayStatus.Successful) {
 			for(int i=0;i<storeID.Length;i++)
 			{
 				if(storeID[i]==key){
