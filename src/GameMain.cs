@@ -472,7 +472,7 @@ public class GameMain : MonoBehaviour
 			dMaxMaters = 5;
 		}
 
-		if( RunGameDatas.STAGE == -1)
+		else if( RunGameDatas.STAGE == -1)
 		{
 			dMaxMaters = 5;
 		}

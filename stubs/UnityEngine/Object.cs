@@ -68,6 +68,15 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 
+		/// <summary>The live components of type T on active objects (the host's look into the scene).</summary>
+		public static T[] FindObjectsOfType<T>() where T : Component
+		{
+			List<T> list = new List<T>();
+			foreach (GameObject go in Host.AllObjects())
+				if (go.activeInHierarchy) list.AddRange(go.GetComponents<T>());
+			return list.ToArray();
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;

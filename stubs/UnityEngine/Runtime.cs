@@ -134,7 +134,8 @@ namespace UnityEngine
 		public static void LogException(Exception e)
 		{
 			Host.Errors.Add(e);
-			Console.Error.WriteLine(e);
+			string[] lines = e.StackTrace == null ? new string[0] : e.StackTrace.Split('\n');
+			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + (lines.Length > 0 ? " " + lines[0].Trim() : string.Empty));
 		}
 	}
 
@@ -517,7 +518,14 @@ namespace UnityEngine
 				foreach (object item in list) copy.Add(CopyValue(item, map));
 				return copy;
 			}
-			if (v.GetType().IsSerializable)
+			IDictionary dict = v as IDictionary;
+			if (dict != null)
+			{
+				IDictionary copy = (IDictionary)Activator.CreateInstance(v.GetType());
+				foreach (DictionaryEntry e in dict) copy[e.Key] = CopyValue(e.Value, map);
+				return copy;
+			}
+			if (v.GetType().IsSerializable && v.GetType().Assembly != typeof(object).Assembly)
 			{
 				object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(v.GetType());
 				CopyFields(v, copy, map);

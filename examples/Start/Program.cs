@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Plays a run on a fresh save, doing the host's part: builds the main scene, steps frames, clicks start as
+/// NGUI would, swipes up once, delivers contacts and visibility, and prints the game's own state.
+/// </summary>
+public static class Program
+{
+	public static void Main()
+	{
+		PlayerPrefs.DeleteAll();
+		UnityEngine.Random.InitState(7);
+		MainScene.Build();
+		Host.Step(0.02f);
+		Console.WriteLine("Defaults written: gold " + RunGameDatas.LoadGameLongDatas("gp") + ", level " + RunGameDatas.LoadGameLongDatas("uulpc"));
+		for (int i = 1; i <= 3; i++) Console.WriteLine("Mission " + i + ": " + RunGameDatas.LoadGameStringDatas("mis" + i + "mater"));
+
+		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
+		Console.WriteLine("Start clicked: the ferry sails");
+		while (!RunGameDatas.B_GAMERUN && Time.time < 30) Host.Step(0.02f);
+		Console.WriteLine("Ferry landed at x " + GameObject.Find("chuan").transform.position.x.ToString("F2") + "; run started at " + Time.time.ToString("F1")
+			+ " s with hero " + RunGameDatas.STR_HERO_INDEX + " (gun power " + RunGameDatas.N_HERO_BULLET_POWER_PUTONG + ") on boat " + RunGameDatas.STR_BOAT_INDEX);
+		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+
+		int nLastStage = int.MinValue;
+		bool bSwiped = false;
+		bool bToken = false;
+		HashSet<string> seen = new HashSet<string>();
+		for (float fNext = Time.time; Time.time < 600 && !RunGameDatas.B_HERO_ISDEAD && !seen.Contains("enemy_waterdown"); )
+		{
+			Host.Step(0.02f);
+			MainScene.Deliver();
+			if (RunGameDatas.STAGE != nLastStage)
+			{
+				nLastStage = RunGameDatas.STAGE;
+				Console.WriteLine("Stage " + nLastStage + " at " + RunGameDatas.REALMETERS + " m");
+			}
+			List<GameObject> spawned = new List<GameObject>(RunGameDatas.listAllEnemy);
+			for (int i = 0; i < 4; i++)
+				if (GameObject.Find("enemy_waterdown_" + i) != null) spawned.Add(GameObject.Find("enemy_waterdown_" + i));
+			foreach (GameObject enemy in spawned)
+				if (seen.Add(enemy.name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '_')))
+					Console.WriteLine("First " + enemy.name + " spawned at stage " + RunGameDatas.STAGE + ", " + Time.time.ToString("F1") + " s");
+			if (!bToken && GameObject.Find("prop_goupai(Clone)") != null)
+			{
+				bToken = true;
+				Console.WriteLine("First kill counted: kills " + RunGameDatas.KILLENEMYS + ", flyers " + RunGameDatas.KILL_FLY_ENEMYS + "; the boat touches its token");
+				GameObject.Find("prop_goupai(Clone)").SendMessage("OnTriggerEnter", GameObject.Find("obj_Boat").GetComponent<Collider>());
+				Host.Run(1);
+				Console.WriteLine("Token counted: " + RunGameDatas.LoadGameLongDatas("ggp") + " on the label " + GameObject.Find("ui_goupaiNum").GetComponent<UILabel>().text);
+			}
+			if (!bSwiped && RunGameDatas.STAGE == 0)
+			{
+				bSwiped = true;
+				Swipe();
+			}
+			if (Time.time >= fNext)
+			{
+				fNext += 30;
+				Console.WriteLine(Status());
+			}
+		}
+		Console.WriteLine(Status());
+	}
+
+	static void Swipe()
+	{
+		Input.mousePosition = new Vector3(300, 200, 0);
+		Input.SetMouseButton(0, true);
+		Host.Step(0.02f);
+		Input.mousePosition = new Vector3(300, 300, 0);
+		Host.Step(0.02f);
+		Input.SetMouseButton(0, false);
+		Host.Step(0.02f);
+		Console.WriteLine("Swiped up: jumps " + RunGameDatas.JUMP_COUNT + ", boat state " + GameObject.Find("Boat_" + RunGameDatas.STR_BOAT_INDEX).GetComponent<BoatControllor>().str_MoveState);
+		Host.Run(1);
+		GameObject.Find("obj_Boat").SendMessage("OnCollisionEnter", new Collision(GameObject.Find("WaterStage_Start").GetComponent<Collider>()));
+	}
+
+	static string Status()
+	{
+		return "t " + Time.time.ToString("F0") + " s: " + RunGameDatas.REALMETERS + " m, stage " + RunGameDatas.STAGE
+			+ ", tokens " + RunGameDatas.LoadGameLongDatas("ggp") + ", kills " + RunGameDatas.KILLENEMYS + ", hearts " + RunGameDatas.N_HERO_HEALT
+			+ ", ammo " + RunGameDatas.N_WEAPON_BULLETS + ", enemies " + RunGameDatas.listAllEnemy.Count;
+	}
+}
