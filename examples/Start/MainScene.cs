@@ -164,12 +164,13 @@ public static class MainScene
 		GameObject bg = Prefab(path, "Untagged");
 		foreach (string layer in new[] { "BackLayer_0", "BackLayer_1", "Foreground" })
 		{
-			GameObject part = Make(layer, bg, typeof(SpriteRenderer), typeof(BackMove), typeof(BGHeadSlow));
+			GameObject part = Make(layer, bg, typeof(SpriteRenderer), typeof(BackMove));
 			part.GetComponent<SpriteRenderer>().sortingLayerName = layer;
 			part.GetComponent<BackMove>().speed = 1;
 			part.GetComponent<BackMove>().minPositionX = -20;
 			part.GetComponent<BackMove>().terPositionX = 20;
 		}
+		Make("head", bg, typeof(SpriteRenderer), typeof(BGHeadSlow));
 	}
 
 	static Sprite[] Sprites(string name, int count)
