@@ -26,7 +26,7 @@ public class LoadClipSprite : MonoBehaviour
     /// </summary>
     public Sprite LoadClipSpr(string strSpriteName, string strTextureAtlas)
     {
-        resTexture = Resources.Load(strTextureAtlas) as Texture2D; ;
+        resTexture = Resources.Load<Texture2D>(strTextureAtlas); ;
         Sprite testSprite = new Sprite();
         XmlDocument xmlDoc = new XmlDocument();
         // Disables external entity resolution while the atlas XML is parsed.
@@ -34,7 +34,7 @@ public class LoadClipSprite : MonoBehaviour
         #region 在iOS等设备上打包运行却找不到文件的解决办法
         // Parses the XML from text loaded through Resources rather than from a file path, so it
         // also works in device builds.
-        string strText = Resources.Load(strTextureAtlas).ToString();
+        string strText = Resources.Load<TextAsset>(strTextureAtlas).ToString();
         xmlDoc.LoadXml(strText);
         #endregion
         XmlNode xmlNode = xmlDoc.SelectSingleNode("TextureAtlas");

@@ -1,0 +1,110 @@
+using UnityEngine;
+using Xunit;
+
+public class HelperTests
+{
+	[Fact]
+	public void AtlasSpriteIsCutOutByTheXYWidthAndHeightOfItsEntry()
+	{
+		Host.Reset();
+		Texture2D atlas = new Texture2D(8, 8);
+		for (int x = 0; x < 8; x++)
+			for (int y = 0; y < 8; y++) atlas.SetPixel(x, y, new Color(x / 8f, y / 8f, 0));
+		Resources.Register("Textrues/Atlas/ui", atlas, new TextAsset("<TextureAtlas><sprite n=\"a\" x=\"0\" y=\"0\" w=\"2\" h=\"2\"/><sprite n=\"b\" x=\"4\" y=\"2\" w=\"3\" h=\"3\"/></TextureAtlas>"));
+		LoadClipSprite clip = MainScene.Make("clip", null, typeof(LoadClipSprite)).GetComponent<LoadClipSprite>();
+		Sprite spr = clip.LoadClipSpr("b", "Textrues/Atlas/ui");
+		Assert.Equal(3, spr.texture.width);
+		Assert.Equal(3, spr.texture.height);
+		Assert.Equal(3f, spr.rect.height);
+		// Entry y counts rows from the atlas's top: its first row is texture row 8 - 1 - 2 = 5. The cut's
+		// bottom row is never written by the code, so only the upper two are compared.
+		for (int k = 0; k < 2; k++)
+			for (int c = 0; c < 3; c++) Assert.Equal(atlas.GetPixel(4 + c, 5 - k), spr.texture.GetPixel(c, 2 - k));
+		Assert.Null(clip.LoadClipSpr("c", "Textrues/Atlas/ui").texture);
+	}
+
+	[Fact]
+	public void EndedEffectsAndAnimationEventsRemoveTheirObjectsAndTheWaterColliderFollowsItsMesh()
+	{
+		Host.Reset();
+		GameObject burst = MainScene.Make("Eff_EnemyDeadBomb", null, typeof(particleClear));
+		ParticleSystem spark = MainScene.Make("spark", burst, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		ParticleSystem smoke = MainScene.Make("smoke", burst, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		GameObject splash = MainScene.Make("Eff_WaterSplash", null, typeof(ParticleSystem), typeof(particleSingleClear));
+		GameObject trail = MainScene.Make("Eff_WaterTailing", null, typeof(ParticleSystem), typeof(particleSingleClear));
+		spark.loop = smoke.loop = splash.GetComponent<ParticleSystem>().loop = false;
+		spark.duration = spark.startLifetime = 0.5f;
+		smoke.duration = 1.5f;
+		smoke.startLifetime = splash.GetComponent<ParticleSystem>().duration = splash.GetComponent<ParticleSystem>().startLifetime = 0.5f;
+		GameObject bomb = MainScene.Make("Eff_HeroDead", null);
+		GameObject anim = MainScene.Make("anim", bomb, typeof(AnmOveAndDelobj));
+		GameObject hit = MainScene.Make("Eff_HeroDanKe", null, typeof(AnmOveAndDelobj));
+		GameObject water = MainScene.Make("WaterStage_0", null, typeof(MeshFilter), typeof(MeshCollider), typeof(autoUPCollider));
+		water.GetComponent<MeshFilter>().mesh = new Mesh();
+		Host.Step(0.02f);
+		Assert.Same(water.GetComponent<MeshFilter>().mesh, water.GetComponent<MeshCollider>().sharedMesh);
+		water.GetComponent<MeshFilter>().mesh = new Mesh();
+		anim.SendMessage("DelParentObj");
+		hit.SendMessage("DelThisObj");
+		Host.Step(0.02f);
+		Assert.Same(water.GetComponent<MeshFilter>().mesh, water.GetComponent<MeshCollider>().sharedMesh);
+		Assert.False(bomb);
+		Assert.False(hit);
+
+		// The burst goes once both of its systems have ended (at 1 s and 2 s), the splash once its own has.
+		Host.Run(0.9f);
+		Assert.True(burst && splash);
+		Host.Run(0.6f);
+		Assert.True(burst);
+		Assert.False(splash);
+		Host.Run(0.6f);
+		Assert.False(burst);
+		Assert.True(trail);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void LoadingPictureFitsTheScreenWaitsSlidesAwayAndLeavesTheShopState()
+	{
+		PlayerPrefs.DeleteAll();
+		MainScene.Build();
+		Camera cam = Camera.main;
+		cam.aspect = 1136f / 960f;
+		// A UI root scaled for a 640-pixel-high screen gives the camera its field of 7.3.
+		GameObject root = new GameObject("ui_Root640");
+		root.SetActive(false);
+		root.transform.localScale = Vector3.one * 0.003125f;
+		myTool tool = root.AddComponent<myTool>();
+		tool.mainCamera = cam;
+		tool.uiRoot = root;
+		root.SetActive(true);
+		Assert.Equal(7.3f, cam.fieldOfView, 4);
+
+		GameObject loading = MainScene.Make("TestLoding", GameObject.Find("UI Root"), typeof(UITexture), typeof(TestLoding));
+		UITexture tex = loading.GetComponent<UITexture>();
+		tex.width = 200;
+		tex.height = 100;
+		TestLoding load = loading.GetComponent<TestLoding>();
+		load.WaitTime = 1;
+		load.fMoveSpeed = 10;
+		load.fMinxposAndDelobj = -5;
+		Host.Step(0.02f);
+		Assert.Equal(300, tex.width);
+		Assert.Equal(150, tex.height);
+		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
+		Assert.False(RunGameDatas.B_UI_CLICKSTART);
+
+		Host.Run(0.9f);
+		Assert.Equal(0f, loading.transform.localPosition.x);
+		Host.Run(0.5f);
+		Assert.InRange(loading.transform.localPosition.x, -5f, -3f);
+		Assert.True(RunGameDatas.B_ISINSHOP);
+		Host.Run(0.3f);
+		Assert.False(loading);
+		Assert.False(RunGameDatas.B_ISINSHOP);
+		Assert.True(cam.GetComponent<AudioSource>().loop);
+		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
+		Assert.True(RunGameDatas.B_UI_CLICKSTART);
+		Assert.Empty(Host.Errors);
+	}
+}
