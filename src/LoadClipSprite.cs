@@ -62,11 +62,11 @@ public class LoadClipSprite : MonoBehaviour
                     {
                         // Atlas y counts from the top while Texture2D counts from the bottom, so
                         // the row is flipped.
-                        color = resTexture.GetPixel(j, resTexture.height - i);
+                        color = resTexture.GetPixel(j, resTexture.height - 1 - i);
 
                         // Writes the rows flipped within the cut as well, so with a height of 32
-                        // the first atlas row lands at row 32.
-                        newTexture.SetPixel(j - picPos_x, picHeight - (i - picPos_y), color);
+                        // the first atlas row lands at row 31.
+                        newTexture.SetPixel(j - picPos_x, picHeight - 1 - (i - picPos_y), color);
 
                     }
                 }

@@ -16,9 +16,8 @@ public class HelperTests
 		Assert.Equal(3, spr.texture.width);
 		Assert.Equal(3, spr.texture.height);
 		Assert.Equal(3f, spr.rect.height);
-		// Entry y counts rows from the atlas's top: its first row is texture row 8 - 1 - 2 = 5. The cut's
-		// bottom row is never written by the code, so only the upper two are compared.
-		for (int k = 0; k < 2; k++)
+		// Entry y counts rows from the atlas's top: its first row is texture row 8 - 1 - 2 = 5.
+		for (int k = 0; k < 3; k++)
 			for (int c = 0; c < 3; c++) Assert.Equal(atlas.GetPixel(4 + c, 5 - k), spr.texture.GetPixel(c, 2 - k));
 		Assert.Null(clip.LoadClipSpr("c", "Textrues/Atlas/ui").texture);
 	}
