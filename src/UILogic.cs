@@ -468,6 +468,7 @@ public class UILogic : MonoBehaviour {
 		if(name == "ui_Btn_reLife"){
 			long lDiamonds = RunGameDatas.LoadGameLongDatas("dm");
 			if(lDiamonds >= 5){
+				lDiamonds -= 5;
 				RunGameDatas.SaveGameDatas("dm",lDiamonds.ToString());
 
 				RunGameDatas.B_GAMESTOP = false;
