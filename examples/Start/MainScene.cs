@@ -116,10 +116,10 @@ public static class MainScene
 			Make("bullet", Prefab("Prefabs/perBullets/" + bullet, "Untagged", typeof(BulletParentLogic)), typeof(BulletLogic), typeof(BoxCollider)).tag = "HeroBullet";
 		Make("daodan", Prefab("Prefabs/perBullets/Bullet_Hero_daodan", "Untagged", typeof(DaoDanBulletLogic)), typeof(BoxCollider)).tag = "HeroBullet";
 		foreach (string bullet in new[] { "EnemyBullet_fly_0", "EnemyBullet_fly_1" })
-			Make("Ranshaoping", Prefab("Prefabs/perBullets/" + bullet, "EnemyBullet"), typeof(EnemyBulletLogic), typeof(BoxCollider)).tag = "EnemyBullet";
+			Make("bullet", Prefab("Prefabs/perBullets/" + bullet, "EnemyBullet"), typeof(EnemyBulletLogic), typeof(BoxCollider)).tag = "EnemyBullet";
 		for (int i = 0; i < 4; i++)
 			Prefab("Prefabs/perBullets/EnemyBullet_plane_" + i, "EnemyBullet", typeof(PlaneBUlletLogic), typeof(Rigidbody), typeof(BoxCollider));
-		Make("bottle", Prefab("Prefabs/perBullets/EnemyBullet_Waterup_0", "EnemyBullet", typeof(WaterupBulletLogicSP)), typeof(EnemyBulletLogic), typeof(Rigidbody), typeof(BoxCollider)).tag = "EnemyBullet";
+		Make("Ranshaoping", Prefab("Prefabs/perBullets/EnemyBullet_Waterup_0", "EnemyBullet", typeof(WaterupBulletLogicSP)), typeof(EnemyBulletLogic), typeof(Rigidbody), typeof(BoxCollider)).tag = "EnemyBullet";
 		Prefab("Prefabs/perBullets/EnemyBullet_Waterdown_0", "EnemyBullet", typeof(WaterDownBulletLogic), typeof(BoxCollider));
 
 		for (int i = 0; i < 8; i++)
