@@ -1,0 +1,140 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class PauseTests : IDisposable
+{
+	public void Dispose() { RunGameDatas.B_ISINSHOP = false; }
+
+	/// <summary>The main scene with the pause menu and the exit dialog, after its first frame.</summary>
+	static void Build()
+	{
+		PlayerPrefs.DeleteAll();
+		MainScene.Build();
+		GameObject pause = MainScene.Prefab("Prefabs/PerGUI/ui_menu_Pause", "Untagged");
+		for (int i = 1; i <= 3; i++) MainScene.Make("ui_mission_" + i + "_Label", pause, typeof(UILabel));
+		MainScene.Make("ui_btn_continueGame", pause, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
+		GameObject exit = MainScene.Make("ui_exitBg", MainScene.Prefab("Prefabs/perGUI/ui_ExitGame", "Untagged"));
+		MainScene.Make("ui_exitgameClose", exit, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
+		MainScene.Make("ui_btn_exitGame", exit, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
+		Host.Step(0.02f);
+	}
+
+	/// <summary>Starts a run and plays it until the weapon panel opens at stage 0.</summary>
+	static void RunToWeaponPanel(long lTokens, long lGold)
+	{
+		UnityEngine.Random.InitState(7);
+		Build();
+		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
+		while (!RunGameDatas.B_GAMERUN && Time.time < 10) Host.Step(0.02f);
+		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+		while (GameObject.Find("ui_BuyWeapon(Clone)") == null && Time.time < 30)
+		{
+			Host.Step(0.02f);
+			MainScene.Deliver();
+		}
+		Assert.Equal(0, RunGameDatas.STAGE);
+		RunGameDatas.SaveGameDatas("ggp", lTokens.ToString());
+		RunGameDatas.SaveGameDatas("gp", lGold.ToString());
+	}
+
+	static void Click(string name) { GameObject.Find(name).SendMessage("OnClick"); }
+
+	static int Count(string name) { return Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name).Length; }
+
+	[Fact]
+	public void WeaponPanelSellsAWeaponForTokensThenGoldThatFliesToTheWeaponSlot()
+	{
+		RunToWeaponPanel(50, 100);
+		Click("ui_btn_daodan");
+		Assert.Equal(0, RunGameDatas.LoadGameLongDatas("ggp"));
+		Assert.Equal(70, RunGameDatas.LoadGameLongDatas("gp"));
+		Assert.Equal(18, RunGameDatas.N_WEAPON_BULLETS);
+		Assert.Equal("Bullet_Hero_daodan", RunGameDatas.STR_GAMEING_BULLET_NAME);
+		Assert.Equal(RunGameDatas.N_HERO_BULLET_POWER_DAODAN, RunGameDatas.N_GAMEING_BULLET_POWER);
+		Host.Step(0.02f);
+		Assert.Null(GameObject.Find("ui_BuyWeapon(Clone)"));
+		Assert.NotNull(GameObject.Find("prop_daodao(Clone)"));
+
+		Host.Run(0.6f);
+		Assert.Null(GameObject.Find("prop_daodao(Clone)"));
+		Assert.Equal("ui_weaponmask", GameObject.Find("ui_Bullet_Hero_daodan(Clone)").transform.parent.name);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void WeaponPanelRefusesTooFewTokensAndClosesWhenItsBarRunsOut()
+	{
+		RunToWeaponPanel(40, 39);
+		Click("ui_btn_chongfengqiang");
+		Host.Step(0.02f);
+		Assert.Equal("UI Root", GameObject.Find("ui_lbl_ByWpNoGold(Clone)").transform.parent.name);
+		Assert.Equal(40, RunGameDatas.LoadGameLongDatas("ggp"));
+		Assert.Equal(39, RunGameDatas.LoadGameLongDatas("gp"));
+		Host.Run(1);
+		Assert.Null(GameObject.Find("ui_lbl_ByWpNoGold(Clone)"));
+
+		Host.Run(3.5f);
+		Assert.NotNull(GameObject.Find("ui_BuyWeapon(Clone)"));
+		Host.Run(1);
+		Assert.Null(GameObject.Find("ui_BuyWeapon(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void PauseStopsTheRunAndItsTweensUntilContinue()
+	{
+		RunToWeaponPanel(80, 0);
+		RunGameDatas.SaveGameDatas("mis1mater", "mission one");
+		Click("ui_btn_sandanqiang");
+		Host.Step(0.02f);
+		Click("ui_gamepause");
+		Assert.True(RunGameDatas.B_GAMESTOP);
+		Assert.False(RunGameDatas.OBJ_UI_PLAYGUI.activeSelf);
+		Assert.Equal("mission one", GameObject.Find("ui_mission_1_Label").GetComponent<UILabel>().text);
+		long lMeters = RunGameDatas.REALMETERS;
+		Vector3 vecProp = GameObject.Find("prop_sandanqiang(Clone)").transform.position;
+		Input.SetKey(KeyCode.Escape, true);
+		Host.Run(1);
+		Input.SetKey(KeyCode.Escape, false);
+		Assert.Equal(lMeters, RunGameDatas.REALMETERS);
+		Assert.Equal(vecProp, GameObject.Find("prop_sandanqiang(Clone)").transform.position);
+		Assert.Equal(0, Count("ui_ExitGame(Clone)"));
+
+		Click("ui_btn_continueGame");
+		Host.Run(1);
+		Assert.False(RunGameDatas.B_GAMESTOP);
+		Assert.False(RunGameDatas.B_ISINSHOP);
+		Assert.Null(GameObject.Find("ui_menu_Pause(Clone)"));
+		Assert.True(RunGameDatas.OBJ_UI_PLAYGUI.activeSelf);
+		Assert.True(RunGameDatas.REALMETERS > lMeters);
+		Assert.NotNull(GameObject.Find("ui_Bullet_Hero_sandanqiang(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void EscapeOpensOneExitDialogThatStopsTimeUntilClosedOrQuits()
+	{
+		Build();
+		Input.SetKey(KeyCode.Escape, true);
+		Host.Run(0.1f);
+		Assert.Equal(1, Count("ui_ExitGame(Clone)"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(RunGameDatas.OBJ_UI_SHOWSHOP.activeSelf);
+		Assert.True(Camera.main.GetComponent<BlurEffect>().enabled);
+		Input.SetKey(KeyCode.Escape, false);
+
+		Click("ui_exitgameClose");
+		Host.Step(0.02f);
+		Assert.Equal(0, Count("ui_ExitGame(Clone)"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(RunGameDatas.OBJ_UI_SHOWSHOP.activeSelf);
+		Assert.False(Camera.main.GetComponent<BlurEffect>().enabled);
+
+		Input.SetKey(KeyCode.Escape, true);
+		Host.Step(0.02f);
+		Click("ui_btn_exitGame");
+		Assert.True(Application.quitRequested);
+		Assert.Empty(Host.Errors);
+	}
+}
