@@ -1060,7 +1060,7 @@ public class UILogic : MonoBehaviour {
 			if(strbtnName == "ui_btn_buyBoat"){
 				long lDiamonds = RunGameDatas.LoadGameLongDatas("dm");
 				UILabel tmpLB = GetComponentInChildren<UILabel>();
-				if(Convert.ToInt64(tmpLB.text) >= lDiamonds){
+				if(Convert.ToInt64(tmpLB.text) > lDiamonds){
 					Destroy(GameObject.Find("ui_emnu_shop(Clone)").gameObject);
 					Instantiate(Resources.Load("Prefabs/PerGUI/ui_baoshiShop"));
 				}else{
@@ -1087,7 +1087,7 @@ public class UILogic : MonoBehaviour {
 			if(strbtnName == "ui_btn_buyBoatGold"){
 				long lGold = RunGameDatas.LoadGameLongDatas("gp");
 				UILabel tmpLB = GetComponentInChildren<UILabel>();
-				if(Convert.ToInt64(tmpLB.text) >= lGold){
+				if(Convert.ToInt64(tmpLB.text) > lGold){
 					Destroy(GameObject.Find("ui_emnu_shop(Clone)").gameObject);
 					Instantiate(Resources.Load("Prefabs/PerGUI/ui_goupaiShop"));
 				}else{
@@ -1120,7 +1120,7 @@ public class UILogic : MonoBehaviour {
 			if(strbtnName == "ui_btn_buyHero"){
 				long lDiamonds = RunGameDatas.LoadGameLongDatas("dm");
 				UILabel tmpLB = GetComponentInChildren<UILabel>();
-				if(Convert.ToInt64(tmpLB.text) >= lDiamonds){
+				if(Convert.ToInt64(tmpLB.text) > lDiamonds){
 					Destroy(GameObject.Find("ui_emnu_shop(Clone)").gameObject);
 					Instantiate(Resources.Load("Prefabs/PerGUI/ui_baoshiShop"));
 				}else{
@@ -1147,7 +1147,7 @@ public class UILogic : MonoBehaviour {
 			if(strbtnName == "ui_btn_buyHeroGold"){
 				long lGold = RunGameDatas.LoadGameLongDatas("gp");
 				UILabel tmpLB = GetComponentInChildren<UILabel>();
-				if(Convert.ToInt64(tmpLB.text) >= lGold){
+				if(Convert.ToInt64(tmpLB.text) > lGold){
 					Destroy(GameObject.Find("ui_emnu_shop(Clone)").gameObject);
 					Instantiate(Resources.Load("Prefabs/PerGUI/ui_goupaiShop"));
 				}else{

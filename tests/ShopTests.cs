@@ -94,7 +94,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void ShopShowsHeroesUnlocksBuysAndChoosesOneAndBackReloadsTheBoat()
 	{
-		Build("gp", "2000", "uulpc", "3");
+		Build("gp", "1500", "uulpc", "3");
 
 		Assert.True(RunGameDatas.B_ISINSHOP);
 		Assert.False(RunGameDatas.OBJ_UI_SHOWSHOP.activeSelf);
@@ -111,8 +111,8 @@ public class ShopTests : IDisposable
 		Assert.Null(Child("ui_heroSlot_1", "ui_Lock(Clone)"));
 
 		Click("ui_btn_buyHeroGold#1");
-		Assert.Equal(500, Saved("gp"));
-		Assert.Equal("500", Text("ui_label_goldNum"));
+		Assert.Equal(0, Saved("gp"));
+		Assert.Equal("0", Text("ui_label_goldNum"));
 		Assert.Equal("110000", RunGameDatas.LoadGameStringDatas("hhnum"));
 		Click("ui_btn_haveHero#1");
 		Assert.Equal(1, Saved("uhidx"));
