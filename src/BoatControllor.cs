@@ -130,6 +130,7 @@ public class BoatControllor : MonoBehaviour
                     RunGameDatas.B_FLY = false;
                     Time.timeScale = 1f;
                     Destroy(GameObject.Find("ui_State_chongci").gameObject);
+                    Camera.main.gameObject.GetComponent<SPeedUpCameraEff>().ShowGlowEff();
                 }
 
             }

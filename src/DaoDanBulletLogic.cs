@@ -77,7 +77,7 @@ public class DaoDanBulletLogic : MonoBehaviour {
         // 20 units of net displacement.
         if (Vector3.Distance(vec_StartPos, transform.position) >= 20f)
         {
-            Destroy(transform.parent.gameObject);
+            Destroy(gameObject);
         }
     }
 

@@ -375,6 +375,9 @@ public class GameMain : MonoBehaviour
 		obj_Boat.GetComponent<BoatControllor>().bAddBlurEff = true;		//加模糊
 		//end
 
+		obj_CheckJumpInwater = Instantiate( Resources.Load( RunGameDatas.STR_CHECKJUMPINWATER ) ) as GameObject;
+		obj_CheckJumpInwater.name = RunGameDatas.STR_CHECKJUMPINWATER_NAME;
+
 		//水的颜色
 		ChangeWaterColor(nStageColor,true);
 		bChangeWaterColor = true;

@@ -100,6 +100,7 @@ public static class MainScene
 		water.GetComponent<MeshRenderer>().materials = new[] { new Material(), new Material() };
 		water.GetComponent<WaveMesh>().waveCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.375f, 0.05f), new Keyframe(0.75f, 0.1f), new Keyframe(1.125f, 0.05f), new Keyframe(1.5f, 0));
 
+		Prefab("Prefabs/preBoats/SetGroundState_Obj", "Untagged", typeof(BoxCollider), typeof(JumpInwaterCheck));
 		for (int i = 0; i < 6; i++)
 		{
 			GameObject boat = Prefab("Prefabs/preBoats/Boat_" + i, "Untagged", typeof(BoatControllor));
