@@ -105,19 +105,19 @@ public static class NGUITools
 public abstract class UITweener : MonoBehaviour
 {
 	float m_fStartTime;
-	bool m_bStarted;
+	bool m_bBegun;
 
 	public float delay;
 	public float duration = 1;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	void OnEnable() { m_bStarted = false; }
+	void OnEnable() { m_bBegun = false; }
 
 	void Update()
 	{
-		if (!m_bStarted)
+		if (!m_bBegun)
 		{
-			m_bStarted = true;
+			m_bBegun = true;
 			m_fStartTime = Time.realtimeSinceStartup + delay;
 		}
 		if (Time.realtimeSinceStartup < m_fStartTime) return;
@@ -132,7 +132,7 @@ public abstract class UITweener : MonoBehaviour
 
 	public void Play()
 	{
-		m_bStarted = false;
+		m_bBegun = false;
 		Sample(0);
 		enabled = true;
 	}

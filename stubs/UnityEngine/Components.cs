@@ -1,8 +1,8 @@
 // Stand-in for the engine's (UnityEngine's) built-in components and assets that the game scripts use.
 // Physics, rendering and sound are not rebuilt: colliders, rigidbodies, renderers and audio sources hold
-// their values, and the host delivers contacts and visibility. Animations, particle systems and sounds
-// play for their length of game time (a blank placeholder clip lasts one second), and the host delivers
-// animation events as the engine would.
+// their values, and the host delivers contacts and visibility. Animations and particle systems play for
+// their length of game time (a blank placeholder clip lasts one second), and the host delivers animation
+// events as the engine would.
 using System;
 using System.Collections.Generic;
 
@@ -38,11 +38,9 @@ namespace UnityEngine
 	{
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1;
-		public Vector3 velocity;
 
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+		public void AddForce(Vector3 force) { }
+		public void AddForce(float x, float y, float z) { }
 	}
 
 	public class Collider : Behaviour
@@ -53,13 +51,11 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 center;
-		public Vector3 size = Vector3.one;
 	}
 
 	public class SphereCollider : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f;
 	}
 
 	public class CapsuleCollider : Collider
@@ -137,12 +133,10 @@ namespace UnityEngine
 		public bool IsPlaying(string name) { return this[name].playing; }
 	}
 
+	/// <summary>Animation state machines are not rebuilt: parameters are accepted and drive nothing.</summary>
 	public class Animator : Behaviour
 	{
-		Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
-
-		public void SetBool(string name, bool value) { m_bools[name] = value; }
-		public bool GetBool(string name) { bool b; return m_bools.TryGetValue(name, out b) && b; }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public struct Keyframe
@@ -189,7 +183,7 @@ namespace UnityEngine
 		Dictionary<string, Color> m_colors = new Dictionary<string, Color>();
 
 		public void SetColor(string name, Color color) { m_colors[name] = color; }
-		public Color GetColor(string name) { Color c; return m_colors.TryGetValue(name, out c) ? c : Color.clear; }
+		public Color GetColor(string name) { Color c; m_colors.TryGetValue(name, out c); return c; }
 	}
 
 	public class Renderer : Behaviour
@@ -261,29 +255,15 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length { get; private set; }
-
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-		{
-			return new AudioClip { name = name, length = (float)lengthSamples / frequency };
-		}
+		public float length;
 	}
 
 	public class AudioSource : Behaviour
 	{
-		float m_fStart;
-		bool m_bPlaying;
-
 		public AudioClip clip;
 		public bool loop;
 		public float pitch = 1;
 
-		public bool isPlaying
-		{
-			get { return m_bPlaying && clip != null && (loop || (Time.time - m_fStart) * Math.Abs(pitch) < clip.length); }
-		}
-
-		public void Play() { m_bPlaying = true; m_fStart = Time.time; }
-		public void Stop() { m_bPlaying = false; }
+		public void Play() { }
 	}
 }

@@ -308,13 +308,13 @@ namespace UnityEngine
 			get { return m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); }
 		}
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 r = localPosition + m_localRotation * Vector3.Scale(localScale, p);
 			return m_parent == null ? r : m_parent.TransformPoint(r);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 r = (m_parent == null ? p : m_parent.InverseTransformPoint(p)) - localPosition;
 			r = Quaternion.Inverse(m_localRotation) * r;

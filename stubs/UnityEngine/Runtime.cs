@@ -44,7 +44,6 @@ namespace UnityEngine
 
 		public static string GetString(string key) { string v; return s_values.TryGetValue(key, out v) ? v : string.Empty; }
 		public static void SetString(string key, string value) { s_values[key] = value; }
-		public static bool HasKey(string key) { return s_values.ContainsKey(key); }
 		public static void DeleteAll() { s_values.Clear(); }
 	}
 
@@ -108,22 +107,18 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>The engine's scenes are not written: LoadLevel clears the scene and names it; the host builds it.</summary>
+	/// <summary>The engine's scenes are not written: LoadLevel clears the scene, and the host builds the next one.</summary>
 	public static class Application
 	{
-		public static string loadedLevelName { get; private set; } = string.Empty;
-		public static bool quitRequested { get; private set; }
+		public static bool quitRequested { get; internal set; }
 
 		public static void LoadLevel(string name)
 		{
 			foreach (GameObject go in Host.s_listRoots.ToArray())
 				if (!go.m_bKeepOnLoad) Host.DestroyNow(go);
-			loadedLevelName = name;
 		}
 
 		public static void Quit() { quitRequested = true; }
-
-		internal static void Reset() { loadedLevelName = string.Empty; quitRequested = false; }
 	}
 
 	public static class Debug
@@ -202,7 +197,7 @@ namespace UnityEngine
 			s_listScripts.Clear();
 			Errors.Clear();
 			Resources.Clear();
-			Application.Reset();
+			Application.quitRequested = false;
 			Time.time = Time.deltaTime = Time.smoothDeltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0;
 			Time.timeScale = 1;
 			s_fFixedTime = 0;
@@ -525,7 +520,7 @@ namespace UnityEngine
 				foreach (DictionaryEntry e in dict) copy[e.Key] = CopyValue(e.Value, map);
 				return copy;
 			}
-			if (v.GetType().IsSerializable && v.GetType().Assembly != typeof(object).Assembly)
+			if ((v.GetType().Attributes & TypeAttributes.Serializable) != 0 && v.GetType().Assembly != typeof(object).Assembly)
 			{
 				object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(v.GetType());
 				CopyFields(v, copy, map);
