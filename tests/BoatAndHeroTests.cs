@@ -21,10 +21,8 @@ public class BoatAndHeroTests
 		foreach (string key in items) RunGameDatas.SaveGameDatas(key, "2");
 		MainScene.Build();
 		Host.Step(0.02f);
-		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		while (!RunGameDatas.B_GAMERUN && Time.time < 30) Host.Step(0.02f);
+		MainScene.StartRun();
 		s_fRunStart = Time.time;
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
 		Host.Run(0.2f);
 		return GameObject.Find("Boat_" + strBoat).GetComponent<BoatControllor>();
 	}
@@ -41,9 +39,7 @@ public class BoatAndHeroTests
 
 	static GameObject Spawn(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
 
-	static int Count(string name) { return MainScene.AllOf<Transform>().FindAll(t => t.name == name).Count; }
-
-	static int Shots() { return Count("Eff_HeroDanKe(Clone)"); }
+	static int Shots() { return MainScene.Count("Eff_HeroDanKe(Clone)"); }
 
 	/// <summary>Plays frames until the condition holds, failing after 20 s of game time.</summary>
 	static void StepUntil(Func<bool> condition)
@@ -266,9 +262,9 @@ public class BoatAndHeroTests
 
 		body.SendMessage("OnCollisionEnter", new Collision(Spawn("Prefabs/prePorps/prop_xunzhang").GetComponent<Collider>()));
 		Host.Run(3.3f);
-		Assert.InRange(Count("prop_goupai(Clone)"), 10, 11);
+		Assert.InRange(MainScene.Count("prop_goupai(Clone)"), 10, 11);
 		Host.Run(1);
-		Assert.Equal(12, Count("prop_goupai(Clone)"));
+		Assert.Equal(12, MainScene.Count("prop_goupai(Clone)"));
 
 		// the item box as GameMain sends it out; hits of power 2 and 1 break it
 		RunGameDatas.OBJ_ITEMS.GetComponent<ItemsLogic>().SetMove();
@@ -278,11 +274,11 @@ public class BoatAndHeroTests
 		RunGameDatas.N_GAMEING_BULLET_POWER = 2;
 		RunGameDatas.OBJ_ITEMS.SendMessage("OnTriggerEnter", Spawn("Prefabs/perBullets/Bullet_Hero_gun").GetComponentInChildren<Collider>());
 		Host.Step(0.02f);
-		Assert.Equal(1, Count(strShown));
+		Assert.Equal(1, MainScene.Count(strShown));
 		RunGameDatas.N_GAMEING_BULLET_POWER = 1;
 		RunGameDatas.OBJ_ITEMS.SendMessage("OnTriggerEnter", Spawn("Prefabs/perBullets/Bullet_Hero_gun").GetComponentInChildren<Collider>());
 		Host.Step(0.02f);
-		Assert.Equal(2, Count(strShown));
+		Assert.Equal(2, MainScene.Count(strShown));
 		Assert.DoesNotContain(RunGameDatas.OBJ_ITEMS, RunGameDatas.listAllEnemy);
 		Assert.Empty(Host.Errors);
 	}

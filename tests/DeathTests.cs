@@ -105,7 +105,7 @@ public class DeathTests
 		Hold(0.5f);
 		for (int i = 0; i < 5; i++) Fight.Hit("EnemyBullet_fly_0");
 		Assert.True(RunGameDatas.B_HERO_ISDEAD);
-		Assert.Equal(1, Fight.Count("Eff_HeroDead(Clone)"));
+		Assert.Equal(1, MainScene.Count("Eff_HeroDead(Clone)"));
 		Host.Run(1);
 		Assert.False(RunGameDatas.B_HERO_ISDEAD);
 		Assert.Equal(1, RunGameDatas.N_HERO_HEALT);
@@ -114,7 +114,7 @@ public class DeathTests
 		Fight.Hit("EnemyBullet_fly_0");
 		Host.Run(0.5f);
 		Assert.True(RunGameDatas.B_HERO_ISDEAD);
-		Assert.Equal(1, Fight.Count("ui_emnu_HeroDead(Clone)"));
+		Assert.Equal(1, MainScene.Count("ui_emnu_HeroDead(Clone)"));
 		Assert.Equal(1, RunGameDatas.RELIVE_COUNT);
 		Assert.Empty(Host.Errors);
 	}

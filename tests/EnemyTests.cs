@@ -19,9 +19,7 @@ static class Fight
 		MainScene.Make("ui_lbl_ReLiveTime", dead, typeof(UILabel), typeof(UIReLiveTimeCount));
 		MainScene.Prefab("Prefabs/perGUI/ui_emnu_GameOver", "Untagged", typeof(TweenPosition));
 		Host.Step(0.02f);
-		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		while (!RunGameDatas.B_GAMERUN) Host.Step(0.02f);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+		MainScene.StartRun();
 	}
 
 	/// <summary>As GameMain spawns an enemy: the prefab, named, listed, its stage slot taken; the scripted part is returned.</summary>
@@ -67,13 +65,6 @@ static class Fight
 		Host.Step(0.02f);
 		bullet.GetComponentInChildren<Collider>().SendMessage("OnTriggerEnter", boat);
 	}
-
-	public static int Count(string strName)
-	{
-		int n = 0;
-		foreach (Transform t in MainScene.AllOf<Transform>()) if (t.name == strName) n++;
-		return n;
-	}
 }
 
 public class EnemyTests
@@ -106,7 +97,7 @@ public class EnemyTests
 		Assert.Equal(1, RunGameDatas.KILLENEMYS);
 		Assert.Empty(RunGameDatas.listAllEnemy);
 		Assert.Equal(0, RunGameDatas.N_STAGE_PLANE_STAGEENEMYS);
-		Assert.Equal(1, Fight.Count("Eff_EnemyDeadBomb(Clone)"));
+		Assert.Equal(1, MainScene.Count("Eff_EnemyDeadBomb(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -119,7 +110,7 @@ public class EnemyTests
 		fly.SendMessage("OnBecameVisible");
 		Host.Run(10.1f);
 		Assert.True(fly);
-		Assert.NotEqual(0, Fight.Count("EnemyBullet_fly_1(Clone)"));
+		Assert.NotEqual(0, MainScene.Count("EnemyBullet_fly_1(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -159,8 +150,8 @@ public class EnemyTests
 		Host.Step(0.02f);
 		waterup.SendMessage("OnBecameVisible");
 		Host.Run(3);
-		Assert.Equal(1, Fight.Count("EnemyBullet_Waterdown_0(Clone)"));
-		Assert.Equal(1, Fight.Count("EnemyBullet_Waterup_0(Clone)"));
+		Assert.Equal(1, MainScene.Count("EnemyBullet_Waterdown_0(Clone)"));
+		Assert.Equal(1, MainScene.Count("EnemyBullet_Waterup_0(Clone)"));
 		Assert.False(diver);
 		Assert.Equal(0, RunGameDatas.N_STAGE_WATERDOWN_STAGEENEMYS);
 		Host.Run(4.4f);
@@ -190,7 +181,7 @@ public class EnemyTests
 			Fight.Spawn(strName, new Vector3(3, 1, 0));
 		Host.Step(0.02f);
 		Assert.Empty(RunGameDatas.listAllEnemy);
-		Assert.Equal(0, Fight.Count("enemy_waterdown_0"));
+		Assert.Equal(0, MainScene.Count("enemy_waterdown_0"));
 		Assert.Equal(0, RunGameDatas.N_STAGE_PLANE_STAGEENEMYS + RunGameDatas.N_STAGE_WATERUP_STAGEENEMYS + RunGameDatas.N_STAGE_WATERITEM_STAGEEMINES + RunGameDatas.N_STAGE_WATERDOWN_STAGEENEMYS);
 		// The flyer dies in FixedUpdate, once for each fixed step before its end-of-frame removal (5 at 5x time).
 		Assert.True(RunGameDatas.KILL_FLY_ENEMYS > 0);

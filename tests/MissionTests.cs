@@ -127,9 +127,7 @@ public class MissionTests
 		Slot(2, "total", "jump", "", 3, 1, 100);
 		Slot(3, "single", "relive", "", 2, 0, 100);
 		RunGameDatas.SaveGameDatas("uuepc", "150");
-		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		while (!RunGameDatas.B_GAMERUN && Time.time < 30) Host.Step(0.02f);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+		MainScene.StartRun();
 		RunGameDatas.B_HERO_ISDEAD = true;
 		while (!Shown("ui_emnu_HeroDead(Clone)") && Time.time < 30) Host.Step(0.02f);
 		RunGameDatas.SaveGameDatas("ggp", "40");

@@ -25,9 +25,7 @@ public class PauseTests : IDisposable
 	{
 		UnityEngine.Random.InitState(7);
 		Build();
-		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		while (!RunGameDatas.B_GAMERUN && Time.time < 10) Host.Step(0.02f);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+		MainScene.StartRun();
 		while (GameObject.Find("ui_BuyWeapon(Clone)") == null && Time.time < 30)
 		{
 			Host.Step(0.02f);
@@ -39,8 +37,6 @@ public class PauseTests : IDisposable
 	}
 
 	static void Click(string name) { GameObject.Find(name).SendMessage("OnClick"); }
-
-	static int Count(string name) { return Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name).Length; }
 
 	[Fact]
 	public void WeaponPanelSellsAWeaponForTokensThenGoldThatFliesToTheWeaponSlot()
@@ -99,7 +95,7 @@ public class PauseTests : IDisposable
 		Input.SetKey(KeyCode.Escape, false);
 		Assert.Equal(lMeters, RunGameDatas.REALMETERS);
 		Assert.Equal(vecProp, GameObject.Find("prop_sandanqiang(Clone)").transform.position);
-		Assert.Equal(0, Count("ui_ExitGame(Clone)"));
+		Assert.Equal(0, MainScene.Count("ui_ExitGame(Clone)"));
 
 		Click("ui_btn_continueGame");
 		Host.Run(1);
@@ -118,7 +114,7 @@ public class PauseTests : IDisposable
 		Build();
 		Input.SetKey(KeyCode.Escape, true);
 		Host.Run(0.1f);
-		Assert.Equal(1, Count("ui_ExitGame(Clone)"));
+		Assert.Equal(1, MainScene.Count("ui_ExitGame(Clone)"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(RunGameDatas.OBJ_UI_SHOWSHOP.activeSelf);
 		Assert.True(Camera.main.GetComponent<BlurEffect>().enabled);
@@ -126,7 +122,7 @@ public class PauseTests : IDisposable
 
 		Click("ui_exitgameClose");
 		Host.Step(0.02f);
-		Assert.Equal(0, Count("ui_ExitGame(Clone)"));
+		Assert.Equal(0, MainScene.Count("ui_ExitGame(Clone)"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(RunGameDatas.OBJ_UI_SHOWSHOP.activeSelf);
 		Assert.False(Camera.main.GetComponent<BlurEffect>().enabled);

@@ -13,9 +13,7 @@ public class RunTests
 		colors.STAGECAVE_WATERCOLOR = new Color(0, 1, 0);
 		colors.STAGE0_WATERCOLOR = new Color(1, 0, 0);
 		Host.Step(0.02f);
-		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		while (!RunGameDatas.B_GAMERUN && Time.time < 10) Host.Step(0.02f);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+		MainScene.StartRun();
 		return run;
 	}
 

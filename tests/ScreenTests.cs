@@ -32,9 +32,7 @@ public class ScreenTests
 		Host.Run(0.2f);
 		Assert.Equal(fTap - 0.2f, tap.alpha, 3);
 
-		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		for (int i = 0; i < 400 && !RunGameDatas.B_GAMERUN; i++) Host.Step(0.02f);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+		MainScene.StartRun();
 		UISprite shield = GameObject.Find("ui_State_Hudun").GetComponent<UISprite>();
 		Assert.Equal(0f, shield.alpha);
 		// Boat 4's own shield comes up 3 s into the run, and its status icon pulses from then on.

@@ -65,6 +65,17 @@ public static class MainScene
 		return run;
 	}
 
+	/// <summary>
+	/// Clicks start as NGUI would and plays frames until the ferry has landed and the run has begun, then
+	/// delivers the boat's idle-clip event (SetBoatToWalk), which sets it on the water.
+	/// </summary>
+	public static void StartRun()
+	{
+		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
+		while (!RunGameDatas.B_GAMERUN && Time.time < 30) Host.Step(0.02f);
+		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+	}
+
 	static void RegisterPrefabs()
 	{
 		GameObject gui = Prefab("Prefabs/perGUI/ui_playGUI", "Untagged", typeof(TweenPosition));
@@ -218,4 +229,7 @@ public static class MainScene
 	}
 
 	public static List<T> AllOf<T>() where T : Component { return new List<T>(UnityEngine.Object.FindObjectsOfType<T>()); }
+
+	/// <summary>How many active objects bear the name.</summary>
+	public static int Count(string name) { return AllOf<Transform>().FindAll(t => t.name == name).Count; }
 }

@@ -17,12 +17,9 @@ public static class Program
 		Console.WriteLine("Defaults written: gold " + RunGameDatas.LoadGameLongDatas("gp") + ", level " + RunGameDatas.LoadGameLongDatas("uulpc"));
 		for (int i = 1; i <= 3; i++) Console.WriteLine("Mission " + i + ": " + RunGameDatas.LoadGameStringDatas("mis" + i + "mater"));
 
-		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		Console.WriteLine("Start clicked: the ferry sails");
-		while (!RunGameDatas.B_GAMERUN && Time.time < 30) Host.Step(0.02f);
-		Console.WriteLine("Ferry landed at x " + GameObject.Find("chuan").transform.position.x.ToString("F2") + "; run started at " + Time.time.ToString("F1")
+		MainScene.StartRun();
+		Console.WriteLine("Start clicked: the ferry sailed and landed at x " + GameObject.Find("chuan").transform.position.x.ToString("F2") + "; run started at " + Time.time.ToString("F1")
 			+ " s with hero " + RunGameDatas.STR_HERO_INDEX + " (gun power " + RunGameDatas.N_HERO_BULLET_POWER_PUTONG + ") on boat " + RunGameDatas.STR_BOAT_INDEX);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
 
 		int nLastStage = int.MinValue;
 		bool bSwiped = false;

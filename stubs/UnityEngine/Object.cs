@@ -35,28 +35,15 @@ namespace UnityEngine
 
 		public override string ToString() { return name; }
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = original as GameObject;
-			Component comp = original as Component;
-			if (go == null && comp == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
-			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			GameObject clone = Host.Clone(go ?? comp.gameObject, map);
-			return go != null ? clone : map[comp];
-		}
+		/// <summary>Copies a GameObject's tree; the scripts instantiate nothing else.</summary>
+		public static Object Instantiate(Object original) { return Host.Clone((GameObject)original); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
-			GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
+			GameObject go = Host.Clone((GameObject)original);
 			go.transform.position = position;
 			go.transform.rotation = rotation;
-			return copy;
+			return go;
 		}
 
 		/// <summary>Removes the object at the end of the frame, or t seconds of game time later.</summary>
@@ -255,10 +242,8 @@ namespace UnityEngine
 		/// <summary>Runs the routine up to its first yield now, then on the frame loop.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Host.Routine r = new Host.Routine { mb = this };
-			r.stack.Push(routine);
-			Host.Advance(r);
-			if (r.stack.Count > 0) Host.s_listRoutines.Add(r);
+			Host.Routine r = new Host.Routine { mb = this, routine = routine };
+			if (Host.Advance(r)) Host.s_listRoutines.Add(r);
 			return new Coroutine();
 		}
 	}

@@ -173,7 +173,7 @@ namespace UnityEngine
 		internal class Routine
 		{
 			public MonoBehaviour mb;
-			public Stack<IEnumerator> stack = new Stack<IEnumerator>();
+			public IEnumerator routine;
 			public float fWaitUntil;
 		}
 
@@ -295,26 +295,21 @@ namespace UnityEngine
 			{
 				if (r.mb.m_bDestroyed || !r.mb.gameObject.activeInHierarchy) { s_listRoutines.Remove(r); continue; }
 				if (r.fWaitUntil > Time.time + 1e-5f) continue;
-				Advance(r);
-				if (r.stack.Count == 0) s_listRoutines.Remove(r);
+				if (!Advance(r)) s_listRoutines.Remove(r);
 			}
 		}
 
-		internal static void Advance(Routine r)
+		/// <summary>Runs the routine to its next yield: a WaitForSeconds, or the next frame. False once it has ended.</summary>
+		internal static bool Advance(Routine r)
 		{
-			while (r.stack.Count > 0)
+			try
 			{
-				IEnumerator e = r.stack.Peek();
-				bool bMore;
-				try { bMore = e.MoveNext(); }
-				catch (Exception ex) { Debug.LogException(ex); r.stack.Clear(); return; }
-				if (!bMore) { r.stack.Pop(); continue; }
-				WaitForSeconds wait = e.Current as WaitForSeconds;
-				IEnumerator inner = e.Current as IEnumerator;
-				if (inner != null) { r.stack.Push(inner); continue; }
-				r.fWaitUntil = wait != null ? Time.time + wait.m_fSeconds : Time.time + 1e-4f;
-				return;
+				if (!r.routine.MoveNext()) return false;
 			}
+			catch (Exception ex) { Debug.LogException(ex); return false; }
+			WaitForSeconds wait = r.routine.Current as WaitForSeconds;
+			r.fWaitUntil = Time.time + (wait != null ? wait.m_fSeconds : 1e-4f);
+			return true;
 		}
 
 		static void RunDestroys()
@@ -404,12 +399,7 @@ namespace UnityEngine
 			MethodInfo m = Find(mb.GetType(), strMethod);
 			if (m == null) return;
 			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : new object[0];
-			try
-			{
-				object result = m.Invoke(mb, args);
-				IEnumerator routine = result as IEnumerator;
-				if (routine != null) mb.StartCoroutine(routine);
-			}
+			try { m.Invoke(mb, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 
@@ -430,8 +420,9 @@ namespace UnityEngine
 		/// field values (every field of a stand-in, the public ones of a script, as the engine serialises
 		/// them). References into the copied tree point at the copies. Then Awake and OnEnable run.
 		/// </summary>
-		internal static GameObject Clone(GameObject src, Dictionary<Object, Object> map)
+		internal static GameObject Clone(GameObject src)
 		{
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = CopyTree(src, null, map);
 			root.name = src.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
