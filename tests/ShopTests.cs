@@ -92,7 +92,7 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void ShopShowsHeroesUnlocksBuysAndChoosesOneAndBackReloadsTheBoat()
+	public void ShopShowsHeroesUnlocksBuysAndChoosesOneAndBackReloadsTheBoatWhoseNewHeroFires()
 	{
 		Build("gp", "1500", "uulpc", "3");
 
@@ -124,6 +124,14 @@ public class ShopTests : IDisposable
 		Assert.True(RunGameDatas.OBJ_UI_SHOWSHOP.activeSelf);
 		Assert.NotNull(GameObject.Find("Hero_1"));
 		Assert.Null(GameObject.Find("Hero_0"));
+
+		MainScene.StartRun();
+		while (MainScene.Count("Bullet_Hero_1_gun(Clone)") == 0 && Time.time < 90)
+		{
+			Host.Step(0.02f);
+			MainScene.Deliver();
+		}
+		Assert.NotEqual(0, MainScene.Count("Bullet_Hero_1_gun(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 

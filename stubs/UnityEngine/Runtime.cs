@@ -156,8 +156,9 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The host's part: the scene's objects and the frame loop the engine would run. Step(dt) plays one frame:
-	/// Start for new scripts, FixedUpdate at fixed steps of game time, Update, due Invokes and coroutines,
-	/// LateUpdate, then the destroys that fall due. An exception in a script is logged and kept in Errors,
+	/// the destroys that fell due since the last (a click between frames comes within a frame), Start for new
+	/// scripts, FixedUpdate at fixed steps of game time, Update, due Invokes and coroutines, LateUpdate, then
+	/// the destroys that fall due. An exception in a script is logged and kept in Errors,
 	/// and the frame goes on, as in the engine.
 	/// </summary>
 	public static class Host
@@ -212,6 +213,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += dt;
 			float fScaled = dt * Time.timeScale;
 			float fEnd = Time.time + fScaled;
+			RunDestroys();
 			RunStarts();
 			while (s_fFixedTime + Time.fixedDeltaTime <= fEnd + 1e-5f)
 			{
