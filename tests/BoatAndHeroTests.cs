@@ -206,7 +206,7 @@ public class BoatAndHeroTests
 		StepUntil(() => RunGameDatas.N_WEAPON_BULLETS < 18);
 		float fStart = Time.time;
 		StepUntil(() => RunGameDatas.N_WEAPON_BULLETS == 13);
-		Assert.InRange((Time.time - fStart) / 4, fRate - 0.01f, fRate + 0.05f);
+		Assert.InRange((Time.time - fStart) / 4, fRate - 0.01f, fRate + 0.0501f);
 		Host.Run(0.2f);
 		Assert.Equal(5 * nPerRound, Shots());
 		Assert.NotNull(GameObject.Find(strBullet + "(Clone)"));

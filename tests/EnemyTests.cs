@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>The host's part for jobs 7 and 8: a run started on a fresh save, enemies, bullets and contacts.</summary>
 static class Fight
 {
-	/// <summary>A fresh save with the given boat and stored values, the dead menu and game-over screen, a run started.</summary>
+	/// <summary>A fresh save with the given boat and stored values, a run started.</summary>
 	public static void StartRun(string strBoat, params string[] prefs)
 	{
 		PlayerPrefs.DeleteAll();
@@ -13,12 +13,6 @@ static class Fight
 		RunGameDatas.SaveGameDatas("ubidx", strBoat);
 		for (int i = 0; i + 1 < prefs.Length; i += 2) RunGameDatas.SaveGameDatas(prefs[i], prefs[i + 1]);
 		MainScene.Build();
-		GameObject dead = MainScene.Prefab("Prefabs/perGUI/ui_emnu_HeroDead", "Untagged");
-		MainScene.Make("ui_Btn_reLife", dead, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		MainScene.Make("ui_lbl_NoDiamonds", dead, typeof(UILabel)).GetComponent<UILabel>().alpha = 0;
-		MainScene.Make("ui_lbl_ReLiveTime", dead, typeof(UILabel), typeof(UIReLiveTimeCount));
-		MainScene.Prefab("Prefabs/perGUI/ui_emnu_GameOver", "Untagged", typeof(TweenPosition));
-		Host.Step(0.02f);
 		MainScene.StartRun();
 	}
 
@@ -50,20 +44,14 @@ static class Fight
 		}
 	}
 
-	/// <summary>An enemy bullet of the given prefab touches the boat; "enemy_waterItem_0" is a mine that runs into it.</summary>
+	/// <summary>An enemy bullet of the given prefab reaches the boat and the contact is delivered; "enemy_waterItem_0" is a mine that runs into it.</summary>
 	public static void Hit(string strPrefab)
 	{
-		Collider boat = GameObject.Find("obj_Boat").GetComponent<Collider>();
-		if (strPrefab.StartsWith("enemy_waterItem"))
-		{
-			GameObject mine = Spawn(strPrefab, boat.transform.position);
-			Host.Step(0.02f);
-			boat.SendMessage("OnCollisionEnter", new Collision(mine.GetComponent<Collider>()));
-			return;
-		}
-		GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/perBullets/" + strPrefab), boat.transform.position, Quaternion.identity);
+		Vector3 boat = GameObject.Find("obj_Boat").transform.position;
+		if (strPrefab.StartsWith("enemy_waterItem")) Spawn(strPrefab, boat);
+		else UnityEngine.Object.Instantiate(Resources.Load("Prefabs/perBullets/" + strPrefab), boat, Quaternion.identity);
 		Host.Step(0.02f);
-		bullet.GetComponentInChildren<Collider>().SendMessage("OnTriggerEnter", boat);
+		MainScene.Deliver();
 	}
 }
 
@@ -80,19 +68,24 @@ public class EnemyTests
 		Host.Run(2);
 		Assert.InRange(plane.transform.position.x, -3.07f, -3f);
 		Assert.Null(GameObject.Find("EnemyBullet_plane_1(Clone)"));
-		plane.SendMessage("OnBecameVisible");
-		Host.Run(1.6f);
-		GameObject bomb = GameObject.Find("EnemyBullet_plane_1(Clone)");
-		Assert.NotNull(bomb);
-		Assert.True(bomb.transform.position.y < plane.transform.position.y);
 
-		// Planes come from stage 3, where their 600 are raised by 60% to 960: ten bullets of 100.
-		Fight.Shoot(plane, 9);
-		Host.Step(0.02f);
-		Assert.True(plane);
-		Fight.Shoot(plane, 1);
-		Host.Step(0.02f);
-		Assert.False(plane);
+		// Seen from now on: it bombs, and the player holds to keep the boat under it while the hero's
+		// bullets reach it. Planes come from stage 3, where their 600 are raised by 60% to 960: ten
+		// bullets of 100.
+		GameObject boat = GameObject.Find("Boat_0");
+		bool bBombBelow = false;
+		Input.mousePosition = new Vector3(300, 200, 0);
+		while (plane && Time.time < 30)
+		{
+			Input.SetMouseButton(0, boat.transform.position.x < plane.transform.position.x);
+			Host.Step(0.02f);
+			MainScene.Deliver();
+			GameObject bomb = GameObject.Find("EnemyBullet_plane_1(Clone)");
+			bBombBelow |= bomb != null && bomb.transform.position.y < plane.transform.position.y;
+		}
+		Input.SetMouseButton(0, false);
+		Assert.True(bBombBelow);
+		Assert.InRange(MainScene.Count("Eff_HeroDanKe(Clone)"), 10, 11);
 		Assert.Equal(1, RunGameDatas.KILL_PLANE_ENEMYS);
 		Assert.Equal(1, RunGameDatas.KILLENEMYS);
 		Assert.Empty(RunGameDatas.listAllEnemy);

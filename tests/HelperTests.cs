@@ -79,24 +79,19 @@ public class HelperTests
 		root.SetActive(true);
 		Assert.Equal(7.3f, cam.fieldOfView, 4);
 
-		GameObject loading = MainScene.Make("TestLoding", GameObject.Find("UI Root"), typeof(UITexture), typeof(TestLoding));
+		// The scene's 1136 by 640 picture waits 1 s, then slides away at 2000 a second until past -1136.
+		GameObject loading = GameObject.Find("TestLoding");
 		UITexture tex = loading.GetComponent<UITexture>();
-		tex.width = 200;
-		tex.height = 100;
-		TestLoding load = loading.GetComponent<TestLoding>();
-		load.WaitTime = 1;
-		load.fMoveSpeed = 10;
-		load.fMinxposAndDelobj = -5;
 		Host.Step(0.02f);
-		Assert.Equal(300, tex.width);
-		Assert.Equal(150, tex.height);
+		Assert.Equal(1704, tex.width);
+		Assert.Equal(960, tex.height);
 		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
 		Assert.False(RunGameDatas.B_UI_CLICKSTART);
 
 		Host.Run(0.9f);
 		Assert.Equal(0f, loading.transform.localPosition.x);
 		Host.Run(0.5f);
-		Assert.InRange(loading.transform.localPosition.x, -5f, -3f);
+		Assert.InRange(loading.transform.localPosition.x, -900f, -700f);
 		Assert.True(RunGameDatas.B_ISINSHOP);
 		Host.Run(0.3f);
 		Assert.False(loading);

@@ -6,49 +6,11 @@ using Xunit;
 // Jobs 12, 13, 14 and 18: missions, the game-over screen, the missions menu and tips.
 public class MissionTests
 {
-	/// <summary>The screens these jobs load, with only the parts their scripts find.</summary>
-	static void Screens()
-	{
-		GameObject over = MainScene.Prefab("Prefabs/perGUI/ui_emnu_GameOver", "Untagged", typeof(UILogic), typeof(TweenPosition));
-		foreach (string name in new[] { "ui_lbl_thismeters", "ui_lbl_allmeterscount", "ui_lbl_findgoupais", "ui_lbl_killenemys" })
-			MainScene.Make(name, over, typeof(UILabel), typeof(UILogic));
-		Missions(MainScene.Make("ui_menu_Mission", over, typeof(UILogic)));
-		GameObject bar = MainScene.Make("ui_sld_GameOverExp", over, typeof(UISlider), typeof(UIGameoverUplevelLogic));
-		MainScene.Make("ui_sld_LevelSpr", bar, typeof(UISprite), typeof(TweenScale)).GetComponent<TweenScale>().enabled = false;
-		MainScene.Make("ui_lbl_ReliveTime", MainScene.Prefab("Prefabs/perGUI/ui_emnu_HeroDead", "Untagged"), typeof(UILabel), typeof(UIReLiveTimeCount));
-
-		GameObject menu = MainScene.Prefab("Prefabs/perGUI/ui_menu_Mission", "Untagged", typeof(UILogic));
-		Missions(menu);
-		foreach (string name in new[] { "ui_btn_missionClean_1", "ui_btn_missionClean_2", "ui_btn_missionClean_3", "ui_btn_MissionClose" })
-			MainScene.Make(name, menu, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		GameObject clean = MainScene.Prefab("Prefabs/perGUI/ui_Btn_MissionClean", "Untagged");
-		MainScene.Make("ui_btn_MissionPay", clean, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		MainScene.Make("ui_btn_MissionPayCancel", clean, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		GameObject shop = MainScene.Prefab("Prefabs/perGUI/ui_baoshiShop", "Untagged");
-		MainScene.Make("ui_label_baoshiNum", shop, typeof(UILabel), typeof(UILogic));
-		MainScene.Make("ui_btn_BaoshiShopclose", shop, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		MainScene.Prefab("Prefabs/perGUI/ui_missionfinish_eff", "Untagged", typeof(UISprite), typeof(TweenScale), typeof(TweenAlpha), typeof(UIShowMissionFinishEff));
-		MainScene.Prefab("Prefabs/perGUI/ui_lbl_MisEndGold", "Untagged", typeof(UILabel));
-	}
-
-	static void Missions(GameObject parent)
-	{
-		for (int i = 1; i <= 3; i++)
-		{
-			GameObject mission = MainScene.Make("Mission_" + i, parent);
-			mission.transform.localPosition = new Vector3(0, 100 - 100 * i, 0);
-			MainScene.Make("ui_mission_" + i + "_Label", mission, typeof(UILabel));
-			MainScene.Make("ui_mission_" + i + "_Icon", mission, typeof(UISprite));
-		}
-	}
-
-	/// <summary>A launch with the screens registered; the first frame runs GameMain.Start.</summary>
+	/// <summary>A launch: the first frames run GameMain.Start, and the loading picture slides away.</summary>
 	static void Launch()
 	{
-		RunGameDatas.B_ISINSHOP = false;
 		MainScene.Build();
-		Screens();
-		Host.Step(0.02f);
+		MainScene.Load();
 	}
 
 	/// <summary>Writes a slot as a saved game holds it.</summary>
@@ -270,23 +232,19 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void ATipLabelShowsATipFromTheTipData()
+	public void TheLoadingPicturesTipLabelShowsATipFromTheTipData()
 	{
-		Host.Reset();
 		UnityEngine.Random.InitState(3);
-		List<UILabel> labels = new List<UILabel>();
+		HashSet<string> shown = new HashSet<string>();
 		for (int i = 0; i < 100; i++)
 		{
-			GameObject tip = MainScene.Make("ui_lbl_Tip", null, typeof(UILabel), typeof(UIShowTip));
-			tip.GetComponent<UIShowTip>().nTipMax = 9;
-			labels.Add(tip.GetComponent<UILabel>());
+			MainScene.Build();
+			Host.Step(0.02f);
+			shown.Add(GameObject.Find("ui_lbl_Tip").GetComponent<UILabel>().text);
 		}
-		Host.Step(0.02f);
 
 		HashSet<string> tips = new HashSet<string>();
 		foreach (Match m in Regex.Matches(Resources.Load("Tip").ToString(), "showmatter=\"([^\"]*)\"")) tips.Add(m.Groups[1].Value);
-		HashSet<string> shown = new HashSet<string>();
-		foreach (UILabel label in labels) shown.Add(label.text);
 		Assert.Equal(10, tips.Count);
 		Assert.True(shown.SetEquals(tips));
 		Assert.Empty(Host.Errors);

@@ -1,23 +1,14 @@
-using System;
 using UnityEngine;
 using Xunit;
 
-public class PauseTests : IDisposable
+public class PauseTests
 {
-	public void Dispose() { RunGameDatas.B_ISINSHOP = false; }
-
-	/// <summary>The main scene with the pause menu and the exit dialog, after its first frame.</summary>
+	/// <summary>The main scene of a fresh save, loaded.</summary>
 	static void Build()
 	{
 		PlayerPrefs.DeleteAll();
 		MainScene.Build();
-		GameObject pause = MainScene.Prefab("Prefabs/PerGUI/ui_menu_Pause", "Untagged");
-		for (int i = 1; i <= 3; i++) MainScene.Make("ui_mission_" + i + "_Label", pause, typeof(UILabel));
-		MainScene.Make("ui_btn_continueGame", pause, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		GameObject exit = MainScene.Make("ui_exitBg", MainScene.Prefab("Prefabs/perGUI/ui_ExitGame", "Untagged"));
-		MainScene.Make("ui_exitgameClose", exit, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		MainScene.Make("ui_btn_exitGame", exit, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		Host.Step(0.02f);
+		MainScene.Load();
 	}
 
 	/// <summary>Starts a run and plays it until the weapon panel opens at stage 0.</summary>

@@ -30,7 +30,7 @@ public class RunTests
 		RunGameDatas.SaveGameDatas("uhidx", "1");
 		RunGameDatas.SaveGameDatas("ubidx", "4");
 		MainScene.Build();
-		Host.Step(0.02f);
+		MainScene.Load();
 		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
 		Host.Run(2);
 		Assert.False(RunGameDatas.B_GAMERUN);

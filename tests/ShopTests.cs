@@ -4,73 +4,18 @@ using Xunit;
 
 public class ShopTests : IDisposable
 {
-	static readonly Type[] s_button = { typeof(UILogic), typeof(UIButton), typeof(BoxCollider), typeof(UISprite) };
 	static readonly string[] s_props = { "ui_btn_buyDoubleGoupai", "ui_btn_buyChongci", "ui_btn_CiTie", "ui_btn_HuDun", "ui_btn_PowerUp", "ui_btn_AttSpeedUp" };
 	static readonly string[] s_counts = { "ui_DoubleGoupaiNum", "ui_ChongCiNum", "ui_CiTieNum", "ui_HuDunNum", "ui_PowerUpNum", "ui_AttSpeedUpNum" };
 	static readonly string[] s_keys = { "imsgp", "imsssp", "imsttsp", "imshhsdp", "imsppsusp", "imsffsusp" };
 
-	public void Dispose()
-	{
-		RunGameDatas.B_ISINSHOP = false;
-		SDKManager.SetAnswer(PayStatus.Fail);
-	}
+	public void Dispose() { SDKManager.SetAnswer(PayStatus.Fail); }
 
-	static GameObject Button(string name, GameObject parent, string label = "lbl")
-	{
-		GameObject btn = MainScene.Make(name, parent, s_button);
-		MainScene.Make(label, btn, typeof(UILabel));
-		return btn;
-	}
-
-	/// <summary>The main scene of a fresh save and the prefabs of the shop, its slots, lock, token and diamond shops.</summary>
+	/// <summary>A fresh save with the given stored values, loaded, and the shop opened.</summary>
 	static void Build(params string[] saved)
 	{
 		PlayerPrefs.DeleteAll();
 		MainScene.Build();
-		GameObject shop = MainScene.Prefab("Prefabs/PerGUI/ui_emnu_shop", "Untagged", typeof(UILogic));
-		MainScene.Make("ui_label_goldNum", shop, typeof(UILabel), typeof(UILogic));
-		MainScene.Make("ui_label_baoshiNum", shop, typeof(UILabel), typeof(UILogic));
-		MainScene.Make("ui_lbl_shopBIglevel", shop, typeof(UILabel));
-		MainScene.Make("ui_spr_ShopBigLevel", shop, typeof(UISprite), typeof(UILevelSpriteLogic), typeof(TweenScale));
-		MainScene.Make("ui_spr_SPHeroWeaponIco", shop, typeof(UISprite));
-		foreach (string name in new[] { "ui_btn_ShopBack", "ui_heroTab", "ui_boatTab", "ui_Bullettab", "ui_PorpTab", "ui_Btn_goupaiShop", "ui_Btn_baoshiShop" })
-			MainScene.Make(name, shop, s_button);
-		for (int i = 0; i < 10; i++)
-		{
-			int n = i < 4 ? i : i - 4;
-			UILevelLockLogic slot = MainScene.Make((i < 4 ? "ui_heroSlot_" : "ui_boatSlot_") + n, shop, typeof(UILevelLockLogic)).GetComponent<UILevelLockLogic>();
-			slot.bIsHero = i < 4;
-			slot.HeroOrBoatIndex = n;
-			slot.nUnLockLevel = n * 3;
-			MainScene.Make((i < 4 ? "ui _btn_chooseHero_" : "ui _btn_chooseBoat_") + n, slot.gameObject);
-		}
-		foreach (string weapon in new[] { "gunShouqiang", "chongfengqiang", "sandanqiang", "penhuoqi", "daodan" })
-		{
-			for (int i = 0; i < 5; i++) MainScene.Make((weapon == "chongfengqiang" ? "ui_chongfengqiangLeve_" : "ui_" + weapon + "Level_") + i, shop, typeof(UISprite));
-			Button("ui_btn_" + weapon + "LevelUp", shop, "ui_Label_" + (weapon == "gunShouqiang" ? "gun" : weapon) + "LevelUpNum");
-		}
-		for (int i = 0; i < 6; i++)
-		{
-			Button(s_props[i], shop).GetComponentInChildren<UILabel>().text = (100 * (i + 1)).ToString();
-			MainScene.Make(s_counts[i], shop, typeof(UILabel));
-		}
-		Button("ui_btn_EXPUp", shop, "ui_Label_EXPUpPrice");
-		foreach (string slotButton in new[] { "ui_btn_useingHero", "ui_btn_haveHero", "ui_btn_buyHero" })
-			MainScene.Make("lbl", MainScene.Prefab("Prefabs/perGUI/" + slotButton, "Untagged", s_button), typeof(UILabel));
-		MainScene.Prefab("Prefabs/perGUI/ui_WeaponUp_eff", "Untagged");
-		MainScene.Make("ui_Btn_UnLock", MainScene.Make("ui_lockBg", MainScene.Prefab("Prefabs/perGUI/ui_Lock", "Untagged")), s_button);
-
-		GameObject goupai = MainScene.Prefab("Prefabs/PerGUI/ui_goupaiShop", "Untagged");
-		GameObject baoshi = MainScene.Prefab("Prefabs/PerGUI/ui_baoshiShop", "Untagged");
-		MainScene.Make("ui_label_goldNum", goupai, typeof(UILabel), typeof(UILogic));
-		foreach (GameObject sub in new[] { goupai, baoshi })
-		{
-			MainScene.Make("ui_label_baoshiNum", sub, typeof(UILabel), typeof(UILogic));
-			for (int i = 0; i < 4; i++) MainScene.Make((sub == goupai ? "ui_btn_Buygoupai_" : "ui_btn_Buybaoshi_") + i, sub, s_button);
-		}
-		MainScene.Make("ui_btn_GoupaiShopclose", goupai, s_button);
-		MainScene.Make("ui_btn_BaoshiShopclose", baoshi, s_button);
-		Host.Step(0.02f);
+		MainScene.Load();
 		for (int i = 0; i < saved.Length; i += 2) RunGameDatas.SaveGameDatas(saved[i], saved[i + 1]);
 		Click("ui_btn_showshop");
 	}

@@ -19,6 +19,16 @@ public static class MainScene
 		return go;
 	}
 
+	static readonly Type[] s_button = { typeof(UILogic), typeof(UIButton), typeof(BoxCollider), typeof(UISprite) };
+
+	/// <summary>An NGUI button that UILogic answers, with a label of the given name on it if one is given.</summary>
+	static GameObject Button(string name, GameObject parent, string label = null)
+	{
+		GameObject btn = Make(name, parent, s_button);
+		if (label != null) Make(label, btn, typeof(UILabel));
+		return btn;
+	}
+
 	/// <summary>A prefab under an inactive holder, so nothing in it runs, loadable from the path.</summary>
 	public static GameObject Prefab(string path, string tag, params Type[] types)
 	{
@@ -54,10 +64,18 @@ public static class MainScene
 		Make("ui_TapGame", root);
 		Make("ui_Shop", root);
 		Make("ui_MissionPostion", root);
-		Make("ui_btn_GameStart", root, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
+		Button("ui_btn_GameStart", root);
 		GameObject exp = Make("ui_sld_Exp", root, typeof(UISlider), typeof(UIExpLogic));
 		Make("ui_lbl_UserLevels", exp, typeof(UILabel));
 		Make("ui_spr_LevelIcon", exp, typeof(UISprite));
+		GameObject loading = Make("TestLoding", root, typeof(UITexture), typeof(TestLoding));
+		loading.GetComponent<UITexture>().width = 1136;
+		loading.GetComponent<UITexture>().height = 640;
+		TestLoding load = loading.GetComponent<TestLoding>();
+		load.WaitTime = 1;
+		load.fMoveSpeed = 2000;
+		load.fMinxposAndDelobj = -1136;
+		Make("ui_lbl_Tip", loading, typeof(UILabel), typeof(UIShowTip)).GetComponent<UIShowTip>().nTipMax = 9;
 
 		GameObject chuan = Make("chuan", null, typeof(SpriteRenderer), typeof(TransboatLogic));
 		chuan.transform.position = new Vector3(-9, 0, 0);
@@ -65,12 +83,20 @@ public static class MainScene
 		return run;
 	}
 
+	/// <summary>Plays frames until the loading picture has slid away and the scene's buttons answer.</summary>
+	public static void Load()
+	{
+		while (GameObject.Find("TestLoding") != null && Time.time < 30) Host.Step(0.02f);
+	}
+
 	/// <summary>
-	/// Clicks start as NGUI would and plays frames until the ferry has landed and the run has begun, then
-	/// delivers the boat's idle-clip event (SetBoatToWalk), which sets it on the water.
+	/// Once the loading picture has gone, clicks start as NGUI would and plays frames until the ferry has
+	/// landed and the run has begun, then delivers the boat's idle-clip event (SetBoatToWalk), which sets
+	/// it on the water.
 	/// </summary>
 	public static void StartRun()
 	{
+		Load();
 		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
 		while (!RunGameDatas.B_GAMERUN && Time.time < 30) Host.Step(0.02f);
 		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
@@ -86,21 +112,21 @@ public static class MainScene
 		foreach (string name in new[] { "ui_weaponmask", "ui_Hero_0", "ui_HP1", "ui_HP2", "ui_HP3", "ui_findDiamond" })
 			Make(name, gui, typeof(UISprite));
 		Make("ui_HeroHead_Icon", gui, typeof(UISprite), typeof(UIHeroHeadicoChange));
-		Make("ui_gamepause", gui, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
+		Button("ui_gamepause", gui);
 		Make("ui_spr_fishToHealt", gui, typeof(UISprite), typeof(TweenScale)).GetComponent<TweenScale>().enabled = false;
 		foreach (string name in new[] { "ui_State_Hudun", "ui_State_Doublegoupai", "ui_State_Attspeenup", "ui_State_powerUp", "ui_State_chongci", "ui_State_citie" })
 			Make("ui_lbl_StateTime", Make(name, gui, typeof(UISprite), typeof(UIAlpha)), typeof(UILabel));
 
 		Prefab("Prefabs/preGameRun/gameStart", "Untagged");
 		Prefab("Prefabs/perGUI/ui_lbl_TapGame", "Untagged", typeof(UILabel), typeof(GameStart));
-		Prefab("Prefabs/perGUI/ui_btn_showshop", "Untagged", typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
-		Prefab("Prefabs/perGUI/ui_btn_Mission", "Untagged", typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
+		Prefab("Prefabs/perGUI/ui_btn_showshop", "Untagged", s_button);
+		Prefab("Prefabs/perGUI/ui_btn_Mission", "Untagged", s_button);
 
 		GameObject buy = Prefab("Prefabs/perGUI/ui_BuyWeapon", "Untagged", typeof(UILogic));
 		foreach (string weapon in new[] { "ui_chongfengqiangLeve_", "ui_sandanqiangLevel_", "ui_penhuoqiLevel_", "ui_daodanLevel_" })
 			for (int i = 0; i < 5; i++) Make(weapon + i, buy, typeof(UISprite));
 		foreach (string name in new[] { "ui_btn_chongfengqiang", "ui_btn_sandanqiang", "ui_btn_daodan", "ui_btn_penhuoqi" })
-			Make(name, buy, typeof(UILogic), typeof(UIButton), typeof(BoxCollider));
+			Button(name, buy);
 		Make("ui_spr_SkillBar", buy, typeof(UISprite), typeof(SkillLogic));
 
 		Background("Prefabs/preLevelBG/MainLevel");
@@ -124,15 +150,23 @@ public static class MainScene
 			Resources.Register("Textrues/Boats/boat_" + i, Sprites("boat_" + i, 2));
 		}
 
-		foreach (string bullet in new[] { "Bullet_Hero_gun", "Bullet_Hero_1_gun", "Bullet_Hero_2_gun", "Bullet_Hero_3_gun", "Bullet_Hero_4_gun", "Bullet_Hero_5_gun", "Bullet_Hero_chongfengqiang", "Bullet_Hero_sandanqiang", "Bullet_Hero_penhuoqi" })
+		foreach (string bullet in new[] { "Bullet_Hero_gun", "Bullet_Hero_1_gun", "Bullet_Hero_2_gun", "Bullet_Hero_3_gun", "Bullet_Hero_4_gun", "Bullet_Hero_5_gun", "Bullet_Hero_chongfengqiang" })
 			Make("bullet", Prefab("Prefabs/perBullets/" + bullet, "Untagged", typeof(BulletParentLogic)), typeof(BulletLogic), typeof(BoxCollider)).tag = "HeroBullet";
+		foreach (string bullet in new[] { "sandanqiang", "penhuoqi" })
+			Make(bullet, Prefab("Prefabs/perBullets/Bullet_Hero_" + bullet, "Untagged", typeof(BulletParentLogic)), typeof(BulletLogic), typeof(BoxCollider), typeof(ClipMove)).tag = "HeroBullet";
 		Make("daodan", Prefab("Prefabs/perBullets/Bullet_Hero_daodan", "Untagged", typeof(DaoDanBulletLogic)), typeof(BoxCollider)).tag = "HeroBullet";
+		List<GameObject> shots = new List<GameObject>();
 		foreach (string bullet in new[] { "EnemyBullet_fly_0", "EnemyBullet_fly_1" })
-			Make("bullet", Prefab("Prefabs/perBullets/" + bullet, "EnemyBullet"), typeof(EnemyBulletLogic), typeof(BoxCollider)).tag = "EnemyBullet";
+			shots.Add(Make("bullet", Prefab("Prefabs/perBullets/" + bullet, "EnemyBullet"), typeof(EnemyBulletLogic), typeof(BoxCollider)));
 		for (int i = 0; i < 4; i++)
-			Prefab("Prefabs/perBullets/EnemyBullet_plane_" + i, "EnemyBullet", typeof(PlaneBUlletLogic), typeof(Rigidbody), typeof(BoxCollider));
-		Make("Ranshaoping", Prefab("Prefabs/perBullets/EnemyBullet_Waterup_0", "EnemyBullet", typeof(WaterupBulletLogicSP)), typeof(EnemyBulletLogic), typeof(Rigidbody), typeof(BoxCollider)).tag = "EnemyBullet";
-		Prefab("Prefabs/perBullets/EnemyBullet_Waterdown_0", "EnemyBullet", typeof(WaterDownBulletLogic), typeof(BoxCollider));
+			shots.Add(Prefab("Prefabs/perBullets/EnemyBullet_plane_" + i, "EnemyBullet", typeof(PlaneBUlletLogic), typeof(Rigidbody), typeof(BoxCollider)));
+		shots.Add(Make("Ranshaoping", Prefab("Prefabs/perBullets/EnemyBullet_Waterup_0", "EnemyBullet", typeof(WaterupBulletLogicSP)), typeof(EnemyBulletLogic), typeof(Rigidbody), typeof(BoxCollider)));
+		shots.Add(Prefab("Prefabs/perBullets/EnemyBullet_Waterdown_0", "EnemyBullet", typeof(WaterDownBulletLogic), typeof(BoxCollider)));
+		foreach (GameObject shot in shots)
+		{
+			shot.tag = "EnemyBullet";
+			shot.GetComponent<Collider>().isTrigger = true;
+		}
 
 		for (int i = 0; i < 8; i++)
 		{
@@ -169,6 +203,104 @@ public static class MainScene
 		Prefab("Prefabs/perGUI/ui_lbl_ByWpNoGold", "Untagged", typeof(UILabel));
 		Prefab("Prefabs/perGUI/ui_tex_FingDiamond", "Untagged", typeof(UITexture));
 		Prefab("Prefabs/PerGUI/ui_eff_beHitSence", "Untagged", typeof(UISprite));
+		RegisterScreens();
+	}
+
+	/// <summary>The menus and screens that the scene's buttons, a death and the end of a run load.</summary>
+	static void RegisterScreens()
+	{
+		GameObject shop = Prefab("Prefabs/PerGUI/ui_emnu_shop", "Untagged", typeof(UILogic));
+		Make("ui_label_goldNum", shop, typeof(UILabel), typeof(UILogic));
+		Make("ui_label_baoshiNum", shop, typeof(UILabel), typeof(UILogic));
+		Make("ui_lbl_shopBIglevel", shop, typeof(UILabel));
+		Make("ui_spr_ShopBigLevel", shop, typeof(UISprite), typeof(UILevelSpriteLogic), typeof(TweenScale));
+		Make("ui_spr_SPHeroWeaponIco", shop, typeof(UISprite));
+		foreach (string name in new[] { "ui_btn_ShopBack", "ui_heroTab", "ui_boatTab", "ui_Bullettab", "ui_PorpTab", "ui_Btn_goupaiShop", "ui_Btn_baoshiShop" })
+			Button(name, shop);
+		for (int i = 0; i < 10; i++)
+		{
+			int n = i < 4 ? i : i - 4;
+			UILevelLockLogic slot = Make((i < 4 ? "ui_heroSlot_" : "ui_boatSlot_") + n, shop, typeof(UILevelLockLogic)).GetComponent<UILevelLockLogic>();
+			slot.bIsHero = i < 4;
+			slot.HeroOrBoatIndex = n;
+			slot.nUnLockLevel = n * 3;
+			Make((i < 4 ? "ui _btn_chooseHero_" : "ui _btn_chooseBoat_") + n, slot.gameObject);
+		}
+		foreach (string weapon in new[] { "gunShouqiang", "chongfengqiang", "sandanqiang", "penhuoqi", "daodan" })
+		{
+			for (int i = 0; i < 5; i++) Make((weapon == "chongfengqiang" ? "ui_chongfengqiangLeve_" : "ui_" + weapon + "Level_") + i, shop, typeof(UISprite));
+			Button("ui_btn_" + weapon + "LevelUp", shop, "ui_Label_" + (weapon == "gunShouqiang" ? "gun" : weapon) + "LevelUpNum");
+		}
+		string[] props = { "ui_btn_buyDoubleGoupai", "ui_btn_buyChongci", "ui_btn_CiTie", "ui_btn_HuDun", "ui_btn_PowerUp", "ui_btn_AttSpeedUp" };
+		string[] counts = { "ui_DoubleGoupaiNum", "ui_ChongCiNum", "ui_CiTieNum", "ui_HuDunNum", "ui_PowerUpNum", "ui_AttSpeedUpNum" };
+		for (int i = 0; i < 6; i++)
+		{
+			Button(props[i], shop, "lbl").GetComponentInChildren<UILabel>().text = (100 * (i + 1)).ToString();
+			Make(counts[i], shop, typeof(UILabel));
+		}
+		Button("ui_btn_EXPUp", shop, "ui_Label_EXPUpPrice");
+		foreach (string slotButton in new[] { "ui_btn_useingHero", "ui_btn_haveHero", "ui_btn_buyHero" })
+			Make("lbl", Prefab("Prefabs/perGUI/" + slotButton, "Untagged", s_button), typeof(UILabel));
+		Prefab("Prefabs/perGUI/ui_WeaponUp_eff", "Untagged");
+		GameObject lockBg = Make("ui_lockBg", Prefab("Prefabs/perGUI/ui_Lock", "Untagged"));
+		Make("ui_UNLockLevelNum", lockBg, typeof(UILabel));
+		Button("ui_Btn_UnLock", lockBg);
+
+		GameObject goupai = Prefab("Prefabs/PerGUI/ui_goupaiShop", "Untagged");
+		GameObject baoshi = Prefab("Prefabs/PerGUI/ui_baoshiShop", "Untagged");
+		Make("ui_label_goldNum", goupai, typeof(UILabel), typeof(UILogic));
+		foreach (GameObject sub in new[] { goupai, baoshi })
+		{
+			Make("ui_label_baoshiNum", sub, typeof(UILabel), typeof(UILogic));
+			for (int i = 0; i < 4; i++) Button((sub == goupai ? "ui_btn_Buygoupai_" : "ui_btn_Buybaoshi_") + i, sub);
+		}
+		Button("ui_btn_GoupaiShopclose", goupai);
+		Button("ui_btn_BaoshiShopclose", baoshi);
+
+		GameObject pause = Prefab("Prefabs/PerGUI/ui_menu_Pause", "Untagged");
+		for (int i = 1; i <= 3; i++) Make("ui_mission_" + i + "_Label", pause, typeof(UILabel));
+		Button("ui_btn_continueGame", pause);
+		GameObject exit = Make("ui_exitBg", Prefab("Prefabs/perGUI/ui_ExitGame", "Untagged"));
+		Button("ui_exitgameClose", exit);
+		Button("ui_btn_exitGame", exit);
+
+		GameObject dead = Prefab("Prefabs/perGUI/ui_emnu_HeroDead", "Untagged");
+		Button("ui_Btn_reLife", dead);
+		Make("ui_lbl_NoDiamonds", dead, typeof(UILabel)).GetComponent<UILabel>().alpha = 0;
+		Make("ui_lbl_ReLiveTime", dead, typeof(UILabel), typeof(UIReLiveTimeCount));
+		GameObject over = Prefab("Prefabs/perGUI/ui_emnu_GameOver", "Untagged", typeof(UILogic), typeof(TweenPosition));
+		foreach (string name in new[] { "ui_lbl_thismeters", "ui_lbl_allmeterscount", "ui_lbl_findgoupais", "ui_lbl_killenemys" })
+			Make(name, over, typeof(UILabel), typeof(UILogic));
+		Missions(Make("ui_menu_Mission", over, typeof(UILogic)));
+		GameObject bar = Make("ui_sld_GameOverExp", over, typeof(UISlider), typeof(UIGameoverUplevelLogic));
+		Make("ui_sld_LevelSpr", bar, typeof(UISprite), typeof(TweenScale)).GetComponent<TweenScale>().enabled = false;
+
+		GameObject menu = Prefab("Prefabs/perGUI/ui_menu_Mission", "Untagged", typeof(UILogic));
+		Missions(menu);
+		foreach (string name in new[] { "ui_btn_missionClean_1", "ui_btn_missionClean_2", "ui_btn_missionClean_3", "ui_btn_MissionClose" })
+			Button(name, menu);
+		GameObject clean = Prefab("Prefabs/perGUI/ui_Btn_MissionClean", "Untagged");
+		Button("ui_btn_MissionPay", clean);
+		Button("ui_btn_MissionPayCancel", clean);
+		Prefab("Prefabs/perGUI/ui_missionfinish_eff", "Untagged", typeof(UISprite), typeof(TweenScale), typeof(TweenAlpha), typeof(UIShowMissionFinishEff));
+		Prefab("Prefabs/perGUI/ui_lbl_MisEndGold", "Untagged", typeof(UILabel));
+	}
+
+	static void Missions(GameObject parent)
+	{
+		for (int i = 1; i <= 3; i++)
+		{
+			GameObject mission = Make("Mission_" + i, parent);
+			mission.transform.localPosition = new Vector3(0, 100 - 100 * i, 0);
+			Make("ui_mission_" + i + "_Label", mission, typeof(UILabel));
+			Make("ui_mission_" + i + "_Icon", mission, typeof(UISprite));
+		}
+	}
+
+	/// <summary>The clip of the shotgun's and flamethrower's prefabs: the shot moves along its own right.</summary>
+	class ClipMove : MonoBehaviour
+	{
+		void Update () { transform.Translate(Vector3.right * 15 * Time.deltaTime); }
 	}
 
 	static void Background(string path)
@@ -194,8 +326,9 @@ public static class MainScene
 
 	/// <summary>
 	/// What the engine's renderer and physics would tell the scripts this frame: an object with a
-	/// CheckEnemyCansee is seen while it is on screen, and a hero bullet or a pickup that comes within reach
-	/// of an enemy or of the boat touches it.
+	/// CheckEnemyCansee is seen while it is on screen, and a hero bullet, a pickup or an enemy shot that
+	/// comes within reach (in the plane of play) of an enemy or of the boat touches it: a trigger by
+	/// OnTriggerEnter on both, an enemy's solid body (a mine) by OnCollisionEnter on the boat.
 	/// </summary>
 	public static void Deliver()
 	{
@@ -208,14 +341,19 @@ public static class MainScene
 		List<Collider> colliders = AllOf<Collider>();
 		foreach (Collider a in colliders)
 		{
-			if (!(a.tag == "HeroBullet" || a.tag == "Prop") || !a || !a.enabled) continue;
+			if (!(a.tag == "HeroBullet" || a.tag == "Prop" || a.tag == "EnemyBullet") || !a || !a.enabled) continue;
 			foreach (Collider b in colliders)
 			{
 				bool bHit = a.tag == "HeroBullet" ? b.GetComponentInParent<CheckEnemyCansee>() != null : b.tag == "Player";
-				if (!bHit || !b || !a || Vector3.Distance(a.transform.position, b.transform.position) > 0.5f) continue;
-				b.SendMessage("OnTriggerEnter", a);
-				a.SendMessage("OnTriggerEnter", b);
-				if (a.tag == "Prop") b.SendMessage("OnCollisionEnter", new Collision(a));
+				Vector3 d = a.transform.position - b.transform.position;
+				if (!bHit || !b || !a || new Vector3(d.x, d.y, 0).magnitude > 0.5f) continue;
+				bool bSolid = a.tag == "EnemyBullet" && !a.isTrigger;
+				if (!bSolid)
+				{
+					b.SendMessage("OnTriggerEnter", a);
+					a.SendMessage("OnTriggerEnter", b);
+				}
+				if (a.tag == "Prop" || bSolid) b.SendMessage("OnCollisionEnter", new Collision(a));
 				break;
 			}
 		}

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays a run on a fresh save, doing the host's part: builds the main scene, steps frames, clicks start as
-/// NGUI would, swipes up once, delivers contacts and visibility, and prints the game's own state.
+/// NGUI would, swipes up once, delivers contacts and visibility, and prints the game's own state, and the
+/// game-over screen when the hero dies.
 /// </summary>
 public static class Program
 {
@@ -60,6 +61,10 @@ public static class Program
 			}
 		}
 		Console.WriteLine(Status());
+		while (RunGameDatas.B_HERO_ISDEAD && GameObject.Find("ui_lbl_thismeters") == null && Time.time < 700) Host.Step(0.02f);
+		Host.Step(0.02f);
+		if (GameObject.Find("ui_lbl_thismeters") != null)
+			Console.WriteLine("Game over: " + GameObject.Find("ui_lbl_thismeters").GetComponent<UILabel>().text + ", " + GameObject.Find("ui_lbl_killenemys").GetComponent<UILabel>().text + ", gold " + RunGameDatas.LoadGameLongDatas("gp"));
 	}
 
 	static void Swipe()
