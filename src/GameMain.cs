@@ -284,6 +284,7 @@ public class GameMain : MonoBehaviour
 
 		RunGameDatas.KILLENEMYS = 0;
 		RunGameDatas.SaveGameDatas( "ggp","0" );	//Save Gaming Coins
+		RunGameDatas.SaveGameDatas( "gmt","0" );
 		
 		RunGameDatas.B_GAMERUN = false;
 		
@@ -1064,10 +1065,11 @@ public class GameMain : MonoBehaviour
 				
 				fCreateItemTimeCount = UnityEngine.Random.Range(10,25);
 				
-				 // The same prop_san object is reused for every item drop and is added to the
-				 // enemy list each time.
+				 // The same prop_san object is reused for every item drop; it is listed once, even
+				 // when it is sent out again before it has gone.
 				 RunGameDatas.OBJ_ITEMS.GetComponent<ItemsLogic>().SetMove();
 
+				RunGameDatas.listAllEnemy.Remove( RunGameDatas.OBJ_ITEMS );
 				RunGameDatas.listAllEnemy.Add( RunGameDatas.OBJ_ITEMS );
 			}
 		}

@@ -729,6 +729,7 @@ public class RunGameDatas : MonoBehaviour
     	N_CREATEFISH_COUNT = 0;
     	//子弹威力计算
     	N_GAMEING_BULLET_POWER = 100;
+        STR_HERO_BULLET_PUTONG = "Bullet_Hero_gun";
         N_HERO_BULLET_POWER_PUTONG = 100;
         N_HERO_BULLET_POWER_CHONGFENGQIANG = 100;
         N_HERO_BULLET_POWER_DAODAN = 500;

@@ -152,39 +152,32 @@ public class BoatAndHeroTests
 	}
 
 	[Fact]
-	public void TheHeroTakesTheNearestListedEnemyAndReachesFurtherWithHisRangeBonus()
+	public void TheHeroTakesTheNearestListedEnemyAndReachesFurtherWithHisRangeBonusAndHero0ThenFiresHisOwnGun()
 	{
-		try
-		{
-			StartRun("5", "0");
-			GameObject far = Target(4.3f, 0.5f);
-			GameObject near = Target(2.5f, -0.5f);
-			ShotInterval(1);
-			Assert.True(AimsAt(near));
-			RunGameDatas.listAllEnemy.Remove(near);
-			ShotInterval(1);
-			Assert.True(AimsAt(far));
-		}
-		finally
-		{
-			RunGameDatas.STR_HERO_BULLET_PUTONG = "Bullet_Hero_gun";
-		}
+		StartRun("5", "0");
+		GameObject far = Target(4.3f, 0.5f);
+		GameObject near = Target(2.5f, -0.5f);
+		ShotInterval(1);
+		Assert.True(AimsAt(near));
+		Assert.NotNull(GameObject.Find("Bullet_Hero_5_gun(Clone)"));
+		RunGameDatas.listAllEnemy.Remove(near);
+		ShotInterval(1);
+		Assert.True(AimsAt(far));
+
+		StartRun("0", "0");
+		Target(3, 0);
+		ShotInterval(1);
+		Assert.NotNull(GameObject.Find("Bullet_Hero_gun(Clone)"));
+		Assert.Null(GameObject.Find("Bullet_Hero_5_gun(Clone)"));
 	}
 
 	[Fact]
 	public void TheHerosFireSpeedAndTheFireSpeedItemEachTakeTenPercentOffTheInterval()
 	{
-		try
-		{
-			StartRun("3", "0", RunGameDatas.USERDATA_ITEM_FIRESPEED10);
-			Target(3, 0);
-			// 0.3 s less hero 3's 10 %, less the item's 10 %: 0.243 s, in frames of 0.02 s
-			Assert.InRange(ShotInterval(5), 0.243f, 0.261f);
-		}
-		finally
-		{
-			RunGameDatas.STR_HERO_BULLET_PUTONG = "Bullet_Hero_gun";
-		}
+		StartRun("3", "0", RunGameDatas.USERDATA_ITEM_FIRESPEED10);
+		Target(3, 0);
+		// 0.3 s less hero 3's 10 %, less the item's 10 %: 0.243 s, in frames of 0.02 s
+		Assert.InRange(ShotInterval(5), 0.243f, 0.261f);
 	}
 
 	// the SMG waits 0.2 s, then fires a burst of three 0.05 s apart, for one round

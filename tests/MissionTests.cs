@@ -82,19 +82,20 @@ public class MissionTests
 	{
 		PlayerPrefs.DeleteAll();
 		Launch();
-		// Boat 2, with 20% more gold and experience, is the one in use on the next launch.
+		// Boat 2, with 20% more gold and experience, is the one in use on the next launch, and the
+		// last run's distance is still saved.
 		RunGameDatas.SaveGameDatas("ubidx", "2");
+		RunGameDatas.SaveGameDatas("gmt", "1389");
 		Launch();
 		Slot(1, "total", "kill", "fly", 20, 5, 100);
 		Slot(2, "total", "jump", "", 3, 1, 100);
 		Slot(3, "single", "relive", "", 2, 0, 100);
 		RunGameDatas.SaveGameDatas("uuepc", "150");
+		// This run ends before its first save of metres.
 		MainScene.StartRun();
-		RunGameDatas.B_HERO_ISDEAD = true;
+		for (int i = 0; i < 3; i++) Fight.Hit("EnemyBullet_fly_0");
 		while (!Shown("ui_emnu_HeroDead(Clone)") && Time.time < 30) Host.Step(0.02f);
 		RunGameDatas.SaveGameDatas("ggp", "40");
-		RunGameDatas.SaveGameDatas("gmt", "500");
-		RunGameDatas.REALMETERS = 520;
 		RunGameDatas.KILLENEMYS = 7;
 		RunGameDatas.KILL_FLY_ENEMYS = 3;
 		RunGameDatas.JUMP_COUNT = 2;
@@ -103,8 +104,8 @@ public class MissionTests
 
 		Assert.False(Shown("ui_emnu_HeroDead(Clone)"));
 		Assert.False(Shown("ui_playGUI"));
-		Assert.Equal("距离 520米", Text("ui_lbl_thismeters"));
-		Assert.Equal("累计0.52千米", Text("ui_lbl_allmeterscount"));
+		Assert.Equal("距离 0米", Text("ui_lbl_thismeters"));
+		Assert.Equal("累计0千米", Text("ui_lbl_allmeterscount"));
 		Assert.Equal("军牌 40", Text("ui_lbl_findgoupais"));
 		Assert.Equal("消除敌人 7", Text("ui_lbl_killenemys"));
 		Assert.Equal("total jump 3", Text("ui_mission_2_Label"));

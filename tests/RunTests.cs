@@ -81,6 +81,33 @@ public class RunTests
 	}
 
 	[Fact]
+	public void TheItemBoxSentOutAgainBeforeItHasGoneIsListedOnceAndTheStageAdvancesWhenItHasGone()
+	{
+		PlayerPrefs.DeleteAll();
+		RunGameDatas.FirstInitGameData();
+		RunGameDatas.SaveGameDatas("dm", "100");
+		StartRun();
+		// Unseen, the box crosses unbroken, and the item timer sends it out again before it has gone.
+		ItemsLogic box = RunGameDatas.OBJ_ITEMS.GetComponent<ItemsLogic>();
+		float fLastX = 100;
+		RunUntil(() => { float x = box.transform.position.x; bool bAgain = x > fLastX + 1 && x < 50; fLastX = x; return bAgain; }, 150);
+		Assert.True(box.bMove);
+		Assert.Single(RunGameDatas.listAllEnemy.FindAll(e => e == box.gameObject));
+		RunUntil(() => !box.bMove, 30);
+		Assert.DoesNotContain(box.gameObject, RunGameDatas.listAllEnemy);
+
+		// Seen and touched from now on, the hero clears the enemies (revived for diamonds), and the stage advances.
+		for (float end = Time.time + 60; RunGameDatas.STAGE == 0 && Time.time < end; MainScene.Deliver())
+		{
+			Host.Step(0.02f);
+			if (GameObject.Find("ui_Btn_reLife") == null) continue;
+			Host.Step(0.02f);
+			GameObject.Find("ui_Btn_reLife").SendMessage("OnClick");
+		}
+		Assert.Equal(1, RunGameDatas.STAGE);
+	}
+
+	[Fact]
 	public void TheWaterColourFollowsTheStageTheBackgroundsScrollAndTheCurveOpensTheWeaponPanel()
 	{
 		PlayerPrefs.DeleteAll();
