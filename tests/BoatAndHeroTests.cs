@@ -233,9 +233,21 @@ public class BoatAndHeroTests
 		StartRun("0", "0");
 		GameObject body = GameObject.Find("obj_Boat");
 		Collider boat = body.GetComponent<SphereCollider>();
-		GameObject.Find("_GameRunObj").GetComponent<PBItemsClass>().ShowEffAndCreateGoupai(Vector3.zero);
-		GameObject.Find("prop_goupai(Clone)").SendMessage("OnTriggerEnter", boat);
-		Host.Run(1);
+		// With no magnet, a shot mine's token falls to the water, drifts left and is counted when the boat reaches it.
+		Fight.Spawn("enemy_waterItem_0", new Vector3(1, -0.64f, -0.4f));
+		float fLastX = 10;
+		bool bDrifts = false;
+		for (float fEnd = Time.time + 10; RunGameDatas.LoadGameLongDatas("ggp") == 0 && Time.time < fEnd; )
+		{
+			Host.Step(0.02f);
+			MainScene.Deliver();
+			GameObject token = GameObject.Find("prop_goupai(Clone)");
+			if (token == null) continue;
+			bDrifts |= token.transform.position.y == 0 && token.transform.position.x < fLastX;
+			fLastX = token.transform.position.x;
+		}
+		Host.Step(0.02f);
+		Assert.True(bDrifts);
 		Assert.Equal(1, RunGameDatas.LoadGameLongDatas("ggp"));
 		Assert.Equal("1", GameObject.Find("ui_goupaiNum").GetComponent<UILabel>().text);
 		Assert.Null(GameObject.Find("prop_goupai(Clone)"));

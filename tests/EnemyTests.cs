@@ -44,14 +44,18 @@ static class Fight
 		}
 	}
 
-	/// <summary>An enemy bullet of the given prefab reaches the boat and the contact is delivered; "enemy_waterItem_0" is a mine that runs into it.</summary>
+	/// <summary>An enemy bullet of the given prefab reaches the boat and the contact is delivered; "enemy_waterItem_0" is a mine that floats into it at the water line.</summary>
 	public static void Hit(string strPrefab)
 	{
 		Vector3 boat = GameObject.Find("obj_Boat").transform.position;
-		if (strPrefab.StartsWith("enemy_waterItem")) Spawn(strPrefab, boat);
+		bool bMine = strPrefab.StartsWith("enemy_waterItem");
+		if (bMine) Spawn(strPrefab, new Vector3(boat.x + 0.6f, -0.64f, -0.4f));
 		else UnityEngine.Object.Instantiate(Resources.Load("Prefabs/perBullets/" + strPrefab), boat, Quaternion.identity);
-		Host.Step(0.02f);
-		MainScene.Deliver();
+		for (int i = bMine ? 20 : 1; i > 0; i--)
+		{
+			Host.Step(0.02f);
+			MainScene.Deliver();
+		}
 	}
 }
 
@@ -69,22 +73,19 @@ public class EnemyTests
 		Assert.InRange(plane.transform.position.x, -3.07f, -3f);
 		Assert.Null(GameObject.Find("EnemyBullet_plane_1(Clone)"));
 
-		// Seen from now on: it bombs, and the player holds to keep the boat under it while the hero's
-		// bullets reach it. Planes come from stage 3, where their 600 are raised by 60% to 960: ten
+		// Seen from now on: it bombs, and the player holds to keep the boat where its bombs come down while
+		// the hero's bullets reach it. Planes come from stage 3, where their 600 are raised by 60% to 960: ten
 		// bullets of 100.
 		GameObject boat = GameObject.Find("Boat_0");
-		bool bBombBelow = false;
 		Input.mousePosition = new Vector3(300, 200, 0);
 		while (plane && Time.time < 30)
 		{
-			Input.SetMouseButton(0, boat.transform.position.x < plane.transform.position.x);
+			Input.SetMouseButton(0, boat.transform.position.x < plane.transform.position.x + 1.4f);
 			Host.Step(0.02f);
 			MainScene.Deliver();
-			GameObject bomb = GameObject.Find("EnemyBullet_plane_1(Clone)");
-			bBombBelow |= bomb != null && bomb.transform.position.y < plane.transform.position.y;
 		}
 		Input.SetMouseButton(0, false);
-		Assert.True(bBombBelow);
+		Assert.Equal(2, RunGameDatas.N_HERO_HEALT);
 		Assert.InRange(MainScene.Count("Eff_HeroDanKe(Clone)"), 10, 11);
 		Assert.Equal(1, RunGameDatas.KILL_PLANE_ENEMYS);
 		Assert.Equal(1, RunGameDatas.KILLENEMYS);

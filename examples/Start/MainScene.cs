@@ -143,6 +143,8 @@ public static class MainScene
 			GameObject boat = Prefab("Prefabs/preBoats/Boat_" + i, "Untagged", typeof(BoatControllor));
 			GameObject body = Make("obj_Boat", boat, typeof(SpriteRenderer), typeof(Animation), typeof(Animator), typeof(SphereCollider), typeof(CapsuleCollider), typeof(Rigidbody), typeof(BoatLogic));
 			body.tag = "Player";
+			body.GetComponent<Rigidbody>().isKinematic = true;
+			body.GetComponent<CapsuleCollider>().center = new Vector3(0, -0.3f, 0);
 			Make("obj_HeroPostion", body);
 			GameObject hero = Make("Hero_" + i, Prefab("Prefabs/preHeros/Hero_" + i + "_" + i, "Untagged"), typeof(SpriteRenderer), typeof(Animator), typeof(HeroLogic));
 			Make("FirePostion", hero).transform.localPosition = new Vector3(0.3f, 0.3f, 0);
@@ -160,7 +162,9 @@ public static class MainScene
 			shots.Add(Make("bullet", Prefab("Prefabs/perBullets/" + bullet, "EnemyBullet"), typeof(EnemyBulletLogic), typeof(BoxCollider)));
 		for (int i = 0; i < 4; i++)
 			shots.Add(Prefab("Prefabs/perBullets/EnemyBullet_plane_" + i, "EnemyBullet", typeof(PlaneBUlletLogic), typeof(Rigidbody), typeof(BoxCollider)));
-		shots.Add(Make("Ranshaoping", Prefab("Prefabs/perBullets/EnemyBullet_Waterup_0", "EnemyBullet", typeof(WaterupBulletLogicSP)), typeof(EnemyBulletLogic), typeof(Rigidbody), typeof(BoxCollider)));
+		GameObject bottle = Make("Ranshaoping", Prefab("Prefabs/perBullets/EnemyBullet_Waterup_0", "EnemyBullet", typeof(WaterupBulletLogicSP)), typeof(EnemyBulletLogic), typeof(Rigidbody), typeof(BoxCollider));
+		bottle.GetComponent<Rigidbody>().useGravity = false;
+		shots.Add(bottle);
 		shots.Add(Prefab("Prefabs/perBullets/EnemyBullet_Waterdown_0", "EnemyBullet", typeof(WaterDownBulletLogic), typeof(BoxCollider)));
 		foreach (GameObject shot in shots)
 		{
@@ -326,9 +330,10 @@ public static class MainScene
 
 	/// <summary>
 	/// What the engine's renderer and physics would tell the scripts this frame: an object with a
-	/// CheckEnemyCansee is seen while it is on screen, and a hero bullet, a pickup or an enemy shot that
-	/// comes within reach (in the plane of play) of an enemy or of the boat touches it: a trigger by
-	/// OnTriggerEnter on both, an enemy's solid body (a mine) by OnCollisionEnter on the boat.
+	/// CheckEnemyCansee is seen while it is on screen, and a hero bullet, a pickup, a fish or an enemy shot
+	/// whose collider comes within reach (in the plane of play) of an enemy's or of the boat's touches it: a
+	/// trigger by OnTriggerEnter on both, an enemy's solid body (a mine) by OnCollisionEnter on the boat.
+	/// Then the water's contacts.
 	/// </summary>
 	public static void Deliver()
 	{
@@ -341,11 +346,11 @@ public static class MainScene
 		List<Collider> colliders = AllOf<Collider>();
 		foreach (Collider a in colliders)
 		{
-			if (!(a.tag == "HeroBullet" || a.tag == "Prop" || a.tag == "EnemyBullet") || !a || !a.enabled) continue;
+			if (!(a.tag == "HeroBullet" || a.tag == "Prop" || a.tag == "EnemyBullet" || a.GetComponent<FishLogic>() != null) || !a || !a.enabled) continue;
 			foreach (Collider b in colliders)
 			{
 				bool bHit = a.tag == "HeroBullet" ? b.GetComponentInParent<CheckEnemyCansee>() != null : b.tag == "Player";
-				Vector3 d = a.transform.position - b.transform.position;
+				Vector3 d = a.transform.position + a.center - b.transform.position - b.center;
 				if (!bHit || !b || !a || new Vector3(d.x, d.y, 0).magnitude > 0.5f) continue;
 				bool bSolid = a.tag == "EnemyBullet" && !a.isTrigger;
 				if (!bSolid)
@@ -356,6 +361,42 @@ public static class MainScene
 				if (a.tag == "Prop" || bSolid) b.SendMessage("OnCollisionEnter", new Collision(a));
 				break;
 			}
+		}
+		Water(colliders);
+	}
+
+	static Dictionary<GameObject, float> s_dictLastY = new Dictionary<GameObject, float>();
+
+	/// <summary>
+	/// The water's surface is at the water's height: a falling body (with gravity, not kinematic) that reaches
+	/// it comes to rest on it, and what has come down to it or through it since the last delivery touches it
+	/// once, by OnTriggerEnter and OnCollisionEnter with the contact point.
+	/// </summary>
+	static void Water(List<Collider> colliders)
+	{
+		Collider water = colliders.Find(c => c.tag == "Waters");
+		Dictionary<GameObject, float> last = s_dictLastY;
+		s_dictLastY = new Dictionary<GameObject, float>();
+		if (water == null) return;
+		float fSurface = water.transform.position.y;
+		foreach (Collider c in colliders)
+		{
+			GameObject go = c.gameObject;
+			if (c == water || !go || s_dictLastY.ContainsKey(go)) continue;
+			Vector3 p = go.transform.position;
+			Rigidbody body = go.GetComponent<Rigidbody>();
+			if (body != null && body.useGravity && !body.isKinematic && body.velocity.y <= 0 && p.y < fSurface)
+			{
+				go.transform.position = p = new Vector3(p.x, fSurface, p.z);
+				body.velocity = Vector3.zero;
+			}
+			float fLastY;
+			if (last.TryGetValue(go, out fLastY) && fLastY > fSurface && p.y <= fSurface)
+			{
+				go.SendMessage("OnTriggerEnter", water);
+				go.SendMessage("OnCollisionEnter", new Collision(water, new ContactPoint(p)));
+			}
+			s_dictLastY[go] = p.y;
 		}
 	}
 

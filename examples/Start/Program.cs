@@ -41,13 +41,11 @@ public static class Program
 			foreach (GameObject enemy in spawned)
 				if (seen.Add(enemy.name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '_')))
 					Console.WriteLine("First " + enemy.name + " spawned at stage " + RunGameDatas.STAGE + ", " + Time.time.ToString("F1") + " s");
-			if (!bToken && GameObject.Find("prop_goupai(Clone)") != null)
+			if (!bToken && RunGameDatas.LoadGameLongDatas("ggp") > 0)
 			{
 				bToken = true;
-				Console.WriteLine("First kill counted: kills " + RunGameDatas.KILLENEMYS + ", flyers " + RunGameDatas.KILL_FLY_ENEMYS + "; the boat touches its token");
-				GameObject.Find("prop_goupai(Clone)").SendMessage("OnTriggerEnter", GameObject.Find("obj_Boat").GetComponent<Collider>());
-				Host.Run(1);
-				Console.WriteLine("Token counted: " + RunGameDatas.LoadGameLongDatas("ggp") + " on the label " + GameObject.Find("ui_goupaiNum").GetComponent<UILabel>().text);
+				Console.WriteLine("First token fell to the water, drifted to the boat and was counted at " + Time.time.ToString("F1") + " s: "
+					+ RunGameDatas.LoadGameLongDatas("ggp") + " on the label " + GameObject.Find("ui_goupaiNum").GetComponent<UILabel>().text + ", kills " + RunGameDatas.KILLENEMYS);
 			}
 			if (!bSwiped && RunGameDatas.STAGE == 0)
 			{

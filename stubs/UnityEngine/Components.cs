@@ -1,6 +1,6 @@
 // Stand-in for the engine's (UnityEngine's) built-in components and assets that the game scripts use.
-// Physics, rendering and sound are not rebuilt: colliders, rigidbodies, renderers and audio sources hold
-// their values, and the host delivers contacts and visibility. Animations and particle systems play for
+// Physics, rendering and sound are not rebuilt: bodies fall and take forces, colliders, renderers and audio
+// sources hold their values, and the host delivers contacts and visibility. Animations and particle systems play for
 // their length of game time (a blank placeholder clip lasts one second), and the host delivers animation
 // events as the engine would.
 using System;
@@ -38,30 +38,33 @@ namespace UnityEngine
 	{
 		public bool useGravity = true;
 		public bool isKinematic;
+		public Vector3 velocity;
 
-		public void AddForce(Vector3 force) { }
-		public void AddForce(float x, float y, float z) { }
+		/// <summary>The engine's default force mode on a body of mass 1: the velocity changes by force × fixedDeltaTime.</summary>
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force * Time.fixedDeltaTime; }
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+
+		/// <summary>One physics step: gravity (9.81 down) while useGravity is on, then the move by the velocity; scripts move a kinematic body.</summary>
+		internal void Simulate(float dt)
+		{
+			if (isKinematic) return;
+			if (useGravity) velocity += new Vector3(0, -9.81f, 0) * dt;
+			transform.position += velocity * dt;
+		}
 	}
 
+	/// <summary>The center that BoxCollider, SphereCollider and CapsuleCollider each have stands here once.</summary>
 	public class Collider : Behaviour
 	{
 		public bool isTrigger;
-	}
-
-	public class BoxCollider : Collider
-	{
 		public Vector3 center;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-	}
+	public class BoxCollider : Collider { }
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-	}
+	public class SphereCollider : Collider { }
+
+	public class CapsuleCollider : Collider { }
 
 	public class MeshCollider : Collider
 	{

@@ -157,9 +157,9 @@ namespace UnityEngine
 	/// <summary>
 	/// The host's part: the scene's objects and the frame loop the engine would run. Step(dt) plays one frame:
 	/// the destroys that fell due since the last (a click between frames comes within a frame), Start for new
-	/// scripts, FixedUpdate at fixed steps of game time, Update, due Invokes and coroutines, LateUpdate, then
-	/// the destroys that fall due. An exception in a script is logged and kept in Errors,
-	/// and the frame goes on, as in the engine.
+	/// scripts, FixedUpdate and the bodies' physics step at fixed steps of game time, Update, due Invokes and
+	/// coroutines, LateUpdate, then the destroys that fall due. An exception in a script is logged and kept in
+	/// Errors, and the frame goes on, as in the engine.
 	/// </summary>
 	public static class Host
 	{
@@ -221,6 +221,7 @@ namespace UnityEngine
 				Time.time = s_fFixedTime;
 				Time.deltaTime = Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
+				foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>()) body.Simulate(Time.fixedDeltaTime);
 			}
 			Time.time = fEnd;
 			Time.deltaTime = Time.smoothDeltaTime = fScaled;
