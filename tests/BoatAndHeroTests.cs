@@ -71,13 +71,18 @@ public class BoatAndHeroTests
 		return Vector3.Angle(bullet.right, target.transform.position - bullet.position) < 1;
 	}
 
+	/// <summary>Plays frames with the contacts delivered.</summary>
+	static void Play(float seconds)
+	{
+		for (float fEnd = Time.time + seconds - 1e-4f; Time.time < fEnd; MainScene.Deliver()) Host.Step(0.02f);
+	}
+
 	[Fact]
-	public void HoldingSpeedsUpSwipesJumpAndDiveAndTheWaterOrTheLandingCheckEndsAJump()
+	public void HoldingSpeedsUpASwipeUpJumpsAndLandsOnTheWaterAgainAndASwipeDownDivesUnderIt()
 	{
 		BoatControllor boat = StartRun("0", "0");
 		GameObject body = GameObject.Find("obj_Boat");
 		Animation anim = body.GetComponent<Animation>();
-		Collision water = new Collision(GameObject.Find("WaterStage_Start").GetComponent<Collider>());
 
 		Finger(200, true);
 		Host.Run(2);
@@ -92,38 +97,44 @@ public class BoatAndHeroTests
 		Assert.Equal(1, RunGameDatas.JUMP_COUNT);
 		Assert.True(anim.IsPlaying("jump"));
 		Finger(240, false);
-		// the water right at take-off doesn't end the jump
-		body.SendMessage("OnCollisionEnter", water);
-		Host.Run(0.5f);
+		Play(0.5f);
 		Assert.Equal("jump", boat.str_MoveState);
-		body.SendMessage("OnCollisionEnter", water);
-		Assert.Equal("walk", boat.str_MoveState);
+		Assert.True(body.transform.position.y > 1);
+		Play(0.6f);
+		Assert.True(boat.m_bIsGound && !boat.m_bIsJumped && boat.str_MoveState == "walk");
+		Assert.Equal(0, body.transform.position.y);
 
+		// a swipe down in the air stops the jump, and the boat comes down and lands
 		Finger(200, true);
 		Finger(240, true);
-		Finger(240, false);
-		Host.Run(0.5f);
-		GameObject.Find("SetGroundState_Obj").SendMessage("OnTriggerEnter", body.GetComponent<SphereCollider>());
 		Assert.Equal(2, RunGameDatas.JUMP_COUNT);
-		Assert.True(boat.m_bIsGound && !boat.m_bIsJumped && boat.str_MoveState == "walk");
+		Play(0.3f);
+		Finger(200, true);
+		Assert.False(anim.IsPlaying("jump"));
+		Assert.True(boat.m_bIsJumped);
+		Play(0.4f);
+		Assert.True(boat.m_bIsGound && !boat.m_bIsJumped);
+		Assert.Equal(0, body.transform.position.y);
+		Finger(200, false);
 
 		Finger(200, true);
 		Finger(160, true);
 		Assert.Equal(1, RunGameDatas.DIVE_COUNT);
 		Assert.True(anim.IsPlaying("inWaterDown"));
-		body.SendMessage("SetBoatToInwater");	// the dive clip's event
 		Finger(160, false);
-		Host.Run(0.5f);
+		Play(0.6f);
 		Assert.True(boat.m_bIsInWater && boat.str_MoveState == "inwater");
-		Host.Run(0.6f);
+		Assert.True(body.transform.position.y < -1.5f);
+		Play(0.5f);
 		Assert.Equal("walk", boat.str_MoveState);
+		Assert.Equal(0, body.transform.position.y);
 		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void TheHeroFiresAtASeenEnemyInRangeWhileOutOfTheWaterAndBulletsExpireAfter20Units()
 	{
-		StartRun("0", "0");
+		BoatControllor boat = StartRun("0", "0");
 		GameObject target = Target(4.1f, 0);
 		Host.Run(1);
 		target.transform.position += new Vector3(-1, 1, 0);
@@ -136,10 +147,10 @@ public class BoatAndHeroTests
 
 		Finger(200, true);
 		Finger(160, true);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToInwater");
 		Finger(160, false);
+		StepUntil(() => boat.m_bIsInWater);
 		int nShots = Shots();
-		Host.Run(0.9f);
+		Host.Run(0.4f);
 		Assert.Equal(nShots, Shots());
 
 		ShotInterval(1);
@@ -258,7 +269,17 @@ public class BoatAndHeroTests
 
 		body.SendMessage("OnCollisionEnter", new Collision(Spawn("Prefabs/perBullets/EnemyBullet_Waterdown_0").GetComponent<Collider>()));
 		Assert.Equal(2, RunGameDatas.N_HERO_HEALT);
-		for (int i = 1; i <= 40; i++)
+		// a dive under a fish takes it; every 20th gives a heart
+		GameObject fish = Spawn("Prefabs/preEnemy/enemy_fish_0");
+		StepUntil(() => Math.Abs(fish.transform.position.x - body.transform.position.x) < 0.3f);
+		Finger(200, true);
+		Finger(160, true);
+		Finger(160, false);
+		Play(1);
+		Assert.False(fish);
+		Assert.Equal(1, RunGameDatas.FIND_FISH);
+		Assert.Equal("X 1", GameObject.Find("ui_lbl_findfish").GetComponent<UILabel>().text);
+		for (int i = 2; i <= 40; i++)
 		{
 			Spawn("Prefabs/preEnemy/enemy_fish_0").transform.GetChild(0).SendMessage("OnTriggerEnter", boat);
 			Assert.Equal(i < 20 ? 2 : 3, RunGameDatas.N_HERO_HEALT);

@@ -141,7 +141,7 @@ public static class MainScene
 		for (int i = 0; i < 6; i++)
 		{
 			GameObject boat = Prefab("Prefabs/preBoats/Boat_" + i, "Untagged", typeof(BoatControllor));
-			GameObject body = Make("obj_Boat", boat, typeof(SpriteRenderer), typeof(Animation), typeof(Animator), typeof(SphereCollider), typeof(CapsuleCollider), typeof(Rigidbody), typeof(BoatLogic));
+			GameObject body = Make("obj_Boat", boat, typeof(SpriteRenderer), typeof(Animation), typeof(Animator), typeof(SphereCollider), typeof(CapsuleCollider), typeof(Rigidbody), typeof(BoatLogic), typeof(BoatClips));
 			body.tag = "Player";
 			body.GetComponent<Rigidbody>().isKinematic = true;
 			body.GetComponent<CapsuleCollider>().center = new Vector3(0, -0.3f, 0);
@@ -305,6 +305,36 @@ public static class MainScene
 	class ClipMove : MonoBehaviour
 	{
 		void Update () { transform.Translate(Vector3.right * 15 * Time.deltaTime); }
+	}
+
+	/// <summary>
+	/// The boat's clips on obj_Boat: "jump" lifts it and brings it back down to the water over the clip's
+	/// length; "inWaterDown" takes it under the water, where the fish swim, and back up, with the clip's events
+	/// SetBoatToInwater at the bottom and SetBoatToWalk back at the surface. A stopped jump comes down.
+	/// </summary>
+	class BoatClips : MonoBehaviour
+	{
+		bool m_bUnder;
+
+		void LateUpdate ()
+		{
+			Animation anim = GetComponent<Animation>();
+			AnimationState jump = anim["jump"], dive = anim["inWaterDown"];
+			float y = Math.Max(transform.localPosition.y - 5 * Time.deltaTime, 0);
+			if (anim.IsPlaying("jump")) y = 1.5f * (float)Math.Sin(Math.PI * jump.time / jump.length);
+			else if (anim.IsPlaying("inWaterDown"))
+			{
+				y = -1.9f * (float)Math.Sin(Math.PI * dive.time / dive.length);
+				if (!m_bUnder && dive.time >= dive.length / 2) SendMessage("SetBoatToInwater");
+				m_bUnder |= dive.time >= dive.length / 2;
+			}
+			else if (m_bUnder)
+			{
+				m_bUnder = false;
+				SendMessage("SetBoatToWalk");
+			}
+			transform.localPosition = new Vector3(transform.localPosition.x, y, transform.localPosition.z);
+		}
 	}
 
 	static void Background(string path)

@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays a run on a fresh save, doing the host's part: builds the main scene, steps frames, clicks start as
-/// NGUI would, swipes up once, delivers contacts and visibility, and prints the game's own state, and the
-/// game-over screen when the hero dies.
+/// NGUI would, swipes up once, delivers contacts and visibility, and prints the game's own state, the jump's
+/// landing, the first token taken, and the game-over screen when the hero dies.
 /// </summary>
 public static class Program
 {
@@ -74,9 +74,10 @@ public static class Program
 		Host.Step(0.02f);
 		Input.SetMouseButton(0, false);
 		Host.Step(0.02f);
-		Console.WriteLine("Swiped up: jumps " + RunGameDatas.JUMP_COUNT + ", boat state " + GameObject.Find("Boat_" + RunGameDatas.STR_BOAT_INDEX).GetComponent<BoatControllor>().str_MoveState);
-		Host.Run(1);
-		GameObject.Find("obj_Boat").SendMessage("OnCollisionEnter", new Collision(GameObject.Find("WaterStage_Start").GetComponent<Collider>()));
+		BoatControllor boat = GameObject.Find("Boat_" + RunGameDatas.STR_BOAT_INDEX).GetComponent<BoatControllor>();
+		Console.WriteLine("Swiped up: jumps " + RunGameDatas.JUMP_COUNT + ", boat state " + boat.str_MoveState);
+		for (float fEnd = Time.time + 5; boat.m_bIsJumped && Time.time < fEnd; MainScene.Deliver()) Host.Step(0.02f);
+		Console.WriteLine("Came down on the water at " + Time.time.ToString("F1") + " s: boat state " + boat.str_MoveState);
 	}
 
 	static string Status()

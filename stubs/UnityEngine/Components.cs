@@ -102,9 +102,12 @@ namespace UnityEngine
 		public float length = 1;
 		public WrapMode wrapMode;
 
+		/// <summary>How far into the clip it has played, in seconds of the clip.</summary>
+		public float time { get { return (Time.time - m_fStart) * Math.Abs(speed); } }
+
 		internal bool playing
 		{
-			get { return m_bPlaying && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || (Time.time - m_fStart) * Math.Abs(speed) < length); }
+			get { return m_bPlaying && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || time < length); }
 		}
 	}
 
