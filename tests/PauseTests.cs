@@ -99,6 +99,51 @@ public class PauseTests
 		Assert.Empty(Host.Errors);
 	}
 
+	/// <summary>Three enemy shots take the hero's hearts; plays frames until the game-over screen shows.</summary>
+	static void Die()
+	{
+		for (int i = 0; i < 3; i++) Fight.Hit("EnemyBullet_fly_0");
+		for (float fEnd = Time.time + 30; GameObject.Find("ui_emnu_GameOver(Clone)") == null && Time.time < fEnd; ) Host.Step(0.02f);
+		Host.Step(0.02f);
+	}
+
+	[Fact]
+	public void BackToBaseKeepsTheRunsTokensAndTheGameOverScreenPlaysAgainOrGoesBackToTheMainMenu()
+	{
+		UnityEngine.Random.InitState(7);
+		Build();
+		MainScene.StartRun();
+		for (float fEnd = Time.time + 60; RunGameDatas.LoadGameLongDatas("ggp") == 0 && Time.time < fEnd; MainScene.Deliver()) Host.Step(0.02f);
+		long lTokens = RunGameDatas.LoadGameLongDatas("ggp");
+		Assert.True(lTokens > 0);
+		Click("ui_gamepause");
+		Click("ui_btn_backBase");
+		Host.Step(0.02f);
+		Assert.Equal(lTokens, RunGameDatas.LoadGameLongDatas("gp"));
+		Assert.False(RunGameDatas.B_GAMERUN);
+		Assert.NotNull(GameObject.Find("ui_btn_GameStart"));
+		MainScene.StartRun();
+		Assert.True(RunGameDatas.B_GAMERUN);
+
+		Die();
+		long lGold = RunGameDatas.LoadGameLongDatas("gp");
+		Click("ui_btn_backMainSence");
+		Host.Step(0.02f);
+		Assert.False(RunGameDatas.B_GAMERUN);
+		for (float fEnd = Time.time + 30; !RunGameDatas.B_GAMERUN && Time.time < fEnd; ) Host.Step(0.02f);
+		Assert.True(RunGameDatas.B_GAMERUN);
+		Assert.Equal(lGold, RunGameDatas.LoadGameLongDatas("gp"));
+
+		Die();
+		lGold = RunGameDatas.LoadGameLongDatas("gp");
+		Click("ui_btn_BackMainMenu");
+		MainScene.Load();
+		Assert.NotNull(GameObject.Find("ui_btn_GameStart"));
+		Assert.False(RunGameDatas.B_GAMERUN);
+		Assert.Equal(lGold, RunGameDatas.LoadGameLongDatas("gp"));
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void EscapeOpensOneExitDialogThatStopsTimeUntilClosedOrQuits()
 	{

@@ -44,8 +44,15 @@ public static class MainScene
 		Host.Reset();
 		s_prefabs = new GameObject("prefabs");
 		s_prefabs.SetActive(false);
+		UnityEngine.Object.DontDestroyOnLoad(s_prefabs);
 		RegisterPrefabs();
+		Host.Scenes["T2"] = () => Scene();
+		return Scene();
+	}
 
+	/// <summary>The main scene's objects ("T2"), as a launch and Application.LoadLevel make them.</summary>
+	static GameObject Scene()
+	{
 		GameObject cam = Make("Main Camera", null, typeof(Camera), typeof(BlurEffect), typeof(FastBloom), typeof(TwirlEffect), typeof(SPeedUpCameraEff), typeof(ExitGame), typeof(FingerGestures));
 		cam.tag = "MainCamera";
 		cam.GetComponent<BlurEffect>().enabled = false;
@@ -86,20 +93,15 @@ public static class MainScene
 	/// <summary>Plays frames until the loading picture has slid away and the scene's buttons answer.</summary>
 	public static void Load()
 	{
-		while (GameObject.Find("TestLoding") != null && Time.time < 30) Host.Step(0.02f);
+		for (float fEnd = Time.time + 30; GameObject.Find("TestLoding") != null && Time.time < fEnd; ) Host.Step(0.02f);
 	}
 
-	/// <summary>
-	/// Once the loading picture has gone, clicks start as NGUI would and plays frames until the ferry has
-	/// landed and the run has begun, then delivers the boat's idle-clip event (SetBoatToWalk), which sets
-	/// it on the water.
-	/// </summary>
+	/// <summary>Once the loading picture has gone, clicks start as NGUI would and plays frames until the ferry has landed and the run has begun.</summary>
 	public static void StartRun()
 	{
 		Load();
 		GameObject.Find("ui_btn_GameStart").SendMessage("OnClick");
-		while (!RunGameDatas.B_GAMERUN && Time.time < 30) Host.Step(0.02f);
-		GameObject.Find("obj_Boat").SendMessage("SetBoatToWalk");
+		for (float fEnd = Time.time + 30; !RunGameDatas.B_GAMERUN && Time.time < fEnd; ) Host.Step(0.02f);
 	}
 
 	static void RegisterPrefabs()
@@ -264,6 +266,7 @@ public static class MainScene
 		GameObject pause = Prefab("Prefabs/PerGUI/ui_menu_Pause", "Untagged");
 		for (int i = 1; i <= 3; i++) Make("ui_mission_" + i + "_Label", pause, typeof(UILabel));
 		Button("ui_btn_continueGame", pause);
+		Button("ui_btn_backBase", pause);
 		GameObject exit = Make("ui_exitBg", Prefab("Prefabs/perGUI/ui_ExitGame", "Untagged"));
 		Button("ui_exitgameClose", exit);
 		Button("ui_btn_exitGame", exit);
@@ -275,6 +278,8 @@ public static class MainScene
 		GameObject over = Prefab("Prefabs/perGUI/ui_emnu_GameOver", "Untagged", typeof(UILogic), typeof(TweenPosition));
 		foreach (string name in new[] { "ui_lbl_thismeters", "ui_lbl_allmeterscount", "ui_lbl_findgoupais", "ui_lbl_killenemys" })
 			Make(name, over, typeof(UILabel), typeof(UILogic));
+		Button("ui_btn_backMainSence", over);
+		Button("ui_btn_BackMainMenu", over);
 		Missions(Make("ui_menu_Mission", over, typeof(UILogic)));
 		GameObject bar = Make("ui_sld_GameOverExp", over, typeof(UISlider), typeof(UIGameoverUplevelLogic));
 		Make("ui_sld_LevelSpr", bar, typeof(UISprite), typeof(TweenScale)).GetComponent<TweenScale>().enabled = false;
@@ -308,13 +313,16 @@ public static class MainScene
 	}
 
 	/// <summary>
-	/// The boat's clips on obj_Boat: "jump" lifts it and brings it back down to the water over the clip's
-	/// length; "inWaterDown" takes it under the water, where the fish swim, and back up, with the clip's events
-	/// SetBoatToInwater at the bottom and SetBoatToWalk back at the surface. A stopped jump comes down.
+	/// The boat's clips on obj_Boat: the idle clip's SetBoatToWalk sets it on the water as it appears; "jump"
+	/// lifts it and brings it back down to the water over the clip's length; "inWaterDown" takes it under the
+	/// water, where the fish swim, and back up, with the clip's events SetBoatToInwater at the bottom and
+	/// SetBoatToWalk back at the surface. A stopped jump comes down.
 	/// </summary>
 	class BoatClips : MonoBehaviour
 	{
 		bool m_bUnder;
+
+		void Start () { SendMessage("SetBoatToWalk"); }
 
 		void LateUpdate ()
 		{

@@ -107,7 +107,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>The engine's scenes are not written: LoadLevel clears the scene, and the host builds the next one.</summary>
+	/// <summary>
+	/// The engine's scenes are not written: LoadLevel clears the scene but for what DontDestroyOnLoad kept, and
+	/// the host builds the scene of that name that it gave in Host.Scenes.
+	/// </summary>
 	public static class Application
 	{
 		public static bool quitRequested { get; internal set; }
@@ -116,6 +119,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Host.s_listRoots.ToArray())
 				if (!go.m_bKeepOnLoad) Host.DestroyNow(go);
+			Action build;
+			if (Host.Scenes.TryGetValue(name, out build)) build();
 		}
 
 		public static void Quit() { quitRequested = true; }
@@ -187,6 +192,9 @@ namespace UnityEngine
 		static float s_fFixedTime;
 
 		public static readonly List<Exception> Errors = new List<Exception>();
+
+		/// <summary>The host's scenes by name, each building its objects, for Application.LoadLevel.</summary>
+		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
 		/// <summary>Empties the scene, the registered resources and the clocks; the player prefs stay.</summary>
 		public static void Reset()
