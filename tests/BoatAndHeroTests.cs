@@ -9,6 +9,7 @@ public class BoatAndHeroTests
 		RunGameDatas.USERDATA_ITEM_POWDERUP10, RunGameDatas.USERDATA_ITEM_STARTSPEED, RunGameDatas.USERDATA_ITEM_XITIESHI };
 
 	static float s_fRunStart;
+	static List<GameObject> s_listCasings;
 
 	/// <summary>A launch with the hero, boat and two of each stored item given; start is clicked and the boat set on the water.</summary>
 	static BoatControllor StartRun(string strHero, string strBoat, params string[] items)
@@ -23,6 +24,7 @@ public class BoatAndHeroTests
 		Host.Step(0.02f);
 		MainScene.StartRun();
 		s_fRunStart = Time.time;
+		s_listCasings = new List<GameObject>();
 		Host.Run(0.2f);
 		return GameObject.Find("Boat_" + strBoat).GetComponent<BoatControllor>();
 	}
@@ -39,12 +41,16 @@ public class BoatAndHeroTests
 
 	static GameObject Spawn(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
 
-	static int Shots() { return MainScene.Count("Eff_HeroDanKe(Clone)"); }
+	static int Shots() { return Fight.Shots(s_listCasings); }
 
-	/// <summary>Plays frames until the condition holds, failing after 20 s of game time.</summary>
+	/// <summary>Plays frames until the condition holds, seeing the hero's shots as they come, failing after 20 s of game time.</summary>
 	static void StepUntil(Func<bool> condition)
 	{
-		for (float fEnd = Time.time + 20; !condition(); Host.Step(0.02f)) Assert.True(Time.time < fEnd);
+		for (float fEnd = Time.time + 20; !condition(); Host.Step(0.02f))
+		{
+			Shots();
+			Assert.True(Time.time < fEnd);
+		}
 	}
 
 	static void Finger(float y, bool bDown)

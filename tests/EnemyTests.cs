@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,14 @@ static class Fight
 		if (strName.StartsWith("enemy_waterItem")) RunGameDatas.N_STAGE_WATERITEM_STAGEEMINES++;
 		CheckEnemyCansee seen = obj.GetComponentInChildren<CheckEnemyCansee>();
 		return seen != null ? seen.gameObject : obj;
+	}
+
+	/// <summary>The hero's shots: the casings now in the scene are added to those seen, each once, as an ended one removes itself.</summary>
+	public static int Shots(List<GameObject> seen)
+	{
+		foreach (Transform t in MainScene.AllOf<Transform>())
+			if (t.name == "Eff_HeroDanKe(Clone)" && !seen.Contains(t.gameObject)) seen.Add(t.gameObject);
+		return seen.Count;
 	}
 
 	/// <summary>Hero bullets of the current weapon, as the hero fires them, each touching the enemy.</summary>
@@ -77,16 +86,18 @@ public class EnemyTests
 		// the hero's bullets reach it. Planes come from stage 3, where their 600 are raised by 60% to 960: ten
 		// bullets of 100.
 		GameObject boat = GameObject.Find("Boat_0");
+		List<GameObject> casings = new List<GameObject>();
 		Input.mousePosition = new Vector3(300, 200, 0);
 		while (plane && Time.time < 30)
 		{
 			Input.SetMouseButton(0, boat.transform.position.x < plane.transform.position.x + 1.4f);
 			Host.Step(0.02f);
 			MainScene.Deliver();
+			Fight.Shots(casings);
 		}
 		Input.SetMouseButton(0, false);
 		Assert.Equal(2, RunGameDatas.N_HERO_HEALT);
-		Assert.InRange(MainScene.Count("Eff_HeroDanKe(Clone)"), 10, 11);
+		Assert.InRange(casings.Count, 10, 11);
 		Assert.Equal(1, RunGameDatas.KILL_PLANE_ENEMYS);
 		Assert.Equal(1, RunGameDatas.KILLENEMYS);
 		Assert.Empty(RunGameDatas.listAllEnemy);

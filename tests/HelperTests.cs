@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -25,16 +26,26 @@ public class HelperTests
 	[Fact]
 	public void EndedEffectsAndAnimationEventsRemoveTheirObjectsAndTheWaterColliderFollowsItsMesh()
 	{
+		// In a played run the hero's casings go once their particles have ended (at 1 s), and a shot-down
+		// flyer's blood once both of its systems have (at 1 s and 2 s).
+		Fight.StartRun("0");
+		Fight.Spawn("enemy_fly_0", new Vector3(-4, 2, 0));
+		GameObject blood = null;
+		for (float fEnd = Time.time + 20; blood == null && Time.time < fEnd; MainScene.Deliver())
+		{
+			Host.Step(0.02f);
+			blood = GameObject.Find("Eff_FlyDeadBoold(Clone)");
+		}
+		List<Transform> casings = MainScene.AllOf<Transform>().FindAll(t => t.name == "Eff_HeroDanKe(Clone)");
+		Assert.NotEmpty(casings);
+		Host.Run(1.1f);
+		Assert.True(blood);
+		Assert.All(casings, casing => Assert.False(casing));
+		Host.Run(1);
+		Assert.False(blood);
+		Assert.Empty(Host.Errors);
+
 		Host.Reset();
-		GameObject burst = MainScene.Make("Eff_EnemyDeadBomb", null, typeof(particleClear));
-		ParticleSystem spark = MainScene.Make("spark", burst, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		ParticleSystem smoke = MainScene.Make("smoke", burst, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		GameObject splash = MainScene.Make("Eff_WaterSplash", null, typeof(ParticleSystem), typeof(particleSingleClear));
-		GameObject trail = MainScene.Make("Eff_WaterTailing", null, typeof(ParticleSystem), typeof(particleSingleClear));
-		spark.loop = smoke.loop = splash.GetComponent<ParticleSystem>().loop = false;
-		spark.duration = spark.startLifetime = 0.5f;
-		smoke.duration = 1.5f;
-		smoke.startLifetime = splash.GetComponent<ParticleSystem>().duration = splash.GetComponent<ParticleSystem>().startLifetime = 0.5f;
 		GameObject bomb = MainScene.Make("Eff_HeroDead", null);
 		GameObject anim = MainScene.Make("anim", bomb, typeof(AnmOveAndDelobj));
 		GameObject hit = MainScene.Make("Eff_HeroDanKe", null, typeof(AnmOveAndDelobj));
@@ -49,16 +60,6 @@ public class HelperTests
 		Assert.Same(water.GetComponent<MeshFilter>().mesh, water.GetComponent<MeshCollider>().sharedMesh);
 		Assert.False(bomb);
 		Assert.False(hit);
-
-		// The burst goes once both of its systems have ended (at 1 s and 2 s), the splash once its own has.
-		Host.Run(0.9f);
-		Assert.True(burst && splash);
-		Host.Run(0.6f);
-		Assert.True(burst);
-		Assert.False(splash);
-		Host.Run(0.6f);
-		Assert.False(burst);
-		Assert.True(trail);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -69,14 +70,7 @@ public class HelperTests
 		MainScene.Build();
 		Camera cam = Camera.main;
 		cam.aspect = 1136f / 960f;
-		// A UI root scaled for a 640-pixel-high screen gives the camera its field of 7.3.
-		GameObject root = new GameObject("ui_Root640");
-		root.SetActive(false);
-		root.transform.localScale = Vector3.one * 0.003125f;
-		myTool tool = root.AddComponent<myTool>();
-		tool.mainCamera = cam;
-		tool.uiRoot = root;
-		root.SetActive(true);
+		// The UI root, scaled for a 640-pixel-high screen, gives the camera its field of 7.3.
 		Assert.Equal(7.3f, cam.fieldOfView, 4);
 
 		// The scene's 1136 by 640 picture waits 1 s, then slides away at 2000 a second until past -1136.

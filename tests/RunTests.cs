@@ -8,10 +8,6 @@ public class RunTests
 	{
 		GameObject run = MainScene.Build();
 		UnityEngine.Random.InitState(3);
-		GameWaterColor colors = run.GetComponent<GameWaterColor>();
-		colors.STAGESTART_WATERCOLOR = new Color(0, 0, 1);
-		colors.STAGECAVE_WATERCOLOR = new Color(0, 1, 0);
-		colors.STAGE0_WATERCOLOR = new Color(1, 0, 0);
 		Host.Step(0.02f);
 		MainScene.StartRun();
 		return run;
@@ -111,19 +107,21 @@ public class RunTests
 	public void TheWaterColourFollowsTheStageTheBackgroundsScrollAndTheCurveOpensTheWeaponPanel()
 	{
 		PlayerPrefs.DeleteAll();
-		StartRun();
+		GameWaterColor colors = StartRun().GetComponent<GameWaterColor>();
 		Material water = GameObject.Find("WaterStage_Start").GetComponent<MeshRenderer>().materials[0];
-		Assert.Equal(new Color(0, 0, 1), water.GetColor("_RefrColor"));
+		Assert.Equal(colors.STAGESTART_WATERCOLOR, water.GetColor("_RefrColor"));
 		RunUntil(() => RunGameDatas.STAGE == -1, 5);
 		Host.Run(3);
-		Assert.Equal(new Color(0, 1, 0), water.GetColor("_RefrColor"));
+		Assert.Equal(colors.STAGECAVE_WATERCOLOR, water.GetColor("_RefrColor"));
+		Assert.NotEqual(colors.STAGESTART_WATERCOLOR, colors.STAGECAVE_WATERCOLOR);
 		Host.Run(1.6f);
 		Assert.NotNull(GameObject.Find("ui_BuyWeapon(Clone)"));
 		RunUntil(() => RunGameDatas.STAGE == 0, 5);
 		GameObject stage0 = null;
 		RunUntil(() => (stage0 = GameObject.Find("LevelBG_0(Clone)")) != null, 10);
 		Host.Run(3);
-		Assert.Equal(new Color(1, 0, 0), water.GetColor("_RefrColor"));
+		Assert.Equal(colors.STAGE0_WATERCOLOR, water.GetColor("_RefrColor"));
+		Assert.NotEqual(colors.STAGECAVE_WATERCOLOR, colors.STAGE0_WATERCOLOR);
 		Vector3 before = stage0.GetComponentInChildren<BackMove>().transform.position;
 		Host.Run(3);
 		Assert.True(stage0.GetComponentInChildren<BackMove>().transform.position.x < before.x);

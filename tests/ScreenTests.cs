@@ -7,6 +7,12 @@ public class ScreenTests
 
 	static string Icon(string name) { return GameObject.Find(name).GetComponent<UISprite>().spriteName; }
 
+	static void Click(string name)
+	{
+		GameObject.Find(name).SendMessage("OnClick");
+		Host.Step(0.02f);
+	}
+
 	static void NewLaunch(string strLevel, string strExp)
 	{
 		PlayerPrefs.DeleteAll();
@@ -21,12 +27,10 @@ public class ScreenTests
 		NewLaunch("2", "300");
 		RunGameDatas.SaveGameDatas("ubidx", "4");
 		MainScene.Build();
-		MainScene.Make("ui_spr_UserLevel", GameObject.Find("UI Root"), typeof(UISprite), typeof(UILevelSpriteLogic));
 		Host.Step(0.02f);
 		Assert.Equal(0.5f, GameObject.Find("ui_sld_Exp").GetComponent<UISlider>().value, 4);
 		Assert.Equal("2级", Label("ui_lbl_UserLevels"));
 		Assert.Equal("LevelIco_1", Icon("ui_spr_LevelIcon"));
-		Assert.Equal("LevelIco_1", Icon("ui_spr_UserLevel"));
 		UILabel tap = GameObject.Find("ui_lbl_TapGame").GetComponent<UILabel>();
 		float fTap = tap.alpha;
 		Host.Run(0.2f);
@@ -44,6 +48,8 @@ public class ScreenTests
 		}
 		Assert.Equal(1f, fMax);
 		Assert.InRange(shield.alpha, 0.05f, 0.95f);
+		// the title's experience bar has slid away with the background and is removed
+		Assert.Null(GameObject.Find("ui_sld_Exp"));
 		Assert.Equal(0f, GameObject.Find("ui_State_citie").GetComponent<UISprite>().alpha);
 
 		long lMeters = RunGameDatas.REALMETERS;
@@ -108,21 +114,20 @@ public class ScreenTests
 	{
 		NewLaunch("18", "50");
 		MainScene.Build();
-		GameObject level = MainScene.Make("ui_spr_UserLevel", GameObject.Find("UI Root"), typeof(UISprite), typeof(UILevelSpriteLogic));
-		Host.Step(0.02f);
+		MainScene.Load();
 		Assert.Equal(1f, GameObject.Find("ui_sld_Exp").GetComponent<UISlider>().value);
 		Assert.Equal("18级", Label("ui_lbl_UserLevels"));
 		Assert.Equal("LevelIco_17", Icon("ui_spr_LevelIcon"));
-		Assert.Equal("LevelIco_17", Icon("ui_spr_UserLevel"));
+		Click("ui_btn_showshop");
+		Assert.Equal("LevelIco_17", Icon("ui_spr_ShopBigLevel"));
 
 		RunGameDatas.SaveGameDatas("uulpc", "17");
 		RunGameDatas.SaveGameDatas("uuepc", "900");
 		Host.Step(0.02f);
-		Assert.Equal("LevelIco_17", Icon("ui_spr_UserLevel"));
-		level.SetActive(false);
-		level.SetActive(true);
-		Host.Step(0.02f);
-		Assert.Equal("LevelIco_16", Icon("ui_spr_UserLevel"));
+		Assert.Equal("LevelIco_17", Icon("ui_spr_ShopBigLevel"));
+		Click("ui_btn_ShopBack");
+		Click("ui_btn_showshop");
+		Assert.Equal("LevelIco_16", Icon("ui_spr_ShopBigLevel"));
 
 		MainScene.Build();
 		Host.Step(0.02f);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -61,12 +62,15 @@ public static class MainScene
 		UICamera.currentCamera = cam.GetComponent<Camera>();
 
 		GameObject run = Make("_GameRunObj", null, typeof(RunGameDatas), typeof(CommonClass), typeof(GameWaterColor), typeof(UIDataSetLogic), typeof(PBItemsClass), typeof(AudioManagerClass), typeof(GameMain));
+		FieldInfo[] colours = typeof(GameWaterColor).GetFields();
+		for (int i = 0; i < colours.Length; i++) colours[i].SetValue(run.GetComponent<GameWaterColor>(), new Color(i / 21f, 1 - i / 21f, 1));
 
 		GameObject root = new GameObject("UI Root");
 		root.SetActive(false);
 		myTool tool = root.AddComponent<myTool>();
 		tool.mainCamera = cam.GetComponent<Camera>();
 		tool.uiRoot = root;
+		root.transform.localScale = Vector3.one * 0.003125f;
 		root.SetActive(true);
 		Make("ui_TapGame", root);
 		Make("ui_Shop", root);
@@ -80,7 +84,7 @@ public static class MainScene
 		loading.GetComponent<UITexture>().height = 640;
 		TestLoding load = loading.GetComponent<TestLoding>();
 		load.WaitTime = 1;
-		load.fMoveSpeed = 2000;
+		load.fMoveSpeed = 6.25f;
 		load.fMinxposAndDelobj = -1136;
 		Make("ui_lbl_Tip", loading, typeof(UILabel), typeof(UIShowTip)).GetComponent<UIShowTip>().nTipMax = 9;
 
@@ -203,8 +207,14 @@ public static class MainScene
 		Make("guangquan", dun, typeof(ParticleSystem));
 		Make("xuanzhuan", dun, typeof(ParticleSystem));
 		Make("burst", Prefab("Prefabs/preEffects/Eff_Gunburst", "Untagged"), typeof(Animator));
-		foreach (string eff in new[] { "Eff_HeroDun1", "Eff_EnemyDeadBomb", "Eff_FlyDeadBoold", "Eff_HeroDanKe", "Eff_HeroDead", "Eff_HeroReLife", "Eff_HeroSpeedUP", "Eff_WaterJump", "Eff_WaterSplash", "Eff_Gold_Collide", "Eff_Gold_Trail", "Eff_FindFish", "Eff_XunzangGoupai", "Eff_shuiwen", "Eff_EnemyBullet_Waterup_0", "Eff_NGUI_weaponUp" })
+		foreach (string eff in new[] { "Eff_EnemyDeadBomb", "Eff_HeroSpeedUP", "Eff_Gold_Trail", "Eff_shuiwen", "Eff_EnemyBullet_Waterup_0" })
 			Prefab("Prefabs/preEffects/" + eff, "Untagged");
+		// The effects that the scripts leave remove themselves once their particles have ended.
+		foreach (string eff in new[] { "Eff_HeroDun1", "Eff_HeroDanKe", "Eff_HeroDead", "Eff_HeroReLife", "Eff_WaterJump", "Eff_WaterSplash", "Eff_Gold_Collide", "Eff_FindFish", "Eff_XunzangGoupai", "Eff_NGUI_weaponUp" })
+			Ends(Prefab("Prefabs/preEffects/" + eff, "Untagged", typeof(ParticleSystem), typeof(particleSingleClear)), 1);
+		GameObject blood = Prefab("Prefabs/preEffects/Eff_FlyDeadBoold", "Untagged", typeof(particleClear));
+		Ends(Make("blood", blood, typeof(ParticleSystem)), 1);
+		Ends(Make("smoke", blood, typeof(ParticleSystem)), 2);
 		Make("trail", Prefab("Prefabs/preEffects/Eff_WaterTailing", "Untagged"), typeof(ParticleSystem));
 		Prefab("Prefabs/perGUI/ui_lbl_ByWpNoGold", "Untagged", typeof(UILabel));
 		Prefab("Prefabs/perGUI/ui_tex_FingDiamond", "Untagged", typeof(UITexture));
@@ -357,6 +367,14 @@ public static class MainScene
 			part.GetComponent<BackMove>().terPositionX = 20;
 		}
 		Make("head", bg, typeof(SpriteRenderer), typeof(BGHeadSlow));
+	}
+
+	/// <summary>A particle system that plays once and has ended the given seconds after it starts.</summary>
+	static void Ends(GameObject go, float seconds)
+	{
+		ParticleSystem ps = go.GetComponent<ParticleSystem>();
+		ps.loop = false;
+		ps.duration = ps.startLifetime = seconds / 2;
 	}
 
 	static Sprite[] Sprites(string name, int count)
