@@ -62,6 +62,7 @@ public static class MainScene
 		UICamera.currentCamera = cam.GetComponent<Camera>();
 
 		GameObject run = Make("_GameRunObj", null, typeof(RunGameDatas), typeof(CommonClass), typeof(GameWaterColor), typeof(UIDataSetLogic), typeof(PBItemsClass), typeof(AudioManagerClass), typeof(GameMain));
+		// a distinct plain colour for each water and outline colour that GameMain reads
 		FieldInfo[] colours = typeof(GameWaterColor).GetFields();
 		for (int i = 0; i < colours.Length; i++) colours[i].SetValue(run.GetComponent<GameWaterColor>(), new Color(i / 21f, 1 - i / 21f, 1));
 
@@ -70,7 +71,7 @@ public static class MainScene
 		myTool tool = root.AddComponent<myTool>();
 		tool.mainCamera = cam.GetComponent<Camera>();
 		tool.uiRoot = root;
-		root.transform.localScale = Vector3.one * 0.003125f;
+		root.transform.localScale = Vector3.one * 0.003125f;	// as NGUI's UIRoot scales it for a screen 640 pixels high
 		root.SetActive(true);
 		Make("ui_TapGame", root);
 		Make("ui_Shop", root);
@@ -100,7 +101,10 @@ public static class MainScene
 		for (float fEnd = Time.time + 30; GameObject.Find("TestLoding") != null && Time.time < fEnd; ) Host.Step(0.02f);
 	}
 
-	/// <summary>Once the loading picture has gone, clicks start as NGUI would and plays frames until the ferry has landed and the run has begun.</summary>
+	/// <summary>
+	/// Once the loading picture has gone, clicks start as NGUI would and plays frames until the ferry has
+	/// landed and the run has begun.
+	/// </summary>
 	public static void StartRun()
 	{
 		Load();
