@@ -77,12 +77,6 @@ public class BoatAndHeroTests
 		return Vector3.Angle(bullet.right, target.transform.position - bullet.position) < 1;
 	}
 
-	/// <summary>Plays frames with the contacts delivered.</summary>
-	static void Play(float seconds)
-	{
-		for (float fEnd = Time.time + seconds - 1e-4f; Time.time < fEnd; MainScene.Deliver()) Host.Step(0.02f);
-	}
-
 	[Fact]
 	public void HoldingSpeedsUpASwipeUpJumpsAndLandsOnTheWaterAgainAndASwipeDownDivesUnderIt()
 	{
@@ -103,10 +97,10 @@ public class BoatAndHeroTests
 		Assert.Equal(1, RunGameDatas.JUMP_COUNT);
 		Assert.True(anim.IsPlaying("jump"));
 		Finger(240, false);
-		Play(0.5f);
+		MainScene.Play(0.5f);
 		Assert.Equal("jump", boat.str_MoveState);
 		Assert.True(body.transform.position.y > 1);
-		Play(0.6f);
+		MainScene.Play(0.6f);
 		Assert.True(boat.m_bIsGound && !boat.m_bIsJumped && boat.str_MoveState == "walk");
 		Assert.Equal(0, body.transform.position.y);
 
@@ -114,11 +108,11 @@ public class BoatAndHeroTests
 		Finger(200, true);
 		Finger(240, true);
 		Assert.Equal(2, RunGameDatas.JUMP_COUNT);
-		Play(0.3f);
+		MainScene.Play(0.3f);
 		Finger(200, true);
 		Assert.False(anim.IsPlaying("jump"));
 		Assert.True(boat.m_bIsJumped);
-		Play(0.4f);
+		MainScene.Play(0.4f);
 		Assert.True(boat.m_bIsGound && !boat.m_bIsJumped);
 		Assert.Equal(0, body.transform.position.y);
 		Finger(200, false);
@@ -128,10 +122,10 @@ public class BoatAndHeroTests
 		Assert.Equal(1, RunGameDatas.DIVE_COUNT);
 		Assert.True(anim.IsPlaying("inWaterDown"));
 		Finger(160, false);
-		Play(0.6f);
+		MainScene.Play(0.6f);
 		Assert.True(boat.m_bIsInWater && boat.str_MoveState == "inwater");
 		Assert.True(body.transform.position.y < -1.5f);
-		Play(0.5f);
+		MainScene.Play(0.5f);
 		Assert.Equal("walk", boat.str_MoveState);
 		Assert.Equal(0, body.transform.position.y);
 		Assert.Empty(Host.Errors);
@@ -281,7 +275,7 @@ public class BoatAndHeroTests
 		Finger(200, true);
 		Finger(160, true);
 		Finger(160, false);
-		Play(1);
+		MainScene.Play(1);
 		Assert.False(fish);
 		Assert.Equal(1, RunGameDatas.FIND_FISH);
 		Assert.Equal("X 1", GameObject.Find("ui_lbl_findfish").GetComponent<UILabel>().text);
@@ -358,7 +352,7 @@ public class BoatAndHeroTests
 		// the magnet pulls a token to the hero, and it counts double
 		long lTokens = RunGameDatas.LoadGameLongDatas("ggp");
 		GameObject.Find("_GameRunObj").GetComponent<PBItemsClass>().ShowEffAndCreateGoupai(new Vector3(2, 1, 0));
-		for (int i = 0; i < 100; i++, MainScene.Deliver()) Host.Step(0.02f);
+		MainScene.Play(2);
 		Assert.Equal(lTokens + 2, RunGameDatas.LoadGameLongDatas("ggp"));
 		Assert.Empty(Host.Errors);
 	}

@@ -60,11 +60,7 @@ static class Fight
 		bool bMine = strPrefab.StartsWith("enemy_waterItem");
 		if (bMine) Spawn(strPrefab, new Vector3(boat.x + 0.6f, -0.64f, -0.4f));
 		else UnityEngine.Object.Instantiate(Resources.Load("Prefabs/perBullets/" + strPrefab), boat, Quaternion.identity);
-		for (int i = bMine ? 20 : 1; i > 0; i--)
-		{
-			Host.Step(0.02f);
-			MainScene.Deliver();
-		}
+		MainScene.Play(bMine ? 0.4f : 0.02f);
 	}
 }
 

@@ -31,11 +31,7 @@ public class HelperTests
 		Fight.StartRun("0");
 		Fight.Spawn("enemy_fly_0", new Vector3(-4, 2, 0));
 		GameObject blood = null;
-		for (float fEnd = Time.time + 20; blood == null && Time.time < fEnd; MainScene.Deliver())
-		{
-			Host.Step(0.02f);
-			blood = GameObject.Find("Eff_FlyDeadBoold(Clone)");
-		}
+		MainScene.Play(20, () => (blood = GameObject.Find("Eff_FlyDeadBoold(Clone)")) != null);
 		List<Transform> casings = MainScene.AllOf<Transform>().FindAll(t => t.name == "Eff_HeroDanKe(Clone)");
 		Assert.NotEmpty(casings);
 		Host.Run(1.1f);

@@ -17,11 +17,7 @@ public class PauseTests
 		UnityEngine.Random.InitState(7);
 		Build();
 		MainScene.StartRun();
-		while (GameObject.Find("ui_BuyWeapon(Clone)") == null && Time.time < 30)
-		{
-			Host.Step(0.02f);
-			MainScene.Deliver();
-		}
+		MainScene.Play(30, () => GameObject.Find("ui_BuyWeapon(Clone)") != null);
 		Assert.Equal(0, RunGameDatas.STAGE);
 		RunGameDatas.SaveGameDatas("ggp", lTokens.ToString());
 		RunGameDatas.SaveGameDatas("gp", lGold.ToString());
@@ -113,7 +109,7 @@ public class PauseTests
 		UnityEngine.Random.InitState(7);
 		Build();
 		MainScene.StartRun();
-		for (float fEnd = Time.time + 60; RunGameDatas.LoadGameLongDatas("ggp") == 0 && Time.time < fEnd; MainScene.Deliver()) Host.Step(0.02f);
+		MainScene.Play(60, () => RunGameDatas.LoadGameLongDatas("ggp") > 0);
 		long lTokens = RunGameDatas.LoadGameLongDatas("ggp");
 		Assert.True(lTokens > 0);
 		Click("ui_gamepause");

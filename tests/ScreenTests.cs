@@ -7,12 +7,6 @@ public class ScreenTests
 
 	static string Icon(string name) { return GameObject.Find(name).GetComponent<UISprite>().spriteName; }
 
-	static void Click(string name)
-	{
-		GameObject.Find(name).SendMessage("OnClick");
-		Host.Step(0.02f);
-	}
-
 	static void NewLaunch(string strLevel, string strExp)
 	{
 		PlayerPrefs.DeleteAll();
@@ -118,15 +112,15 @@ public class ScreenTests
 		Assert.Equal(1f, GameObject.Find("ui_sld_Exp").GetComponent<UISlider>().value);
 		Assert.Equal("18级", Label("ui_lbl_UserLevels"));
 		Assert.Equal("LevelIco_17", Icon("ui_spr_LevelIcon"));
-		Click("ui_btn_showshop");
+		ShopTests.Click("ui_btn_showshop");
 		Assert.Equal("LevelIco_17", Icon("ui_spr_ShopBigLevel"));
 
 		RunGameDatas.SaveGameDatas("uulpc", "17");
 		RunGameDatas.SaveGameDatas("uuepc", "900");
 		Host.Step(0.02f);
 		Assert.Equal("LevelIco_17", Icon("ui_spr_ShopBigLevel"));
-		Click("ui_btn_ShopBack");
-		Click("ui_btn_showshop");
+		ShopTests.Click("ui_btn_ShopBack");
+		ShopTests.Click("ui_btn_showshop");
 		Assert.Equal("LevelIco_16", Icon("ui_spr_ShopBigLevel"));
 
 		MainScene.Build();

@@ -20,7 +20,8 @@ public class ShopTests : IDisposable
 		Click("ui_btn_showshop");
 	}
 
-	static void Click(string name)
+	/// <summary>An NGUI click on the button of that name, and a frame.</summary>
+	internal static void Click(string name)
 	{
 		GameObject.Find(name).SendMessage("OnClick");
 		Host.Step(0.02f);
@@ -71,11 +72,7 @@ public class ShopTests : IDisposable
 		Assert.Null(GameObject.Find("Hero_0"));
 
 		MainScene.StartRun();
-		while (MainScene.Count("Bullet_Hero_1_gun(Clone)") == 0 && Time.time < 90)
-		{
-			Host.Step(0.02f);
-			MainScene.Deliver();
-		}
+		MainScene.Play(90, () => MainScene.Count("Bullet_Hero_1_gun(Clone)") > 0);
 		Assert.NotEqual(0, MainScene.Count("Bullet_Hero_1_gun(Clone)"));
 		Assert.Empty(Host.Errors);
 	}

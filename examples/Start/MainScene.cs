@@ -101,6 +101,12 @@ public static class MainScene
 		for (float fEnd = Time.time + 30; GameObject.Find("TestLoding") != null && Time.time < fEnd; ) Host.Step(0.02f);
 	}
 
+	/// <summary>Plays frames, each with its contacts and visibility delivered, for the seconds or until done holds.</summary>
+	public static void Play(float seconds, Func<bool> done = null)
+	{
+		for (float fEnd = Time.time + seconds - 1e-4f; (done == null || !done()) && Time.time < fEnd; Deliver()) Host.Step(0.02f);
+	}
+
 	/// <summary>
 	/// Once the loading picture has gone, clicks start as NGUI would and plays frames until the ferry has
 	/// landed and the run has begun.
@@ -347,8 +353,11 @@ public static class MainScene
 			else if (anim.IsPlaying("inWaterDown"))
 			{
 				y = -1.9f * (float)Math.Sin(Math.PI * dive.time / dive.length);
-				if (!m_bUnder && dive.time >= dive.length / 2) SendMessage("SetBoatToInwater");
-				m_bUnder |= dive.time >= dive.length / 2;
+				if (!m_bUnder && dive.time >= dive.length / 2)
+				{
+					m_bUnder = true;
+					SendMessage("SetBoatToInwater");
+				}
 			}
 			else if (m_bUnder)
 			{
@@ -442,7 +451,7 @@ public static class MainScene
 		foreach (Collider c in colliders)
 		{
 			GameObject go = c.gameObject;
-			if (c == water || !go || s_dictLastY.ContainsKey(go)) continue;
+			if (c == water || s_dictLastY.ContainsKey(go)) continue;
 			Vector3 p = go.transform.position;
 			Rigidbody body = go.GetComponent<Rigidbody>();
 			if (body != null && body.useGravity && !body.isKinematic && body.velocity.y <= 0 && p.y < fSurface)

@@ -76,7 +76,7 @@ public static class Program
 		Host.Step(0.02f);
 		BoatControllor boat = GameObject.Find("Boat_" + RunGameDatas.STR_BOAT_INDEX).GetComponent<BoatControllor>();
 		Console.WriteLine("Swiped up: jumps " + RunGameDatas.JUMP_COUNT + ", boat state " + boat.str_MoveState);
-		for (float fEnd = Time.time + 5; boat.m_bIsJumped && Time.time < fEnd; MainScene.Deliver()) Host.Step(0.02f);
+		MainScene.Play(5, () => !boat.m_bIsJumped);
 		Console.WriteLine("Came down on the water at " + Time.time.ToString("F1") + " s: boat state " + boat.str_MoveState);
 	}
 

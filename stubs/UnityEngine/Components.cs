@@ -1,8 +1,8 @@
 // Stand-in for the engine's (UnityEngine's) built-in components and assets that the game scripts use.
 // Physics, rendering and sound are not rebuilt: bodies fall and take forces, colliders, renderers and audio
-// sources hold their values, and the host delivers contacts and visibility. Animations and particle systems play for
-// their length of game time (a blank placeholder clip lasts one second), and the host delivers animation
-// events as the engine would.
+// sources hold their values, and the host delivers contacts and visibility. Animations and particle systems
+// play for their length of game time (a blank placeholder clip lasts one second), and the host delivers
+// animation events as the engine would.
 using System;
 using System.Collections.Generic;
 
