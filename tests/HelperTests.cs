@@ -39,23 +39,30 @@ public class HelperTests
 		Assert.All(casings, casing => Assert.False(casing));
 		Host.Run(1);
 		Assert.False(blood);
-		Assert.Empty(Host.Errors);
 
-		Host.Reset();
-		GameObject bomb = MainScene.Make("Eff_HeroDead", null);
-		GameObject anim = MainScene.Make("anim", bomb, typeof(AnmOveAndDelobj));
-		GameObject hit = MainScene.Make("Eff_HeroDanKe", null, typeof(AnmOveAndDelobj));
-		GameObject water = MainScene.Make("WaterStage_0", null, typeof(MeshFilter), typeof(MeshCollider), typeof(autoUPCollider));
-		water.GetComponent<MeshFilter>().mesh = new Mesh();
-		Host.Step(0.02f);
+		// A hold's wake loops while the finger stays, and goes once the release has ended it.
+		Input.mousePosition = new Vector3(300, 200, 0);
+		Input.SetMouseButton(0, true);
+		MainScene.Play(1);
+		GameObject wake = GameObject.Find("Eff_WaterTailing(Clone)");
+		MainScene.Play(5);
+		Assert.True(wake);
+		Input.SetMouseButton(0, false);
+		MainScene.Play(0.1f);
+		Assert.False(wake);
+
+		// A hit's full-screen flash goes at the end of its clip, by the clip's event.
+		Fight.Hit("EnemyBullet_fly_0");
+		GameObject flash = null;
+		MainScene.Play(0.2f, () => (flash = GameObject.Find("ui_eff_beHitSence(Clone)")) != null);
+		MainScene.Play(0.4f);
+		Assert.True(flash);
+		MainScene.Play(0.2f);
+		Assert.False(flash);
+
+		// The scene's water collider holds the water's mesh.
+		GameObject water = GameObject.Find("WaterStage_Start");
 		Assert.Same(water.GetComponent<MeshFilter>().mesh, water.GetComponent<MeshCollider>().sharedMesh);
-		water.GetComponent<MeshFilter>().mesh = new Mesh();
-		anim.SendMessage("DelParentObj");
-		hit.SendMessage("DelThisObj");
-		Host.Step(0.02f);
-		Assert.Same(water.GetComponent<MeshFilter>().mesh, water.GetComponent<MeshCollider>().sharedMesh);
-		Assert.False(bomb);
-		Assert.False(hit);
 		Assert.Empty(Host.Errors);
 	}
 

@@ -149,7 +149,8 @@ public static class MainScene
 		Background("Prefabs/preLevelBG/LevelCave");
 		for (int i = 0; i < 8; i++) Background("Prefabs/preLevelBG/LevelBG_" + i);
 
-		GameObject water = Prefab("Prefabs/preWaters/WaterStage_Start", "Waters", typeof(MeshRenderer), typeof(MeshFilter), typeof(WaveMesh), typeof(BoxCollider));
+		GameObject water = Prefab("Prefabs/preWaters/WaterStage_Start", "Waters", typeof(MeshRenderer), typeof(MeshFilter), typeof(WaveMesh), typeof(MeshCollider), typeof(autoUPCollider));
+		water.GetComponent<MeshFilter>().mesh = new Mesh();
 		water.GetComponent<MeshRenderer>().materials = new[] { new Material(), new Material() };
 		water.GetComponent<WaveMesh>().waveCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.375f, 0.05f), new Keyframe(0.75f, 0.1f), new Keyframe(1.125f, 0.05f), new Keyframe(1.5f, 0));
 
@@ -225,10 +226,11 @@ public static class MainScene
 		GameObject blood = Prefab("Prefabs/preEffects/Eff_FlyDeadBoold", "Untagged", typeof(particleClear));
 		Ends(Make("blood", blood, typeof(ParticleSystem)), 1);
 		Ends(Make("smoke", blood, typeof(ParticleSystem)), 2);
-		Make("trail", Prefab("Prefabs/preEffects/Eff_WaterTailing", "Untagged"), typeof(ParticleSystem));
+		// The wake loops until BoatControllor ends it, then goes.
+		Make("trail", Prefab("Prefabs/preEffects/Eff_WaterTailing", "Untagged", typeof(particleClear)), typeof(ParticleSystem));
 		Prefab("Prefabs/perGUI/ui_lbl_ByWpNoGold", "Untagged", typeof(UILabel));
 		Prefab("Prefabs/perGUI/ui_tex_FingDiamond", "Untagged", typeof(UITexture));
-		Prefab("Prefabs/PerGUI/ui_eff_beHitSence", "Untagged", typeof(UISprite));
+		Prefab("Prefabs/PerGUI/ui_eff_beHitSence", "Untagged", typeof(UISprite), typeof(AnmOveAndDelobj), typeof(FlashClip));
 		RegisterScreens();
 	}
 
@@ -365,6 +367,20 @@ public static class MainScene
 				SendMessage("SetBoatToWalk");
 			}
 			transform.localPosition = new Vector3(transform.localPosition.x, y, transform.localPosition.z);
+		}
+	}
+
+	/// <summary>The hit flash's clip: it plays once as the flash appears, and its event DelThisObj comes at its end.</summary>
+	class FlashClip : MonoBehaviour
+	{
+		const float LENGTH = 0.5f;
+		float m_fStart;
+
+		void Start () { m_fStart = Time.time; }
+
+		void Update ()
+		{
+			if (Time.time - m_fStart >= LENGTH) SendMessage("DelThisObj");
 		}
 	}
 
