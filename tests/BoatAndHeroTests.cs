@@ -53,7 +53,8 @@ public class BoatAndHeroTests
 		}
 	}
 
-	static void Finger(float y, bool bDown)
+	/// <summary>The finger at the given height, down or up, for one frame.</summary>
+	internal static void Finger(float y, bool bDown)
 	{
 		Input.mousePosition = new Vector3(300, y, 0);
 		Input.SetMouseButton(0, bDown);

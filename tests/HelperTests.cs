@@ -41,13 +41,12 @@ public class HelperTests
 		Assert.False(blood);
 
 		// A hold's wake loops while the finger stays, and goes once the release has ended it.
-		Input.mousePosition = new Vector3(300, 200, 0);
-		Input.SetMouseButton(0, true);
+		BoatAndHeroTests.Finger(200, true);
 		MainScene.Play(1);
 		GameObject wake = GameObject.Find("Eff_WaterTailing(Clone)");
 		MainScene.Play(5);
 		Assert.True(wake);
-		Input.SetMouseButton(0, false);
+		BoatAndHeroTests.Finger(200, false);
 		MainScene.Play(0.1f);
 		Assert.False(wake);
 
