@@ -425,6 +425,7 @@ public class GameMain : MonoBehaviour
 			
 			if( RunGameDatas.B_GAMERUN == false && RunGameDatas.B_ISINSHOP == false ) 
 			{
+				RunGameDatas.B_UI_CLICKSTART = true;
 				GameObject.Find( "chuan" ).GetComponent<TransboatLogic>().bMoveF = true;
 
 				//Play Channel Add

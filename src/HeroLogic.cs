@@ -312,7 +312,8 @@ public class HeroLogic : MonoBehaviour {
 		//如果角色在水下无法攻击
 		if(!m_cBoatControll.m_bIsInWater){
 			//切换回普通子弹
-			if(RunGameDatas.N_WEAPON_BULLETS<=0){
+			// The SMG fires its last burst before the switch.
+			if(RunGameDatas.N_WEAPON_BULLETS<=0 && !(bChongFengFire && RunGameDatas.STR_GAMEING_BULLET_NAME=="Bullet_Hero_chongfengqiang")){
 				RunGameDatas.STR_GAMEING_BULLET_NAME=RunGameDatas.STR_HERO_BULLET_PUTONG;
 				//攻击力改成普通攻击
 				RunGameDatas.N_GAMEING_BULLET_POWER=RunGameDatas.N_HERO_BULLET_POWER_PUTONG;

@@ -41,6 +41,13 @@ public class BoatAndHeroTests
 
 	static GameObject Spawn(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
 
+	/// <summary>A prop where the boat is, which the boat meets in the frame's contacts.</summary>
+	static void Meet(string strProp)
+	{
+		Spawn("Prefabs/prePorps/" + strProp).transform.position = GameObject.Find("obj_Boat").transform.position;
+		MainScene.Deliver();
+	}
+
 	static int Shots() { return Fight.Shots(s_listCasings); }
 
 	/// <summary>Plays frames until the condition holds, seeing the hero's shots as they come, failing after 20 s of game time.</summary>
@@ -201,7 +208,7 @@ public class BoatAndHeroTests
 	public void AWeaponPropGives18RoundsAndItsIconAndFiresAtItsOwnRate(string strProp, string strIcon, string strBullet, float fRate, int nPerRound)
 	{
 		StartRun("0", "0");
-		GameObject.Find("obj_Boat").SendMessage("OnCollisionEnter", new Collision(Spawn("Prefabs/prePorps/" + strProp).GetComponent<Collider>()));
+		Meet(strProp);
 		Assert.Equal(18, RunGameDatas.N_WEAPON_BULLETS);
 		Assert.Equal(strBullet, RunGameDatas.STR_GAMEING_BULLET_NAME);
 		Host.Run(1.5f);
@@ -215,13 +222,16 @@ public class BoatAndHeroTests
 		Host.Run(0.2f);
 		Assert.Equal(5 * nPerRound, Shots());
 		Assert.NotNull(GameObject.Find(strBullet + "(Clone)"));
+		// the last round is fired in full before the normal gun comes back
+		StepUntil(() => RunGameDatas.STR_GAMEING_BULLET_NAME != strBullet);
+		Assert.Equal(18 * nPerRound, Shots());
 	}
 
 	[Fact]
 	public void WhenThe18RoundsAreSpentTheNormalGunComesBackAndMissilesExpireAfter20Units()
 	{
 		StartRun("0", "0");
-		GameObject.Find("obj_Boat").SendMessage("OnCollisionEnter", new Collision(Spawn("Prefabs/prePorps/prop_daodao").GetComponent<Collider>()));
+		Meet("prop_daodao");
 		GameObject target = Target(3, 1);
 		StepUntil(() => RunGameDatas.N_WEAPON_BULLETS == 0);
 		Assert.Equal(18, MainScene.AllOf<DaoDanBulletLogic>().Count);
@@ -287,7 +297,7 @@ public class BoatAndHeroTests
 		}
 		Assert.Equal(40, RunGameDatas.FIND_FISH);
 
-		body.SendMessage("OnCollisionEnter", new Collision(Spawn("Prefabs/prePorps/prop_xunzhang").GetComponent<Collider>()));
+		Meet("prop_xunzhang");
 		Host.Run(3.3f);
 		Assert.InRange(MainScene.Count("prop_goupai(Clone)"), 10, 11);
 		Host.Run(1);

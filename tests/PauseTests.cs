@@ -108,6 +108,7 @@ public class PauseTests
 	{
 		UnityEngine.Random.InitState(7);
 		Build();
+		RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_USEHERO_INDEX, "1");
 		MainScene.StartRun();
 		MainScene.Play(60, () => RunGameDatas.LoadGameLongDatas("ggp") > 0);
 		long lTokens = RunGameDatas.LoadGameLongDatas("ggp");
@@ -120,14 +121,20 @@ public class PauseTests
 		Assert.NotNull(GameObject.Find("ui_btn_GameStart"));
 		MainScene.StartRun();
 		Assert.True(RunGameDatas.B_GAMERUN);
+		int nGunPower = RunGameDatas.N_HERO_BULLET_POWER_PUTONG;
 
 		Die();
 		long lGold = RunGameDatas.LoadGameLongDatas("gp");
 		Click("ui_btn_backMainSence");
 		Host.Step(0.02f);
 		Assert.False(RunGameDatas.B_GAMERUN);
+		// a tap on start while the ferry waits at the quay does not start the run a second time
+		for (float fEnd = Time.time + 30; !GameObject.Find("tiaodan").GetComponent<TweenRotation>().enabled && Time.time < fEnd; ) Host.Step(0.02f);
+		Click("ui_btn_GameStart");
 		for (float fEnd = Time.time + 30; !RunGameDatas.B_GAMERUN && Time.time < fEnd; ) Host.Step(0.02f);
 		Assert.True(RunGameDatas.B_GAMERUN);
+		Host.Run(2);
+		Assert.Equal(nGunPower, RunGameDatas.N_HERO_BULLET_POWER_PUTONG);
 		Assert.Equal(lGold, RunGameDatas.LoadGameLongDatas("gp"));
 
 		Die();
