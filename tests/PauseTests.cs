@@ -129,7 +129,7 @@ public class PauseTests
 		Host.Step(0.02f);
 		Assert.False(RunGameDatas.B_GAMERUN);
 		// a tap on start while the ferry waits at the quay does not start the run a second time
-		for (float fEnd = Time.time + 30; !GameObject.Find("tiaodan").GetComponent<TweenRotation>().enabled && Time.time < fEnd; ) Host.Step(0.02f);
+		MainScene.Play(30, () => GameObject.Find("tiaodan").GetComponent<TweenRotation>().enabled);
 		Click("ui_btn_GameStart");
 		for (float fEnd = Time.time + 30; !RunGameDatas.B_GAMERUN && Time.time < fEnd; ) Host.Step(0.02f);
 		Assert.True(RunGameDatas.B_GAMERUN);
