@@ -9,7 +9,7 @@ public class BulletParentLogic : MonoBehaviour {
         if (obj_Hero == null)
         {
             obj_Hero = GameObject.Find(RunGameDatas.STR_GAMEING_HERONAME);
-            m_cHero = obj_Hero.GetComponent<HeroLogic>();
+            if (obj_Hero != null) m_cHero = obj_Hero.GetComponent<HeroLogic>();
         }
 	}
 	
@@ -24,17 +24,17 @@ public class BulletParentLogic : MonoBehaviour {
         if (obj_Hero == null)
         {
             obj_Hero = GameObject.Find(RunGameDatas.STR_GAMEING_HERONAME);
-            m_cHero = obj_Hero.GetComponent<HeroLogic>();
+            if (obj_Hero != null) m_cHero = obj_Hero.GetComponent<HeroLogic>();
         }
 	}
 
     /// <summary>
-    /// Flags the hero's bullet as free to move again before this parent is destroyed; this relies
-    /// on the hero having been found.
+    /// Flags the hero's bullet as free to move again, when the hero has been found, before this
+    /// parent is destroyed.
     /// </summary>
     void OnTarger()
     {
-        m_cHero.m_bBulletMove = true;
+        if (m_cHero != null) m_cHero.m_bBulletMove = true;
         Destroy(this.gameObject);
     }
 }

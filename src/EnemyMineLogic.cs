@@ -35,6 +35,7 @@ public class EnemyMineLogic : MonoBehaviour {
 			
 			RunGameDatas.N_STAGE_WATERITEM_STAGEEMINES=0;
 		    Destroy(gameObject);
+			return;
 		}
 		
 	    transform.Translate(Vector3.left*1*Time.deltaTime);

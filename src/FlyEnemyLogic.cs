@@ -105,6 +105,7 @@ public class FlyEnemyLogic : MonoBehaviour {
             RunGameDatas.KILLENEMYS += 1;
             RunGameDatas.listAllEnemy.Remove(transform.parent.gameObject);
             Destroy(transform.parent.gameObject);
+            return;
         }
 
         if (obj_Hero != null && GetComponent<CheckEnemyCansee>().isRendering)
@@ -112,9 +113,9 @@ public class FlyEnemyLogic : MonoBehaviour {
             Vector3 vec_FlipLeftOrRight = Vector3.Cross(transform.up, transform.parent.position - obj_Hero.transform.position);
             float nAngle = Vector3.Angle(new Vector3(0, -1, 0), transform.parent.position - obj_Hero.transform.position);
             // Angle from straight down, 0 to 180, is split into 22.5 degree sectors; only angles
-            // of 90 or more map to indexes 0 to 3, e.g. 135 degrees gives 6-4=2. An angle of
-            // exactly 180 would give 4 and index past the array.
-            int nPicIndex = (int)(nAngle / 22.5f) - 4;
+            // of 90 or more map to indexes 0 to 3, e.g. 135 degrees gives 6-4=2, and exactly 180
+            // stays in the last sector, 3.
+            int nPicIndex = Mathf.Min((int)(nAngle / 22.5f) - 4, 3);
             if (nPicIndex >= 0)
             {
                 GetComponent<SpriteRenderer>().sprite = sprEnemyRotate[nPicIndex];

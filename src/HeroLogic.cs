@@ -575,6 +575,7 @@ public class HeroLogic : MonoBehaviour {
 				//显示护盾
 				ShowBoatBDShield();
 				CancelInvoke("CheckInvoShowBoatDun");	
+				return;
 			}
 			fCreateBoatHudunTime+=1;
 		}catch(System.Exception){}

@@ -530,15 +530,15 @@ public class MissionsManager {
 		luuepc += lmisepc;
 		RunGameDatas.SaveGameDatas("uuepc",luuepc.ToString());
 		
-		// For example, 450 exp gives level 3. On a level-up the stored exp becomes |3*200 - 450| =
-		// 150.
+		// For example, 450 exp gives level 3. On a level-up the stored exp becomes what is left
+		// past the new level's threshold, 450 - 2*200 = 50.
 		long llv = luuepc / 200 + 1;
 		if(llv > luulpc) {
 			if(llv >= 18) {
 				llv = 18;
 			}
 			RunGameDatas.SaveGameDatas("uulpc",llv.ToString());
-			RunGameDatas.SaveGameDatas("uuepc",Mathf.Abs(llv * 200 - luuepc).ToString());
+			RunGameDatas.SaveGameDatas("uuepc",(luuepc - (llv - 1) * 200).ToString());
 		}
 		
 		// Returns the computed level even when no level-up was saved.

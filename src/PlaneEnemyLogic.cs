@@ -29,6 +29,7 @@ public class PlaneEnemyLogic : MonoBehaviour {
             // Resetting the stage counter on every removal path allows the next plane to spawn.
             RunGameDatas.N_STAGE_PLANE_STAGEENEMYS = 0;
             Destroy(transform.parent.gameObject);
+            return;
         }
         transform.parent.transform.Translate(Vector3.right * Time.deltaTime * 2);
 		m_cCheckEnemyCanSee = GetComponent<CheckEnemyCansee>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the main camera's twirl while boosting and a one-shot bloom flash; both share fEffTime
+/// Drives the main camera's twirl while boosting and a bloom flash; both share fEffTime
 /// and strEffState, so a flash started during a boost alters the twirl's direction.
 /// </summary>
 public class SPeedUpCameraEff : MonoBehaviour {
@@ -105,12 +105,14 @@ public class SPeedUpCameraEff : MonoBehaviour {
 						m_cTwirEff.angle+=2;
 					}
 					
-					// Once intensity is spent both effects are switched off, but bGlowEff stays
-					// true, so ShowGlowEff cannot start another flash.
+					// Once intensity is spent both effects are switched off and the flash ends, so
+					// ShowGlowEff can start another and the next boost switches them on again.
 					if(m_cfastEff.intensity<=0)
 					{
 						m_cfastEff.enabled=false;
 						m_cTwirEff.enabled=false;
+						bGlowEff=false;
+						bShowEff=false;
 					}
 					
 				}

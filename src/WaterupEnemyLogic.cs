@@ -35,6 +35,7 @@ public class WaterupEnemyLogic : MonoBehaviour {
             // list, so a destroyed enemy never stays listed.
             RunGameDatas.N_STAGE_WATERUP_STAGEENEMYS = 0;
             Destroy(gameObject);
+            return;
         }
 
         // While retreating, firing and the health check are skipped, so a retreating enemy cannot

@@ -27,9 +27,10 @@ public class particleClear : MonoBehaviour {
 	void Update () {
 		for(int i=0; i<listParticles.Count;i++)
 		{
-			if(!listParticles[i].GetComponent<ParticleSystem>().IsAlive())
+			if(listParticles[i]==null || listParticles[i].GetComponent<ParticleSystem>()==null || !listParticles[i].GetComponent<ParticleSystem>().IsAlive())
 			{
-				// A child is marked dead for good and never unmarked, even if it would emit again.
+				// A child that is gone, has no particles or has stopped is marked dead for good and
+				// never unmarked, even if it would emit again.
 				listParticlesIsNotLive[i]=true;
 			}
 		}

@@ -111,9 +111,9 @@ public class MissionTests
 		Assert.Equal("total jump 3", Text("ui_mission_2_Label"));
 		Assert.Equal(48, RunGameDatas.LoadGameLongDatas("gp"));
 		Assert.Equal(0.375f, GameObject.Find("ui_sld_GameOverExp").GetComponent<UISlider>().value, 3);
-		// 100 exp and the boat's 20% on 150 pass the 200 of level 1.
+		// 100 exp and the boat's 20% on 150 pass the 200 of level 1, and 70 are left.
 		Assert.Equal(2, RunGameDatas.LoadGameLongDatas("uulpc"));
-		Assert.Equal(130, RunGameDatas.LoadGameLongDatas("uuepc"));
+		Assert.Equal(70, RunGameDatas.LoadGameLongDatas("uuepc"));
 		Assert.True(InGroup("mediummission", Str("mis2mater")));
 		Assert.Equal("8", Str("mis1nvl"));
 		Assert.False(MissionsManager.MisFinish(1) || MissionsManager.MisFinish(2) || MissionsManager.MisFinish(3));
@@ -122,7 +122,7 @@ public class MissionTests
 		Assert.Equal(128, RunGameDatas.LoadGameLongDatas("gp"));
 		Assert.Equal("+80", GameObject.Find("ui_lbl_MisEndGold(Clone)").GetComponent<UILabel>().text);
 		Host.Run(3);
-		Assert.Equal(130f / 600, GameObject.Find("ui_sld_GameOverExp").GetComponent<UISlider>().value, 3);
+		Assert.Equal(70f / 600, GameObject.Find("ui_sld_GameOverExp").GetComponent<UISlider>().value, 3);
 		Assert.Equal("LevelIco_1", GameObject.Find("ui_sld_LevelSpr").GetComponent<UISprite>().spriteName);
 		Assert.Empty(Host.Errors);
 	}
@@ -225,7 +225,7 @@ public class MissionTests
 		RunGameDatas.SaveGameDatas("uuepc", "3500");
 		MissionsManager.BigLeveAddExp(1);
 		Assert.Equal(18, RunGameDatas.LoadGameLongDatas("uulpc"));
-		Assert.Equal(200, RunGameDatas.LoadGameLongDatas("uuepc"));
+		Assert.Equal(400, RunGameDatas.LoadGameLongDatas("uuepc"));
 
 		RunGameDatas.SaveGameDatas("uuepc", "3500");
 		MissionsManager.BigLeveAddExp(1);
