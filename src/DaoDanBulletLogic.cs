@@ -38,22 +38,22 @@ public class DaoDanBulletLogic : MonoBehaviour {
             {
                 if (RunGameDatas.listAllEnemy.Count == 1)
                 {
-                    fDistance = Vector3.Distance(obj_Boat.transform.position, ((GameObject)RunGameDatas.listAllEnemy[0]).transform.position);
-                    obj_enemy = (GameObject)RunGameDatas.listAllEnemy[0];
+                    fDistance = Vector3.Distance(obj_Boat.transform.position, RunGameDatas.listAllEnemy[0].transform.position);
+                    obj_enemy = RunGameDatas.listAllEnemy[0];
                 }
                 else
                 {
-                    fDistance = Vector3.Distance(obj_Boat.transform.position, ((GameObject)RunGameDatas.listAllEnemy[0]).transform.position);
-                    obj_enemy = (GameObject)RunGameDatas.listAllEnemy[0];
+                    fDistance = Vector3.Distance(obj_Boat.transform.position, RunGameDatas.listAllEnemy[0].transform.position);
+                    obj_enemy = RunGameDatas.listAllEnemy[0];
                     for (int i = 1; i < RunGameDatas.listAllEnemy.Count; i++)
                     {
 
                         // The strict comparison keeps the earlier enemy when two are at the same
                         // distance.
-                        if (fDistance > (Vector3.Distance(obj_Boat.transform.position, ((GameObject)RunGameDatas.listAllEnemy[i]).transform.position)))
+                        if (fDistance > (Vector3.Distance(obj_Boat.transform.position, RunGameDatas.listAllEnemy[i].transform.position)))
                         {
-                            fDistance = (Vector3.Distance(obj_Boat.transform.position, ((GameObject)RunGameDatas.listAllEnemy[i]).transform.position));
-                            obj_enemy = (GameObject)RunGameDatas.listAllEnemy[i];
+                            fDistance = (Vector3.Distance(obj_Boat.transform.position, RunGameDatas.listAllEnemy[i].transform.position));
+                            obj_enemy = RunGameDatas.listAllEnemy[i];
                         }
                     }
                 }

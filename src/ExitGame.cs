@@ -30,7 +30,7 @@ public class ExitGame : MonoBehaviour {
             NGUITools.AddChild(GameObject.Find("UI Root"), obj);
             // obj now holds the live clone rather than the prefab, so the null check keeps further
             // Escape frames from opening a second dialog while it exists.
-            obj = GameObject.Find("ui_ExitGame(Clone)") as GameObject;
+            obj = GameObject.Find("ui_ExitGame(Clone)");
             Camera.main.gameObject.GetComponent<BlurEffect>().enabled = true;
             Camera.main.gameObject.GetComponent<BlurEffect>().iterations = 10;
             Time.timeScale = 0;

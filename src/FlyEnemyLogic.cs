@@ -30,7 +30,7 @@ public class FlyEnemyLogic : MonoBehaviour {
 	
 	void Start () {
         // Health grows 20% per stage, e.g. 300 at stage 2 becomes 420.
-        nHealt += (int)(nHealt * ((float)RunGameDatas.STAGE * 0.2f));
+        nHealt += (int)(nHealt * (RunGameDatas.STAGE * 0.2f));
 		m_cPBitemsclass = GameObject.Find("_GameRunObj").GetComponent<PBItemsClass>();
         vec_oldPos = transform.position;
         vec_StartPPos = transform.parent.position;

@@ -100,7 +100,7 @@ public class ItemsLogic : MonoBehaviour {
 	}
 	
 	void CreateItem() {
-		string str = ((GameObject)RunGameDatas.listItems[nIndex]).name;
+		string str = RunGameDatas.listItems[nIndex].name;
 		// Instantiated names end in "(Clone)", which is stripped so the name matches the prefab
 		// path.
 		str = str.Replace("(Clone)",string.Empty);

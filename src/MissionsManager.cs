@@ -391,7 +391,7 @@ public class MissionsManager {
 		if(strM == "use") {
 			// Compares the target number as text with the current hero or boat index. Progress is
 			// not changed, and a mismatch leaves the flag as it is.
-			if(strTy == "hero" && ll.ToString() == RunGameDatas.STR_HERO_INDEX.ToString()) {
+			if(strTy == "hero" && ll.ToString() == RunGameDatas.STR_HERO_INDEX) {
 				switch(nMisIndex) {
 				case 1:
 					RunGameDatas.SaveGameDatas("mis1fin","true");
@@ -405,7 +405,7 @@ public class MissionsManager {
 				}
 			}
 			
-			if(strTy == "boat" && ll.ToString() == RunGameDatas.STR_BOAT_INDEX.ToString()) {
+			if(strTy == "boat" && ll.ToString() == RunGameDatas.STR_BOAT_INDEX) {
 				switch(nMisIndex) {
 				case 1:
 					RunGameDatas.SaveGameDatas("mis1fin","true");

@@ -10,7 +10,7 @@ public class PlaneEnemyLogic : MonoBehaviour {
     private CheckEnemyCansee m_cCheckEnemyCanSee;
 	private float fFireTime;
 	void Start () {
-        nHealt += (int)(nHealt * ((float)RunGameDatas.STAGE * 0.2f));
+        nHealt += (int)(nHealt * (RunGameDatas.STAGE * 0.2f));
 		// Always enters from the fixed left position regardless of spawn point.
 		transform.parent.transform.position = new Vector3(-7.071618f,2.631767f,0);
 	}

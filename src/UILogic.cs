@@ -134,7 +134,7 @@ public class UILogic : MonoBehaviour {
 			
 			if(MissionsManager.MisFinish(1))
 			{
-				GameObject objUImisFinished = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
+				GameObject objUImisFinished = Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
 				objUImisFinished.name = "ui_missionfinish_eff1";
 				objUImisFinished.transform.parent = GameObject.Find("ui_mission_1_Icon").transform;
 				objUImisFinished.transform.localPosition = new Vector3(0,0,0);
@@ -153,7 +153,7 @@ public class UILogic : MonoBehaviour {
 			}
 			if(MissionsManager.MisFinish(2))
 			{
-				GameObject objUImisFinished = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
+				GameObject objUImisFinished = Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
 				objUImisFinished.name = "ui_missionfinish_eff2";
 				objUImisFinished.transform.parent = GameObject.Find("ui_mission_2_Icon").transform;
 				objUImisFinished.transform.localPosition = new Vector3(0,0,0);
@@ -168,7 +168,7 @@ public class UILogic : MonoBehaviour {
 			}
 			if(MissionsManager.MisFinish(3))
 			{
-				GameObject objUImisFinished = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
+				GameObject objUImisFinished = Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
 				objUImisFinished.name = "ui_missionfinish_eff3";
 				objUImisFinished.transform.parent = GameObject.Find("ui_mission_3_Icon").transform;
 				objUImisFinished.transform.localPosition = new Vector3(0,0,0);
@@ -191,7 +191,7 @@ public class UILogic : MonoBehaviour {
 			GameObject.Find("ui_mission_3_Label").GetComponent<UILabel>().text = RunGameDatas.LoadGameStringDatas("mis3mater");
 
 			if(MissionsManager.MisFinish(1)){
-				GameObject objUImisFinished = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
+				GameObject objUImisFinished = Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
 				objUImisFinished.name = "ui_missionfinish_eff1";
 				objUImisFinished.transform.parent = GameObject.Find("ui_mission_1_Icon").transform;
 				objUImisFinished.transform.localPosition = new Vector3(0,0,0);
@@ -213,7 +213,7 @@ public class UILogic : MonoBehaviour {
 				}
 			}
 			if(MissionsManager.MisFinish(2)){
-				GameObject objUImisFinished = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
+				GameObject objUImisFinished = Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
 				objUImisFinished.name = "ui_missionfinish_eff2";
 				objUImisFinished.transform.parent = GameObject.Find("ui_mission_2_Icon").transform;
 				objUImisFinished.transform.localPosition = new Vector3(0,0,0);
@@ -235,7 +235,7 @@ public class UILogic : MonoBehaviour {
 				}
 			}
 			if(MissionsManager.MisFinish(3)){
-				GameObject objUImisFinished = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
+				GameObject objUImisFinished = Instantiate(Resources.Load("Prefabs/perGUI/ui_missionfinish_eff")) as GameObject;
 				objUImisFinished.name = "ui_missionfinish_eff3";
 				objUImisFinished.transform.parent = GameObject.Find("ui_mission_3_Icon").transform;
 				objUImisFinished.transform.localPosition = new Vector3(0,0,0);
@@ -329,7 +329,7 @@ public class UILogic : MonoBehaviour {
 				                                                0.0f);
 				
 			
-				GameObject objProp = (GameObject)Instantiate(Resources.Load("Prefabs/prePorps/prop_chongfengqiang"),tmpCreatePos,Quaternion.identity) as GameObject;
+				GameObject objProp = Instantiate(Resources.Load("Prefabs/prePorps/prop_chongfengqiang"),tmpCreatePos,Quaternion.identity) as GameObject;
 				objProp.GetComponent<Rigidbody>().useGravity = false;
 				Destroy(objProp.GetComponent<CapsuleCollider>());
 				m_cCommonclass.ITWMoveTo(objProp,new Vector3(-3.054529f,2.445906f,0.0f),10.0f,"DelAndCreateUI");
@@ -341,7 +341,7 @@ public class UILogic : MonoBehaviour {
 				RunGameDatas.N_GAMEING_BULLET_POWER = RunGameDatas.N_HERO_BULLET_POWER_CHONGFENGQIANG;
 				DelBuyWeaponUI();
 			}else{
-				GameObject lblTmp = (GameObject)Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
+				GameObject lblTmp = Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
 				NGUITools.AddChild(GameObject.Find("UI Root"),lblTmp);
 				lblTmp = GameObject.Find("ui_lbl_ByWpNoGold(Clone)");
 				lblTmp.transform.localPosition = new Vector3(0,-107.73f,0);
@@ -368,7 +368,7 @@ public class UILogic : MonoBehaviour {
 				                                   0.0f,
 				                                   0.0f);
 				
-				GameObject objProp = (GameObject)Instantiate(Resources.Load("Prefabs/prePorps/prop_sandanqiang"),tmpCreatePos,Quaternion.identity) as GameObject;
+				GameObject objProp = Instantiate(Resources.Load("Prefabs/prePorps/prop_sandanqiang"),tmpCreatePos,Quaternion.identity) as GameObject;
 				objProp.GetComponent<Rigidbody>().useGravity = false;
 				Destroy(objProp.GetComponent<CapsuleCollider>());
 				m_cCommonclass.ITWMoveTo(objProp,new Vector3(-3.054529f,2.445906f,0.0f),10.0f,"DelAndCreateUI");
@@ -380,7 +380,7 @@ public class UILogic : MonoBehaviour {
 				RunGameDatas.N_GAMEING_BULLET_POWER = RunGameDatas.N_HERO_BULLET_POWER_SANDAN;
 				DelBuyWeaponUI();
 			}else{
-				GameObject lblTmp = (GameObject)Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
+				GameObject lblTmp = Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
 				NGUITools.AddChild(GameObject.Find("UI Root"),lblTmp);
 				lblTmp = GameObject.Find("ui_lbl_ByWpNoGold(Clone)");
 				lblTmp.transform.localPosition = new Vector3(0,-107.73f,0);
@@ -407,7 +407,7 @@ public class UILogic : MonoBehaviour {
 				                                   0.0f,
 				                                   0.0f);
 				
-				GameObject objProp = (GameObject)Instantiate(Resources.Load("Prefabs/prePorps/prop_daodao"),tmpCreatePos,Quaternion.identity) as GameObject;
+				GameObject objProp = Instantiate(Resources.Load("Prefabs/prePorps/prop_daodao"),tmpCreatePos,Quaternion.identity) as GameObject;
 				objProp.GetComponent<Rigidbody>().useGravity = false;
 				Destroy(objProp.GetComponent<CapsuleCollider>());
 				m_cCommonclass.ITWMoveTo(objProp,new Vector3(-3.054529f,2.445906f,0.0f),10.0f,"DelAndCreateUI");
@@ -419,7 +419,7 @@ public class UILogic : MonoBehaviour {
 				RunGameDatas.N_GAMEING_BULLET_POWER = RunGameDatas.N_HERO_BULLET_POWER_DAODAN;
 				DelBuyWeaponUI();
 			}else{
-				GameObject lblTmp = (GameObject)Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
+				GameObject lblTmp = Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
 				NGUITools.AddChild(GameObject.Find("UI Root"),lblTmp);
 				lblTmp = GameObject.Find("ui_lbl_ByWpNoGold(Clone)");
 				lblTmp.transform.localPosition = new Vector3(0,-107.73f,0);
@@ -445,7 +445,7 @@ public class UILogic : MonoBehaviour {
 				                                   0.0f,
 				                                   0.0f);
 				
-				GameObject objProp = (GameObject)Instantiate(Resources.Load("Prefabs/prePorps/prop_penhuoqiang"),tmpCreatePos,Quaternion.identity) as GameObject;
+				GameObject objProp = Instantiate(Resources.Load("Prefabs/prePorps/prop_penhuoqiang"),tmpCreatePos,Quaternion.identity) as GameObject;
 				objProp.GetComponent<Rigidbody>().useGravity = false;
 				Destroy(objProp.GetComponent<CapsuleCollider>());
 				m_cCommonclass.ITWMoveTo(objProp,new Vector3(-3.054529f,2.445906f,0.0f),10.0f,"DelAndCreateUI");
@@ -457,7 +457,7 @@ public class UILogic : MonoBehaviour {
 				RunGameDatas.N_GAMEING_BULLET_POWER = RunGameDatas.N_HERO_BULLET_POWER_HUOYANPENSHE;
 				DelBuyWeaponUI();
 			}else{
-				GameObject lblTmp = (GameObject)Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
+				GameObject lblTmp = Resources.Load("Prefabs/perGUI/ui_lbl_ByWpNoGold") as GameObject;
 				NGUITools.AddChild(GameObject.Find("UI Root"),lblTmp);
 				lblTmp = GameObject.Find("ui_lbl_ByWpNoGold(Clone)");
 				lblTmp.transform.localPosition = new Vector3(0,-107.73f,0);
@@ -481,7 +481,7 @@ public class UILogic : MonoBehaviour {
 			}
 		}
 		if(name == "ui_btn_backMainSence"){
-			GameObject objGameStartObj = (GameObject)Instantiate(Resources.Load("Prefabs/preGameRun/gameStart")) as GameObject;
+			GameObject objGameStartObj = Instantiate(Resources.Load("Prefabs/preGameRun/gameStart")) as GameObject;
 			objGameStartObj.name = "gameStart";
 			DontDestroyOnLoad(objGameStartObj);
 			Application.LoadLevel("T2");
@@ -739,7 +739,7 @@ public class UILogic : MonoBehaviour {
 					RunGameDatas.SaveGameDatas("gp",nGold.ToString());
 					GameObject.Find("ui_label_goldNum").GetComponent<UILabel>().text = nGold.ToString();
 					RunGameDatas.SaveGameDatas(strSaveName,nCurrlevel.ToString());
-					GameObject objEff = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
+					GameObject objEff = Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
 					Transform tmpLevelPr = GameObject.Find("ui_gunShouqiangLevel_" + (nCurrlevel-1).ToString()).transform;
 					objEff.transform.parent = tmpLevelPr;
 					objEff.transform.localPosition = new Vector3(0,0,0);
@@ -785,7 +785,7 @@ public class UILogic : MonoBehaviour {
 					GameObject.Find("ui_label_goldNum").GetComponent<UILabel>().text = nGold.ToString();
 					RunGameDatas.SaveGameDatas("cfgl",nCurrlevel.ToString());
 					//特效
-					GameObject objEff = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
+					GameObject objEff = Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
 					Transform tmpLevelPr = GameObject.Find("ui_chongfengqiangLeve_" + (nCurrlevel-1).ToString()).transform;
 					objEff.transform.parent = tmpLevelPr;
 					objEff.transform.localPosition = new Vector3(0,0,0);
@@ -830,7 +830,7 @@ public class UILogic : MonoBehaviour {
 					GameObject.Find("ui_label_goldNum").GetComponent<UILabel>().text = nGold.ToString();
 					RunGameDatas.SaveGameDatas("sdgl",nCurrlevel.ToString());
 					//特效
-					GameObject objEff = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
+					GameObject objEff = Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
 					Transform tmpLevelPr = GameObject.Find("ui_sandanqiangLevel_" + (nCurrlevel-1).ToString()).transform;
 					objEff.transform.parent = tmpLevelPr;
 					objEff.transform.localPosition = new Vector3(0,0,0);
@@ -876,7 +876,7 @@ public class UILogic : MonoBehaviour {
 					GameObject.Find("ui_label_goldNum").GetComponent<UILabel>().text = nGold.ToString();
 					RunGameDatas.SaveGameDatas("phgl",nCurrlevel.ToString());
 					//特效
-					GameObject objEff = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
+					GameObject objEff = Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
 					Transform tmpLevelPr = GameObject.Find("ui_penhuoqiLevel_" + (nCurrlevel-1).ToString()).transform;
 					objEff.transform.parent = tmpLevelPr;
 					objEff.transform.localPosition = new Vector3(0,0,0);
@@ -922,7 +922,7 @@ public class UILogic : MonoBehaviour {
 					GameObject.Find("ui_label_goldNum").GetComponent<UILabel>().text = nGold.ToString();
 					RunGameDatas.SaveGameDatas("ddgl",nCurrlevel.ToString());
 					//特效
-					GameObject objEff = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
+					GameObject objEff = Instantiate(Resources.Load("Prefabs/perGUI/ui_WeaponUp_eff")) as GameObject;
 					Transform tmpLevelPr = GameObject.Find("ui_daodanLevel_" + (nCurrlevel-1).ToString()).transform;
 					objEff.transform.parent = tmpLevelPr;
 					objEff.transform.localPosition = new Vector3(0,0,0);
@@ -1067,7 +1067,7 @@ public class UILogic : MonoBehaviour {
 					lDiamonds -= Convert.ToInt64(tmpLB.text);					
 					RunGameDatas.SaveGameDatas("dm",lDiamonds.ToString());
 					GameObject.Find("ui_label_baoshiNum").GetComponent<UILabel>().text = lDiamonds.ToString();					
-					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hbnum").ToString();
+					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hbnum");
 					string strTmpString = string.Empty;
 					string strTMPChangeData = string.Empty;
 					for(int i = 0;i<6;i++){
@@ -1094,7 +1094,7 @@ public class UILogic : MonoBehaviour {
 					lGold -= Convert.ToInt64(tmpLB.text);					
 					RunGameDatas.SaveGameDatas("gp",lGold.ToString());
 					GameObject.Find("ui_label_goldNum").GetComponent<UILabel>().text = lGold.ToString();					
-					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hbnum").ToString();
+					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hbnum");
 					string strTmpString = string.Empty;
 					string strTMPChangeData = string.Empty;
 					for(int i = 0;i<6;i++){
@@ -1127,7 +1127,7 @@ public class UILogic : MonoBehaviour {
 					lDiamonds -= Convert.ToInt64(tmpLB.text);					
 					RunGameDatas.SaveGameDatas("dm",lDiamonds.ToString());
 					GameObject.Find("ui_label_baoshiNum").GetComponent<UILabel>().text = lDiamonds.ToString();					
-					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hhnum").ToString();
+					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hhnum");
 					string strTmpString = string.Empty;
 					string strTMPChangeData = string.Empty;
 					for(int i = 0;i<6;i++){
@@ -1154,7 +1154,7 @@ public class UILogic : MonoBehaviour {
 					lGold -= Convert.ToInt64(tmpLB.text);					
 					RunGameDatas.SaveGameDatas("gp",lGold.ToString());
 					GameObject.Find("ui_label_goldNum").GetComponent<UILabel>().text = lGold.ToString();					
-					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hhnum").ToString();
+					string strTMPJsdatas = RunGameDatas.LoadGameStringDatas("hhnum");
 					string strTmpString = string.Empty;
 					string strTMPChangeData = string.Empty;
 					for(int i = 0;i<6;i++){
@@ -1536,7 +1536,7 @@ public class UILogic : MonoBehaviour {
 		yield return new WaitForSeconds(waitTime);  
 		//特效
 		iTween.ShakePosition(UICamera.currentCamera.gameObject,new Vector3(0.3f,0.3f,0.0f),0.2f);
-		GameObject obj_uimiseff = (GameObject)Instantiate(Resources.Load("Prefabs/preEffects/Eff_NGUI_weaponUp")) as GameObject;
+		GameObject obj_uimiseff = Instantiate(Resources.Load("Prefabs/preEffects/Eff_NGUI_weaponUp")) as GameObject;
 		obj_uimiseff.transform.parent = tranP;	
 		obj_uimiseff.transform.localPosition = new Vector3(0,0,0f);
 		obj_uimiseff.transform.localScale = new Vector3(1,1,1);
@@ -1545,12 +1545,12 @@ public class UILogic : MonoBehaviour {
 	public IEnumerator ShowMissionFinishPariSYSEff(float waitTime,Transform tranP,bool bAddGold,long nGold) {  
 		yield return new WaitForSeconds(waitTime);  
 		//特效
-		GameObject obj_uimiseff = (GameObject)Instantiate(Resources.Load("Prefabs/preEffects/Eff_NGUI_weaponUp")) as GameObject;
+		GameObject obj_uimiseff = Instantiate(Resources.Load("Prefabs/preEffects/Eff_NGUI_weaponUp")) as GameObject;
 		obj_uimiseff.transform.parent = tranP;	
 		obj_uimiseff.transform.localPosition = new Vector3(0,0,0f);
 		obj_uimiseff.transform.localScale = new Vector3(1,1,1);
 		if(bAddGold){
-			GameObject ObjGold = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_lbl_MisEndGold")) as GameObject;
+			GameObject ObjGold = Instantiate(Resources.Load("Prefabs/perGUI/ui_lbl_MisEndGold")) as GameObject;
 			ObjGold.transform.parent = tranP;	
 			ObjGold.transform.localPosition = new Vector3(0,0,0f);
 			ObjGold.transform.localScale = new Vector3(1,1,1);
@@ -1573,7 +1573,7 @@ public class UILogic : MonoBehaviour {
 
 	//根据数据,加载船的状态
 	void LoadBoatState(){
-		string strHeroCanUseNum = RunGameDatas.LoadGameStringDatas("hbnum").ToString();
+		string strHeroCanUseNum = RunGameDatas.LoadGameStringDatas("hbnum");
 		string strJieXiNum = string.Empty;
 		int nCurrshipindex = RunGameDatas.LoadGameIntDatas("ubidx");
 		for(int i = 0;i<6;i++){
@@ -1587,21 +1587,21 @@ public class UILogic : MonoBehaviour {
 			}catch(System.Exception e){			
 			}	
 			if(nCurrshipindex == i){
-				GameObject objtmp = (GameObject)Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_useingHero")) as GameObject;
+				GameObject objtmp = Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_useingHero")) as GameObject;
 				objtmp.name = "ui_btn_useingBoat#"+i;
 				objtmp.transform.parent = objChoseBoat.transform;
 				objtmp.transform.localPosition = new Vector3(0,0,0);
 				objtmp.transform.localScale = new Vector3(1,1,1);
 			}else{
 				if(strJieXiNum == "1"){
-					GameObject objtmp = (GameObject)Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_haveHero")) as GameObject;
+					GameObject objtmp = Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_haveHero")) as GameObject;
 					objtmp.name = "ui_btn_haveBoat#"+i;
 					objtmp.transform.parent = objChoseBoat.transform;
 					objtmp.transform.localPosition = new Vector3(0,0,0);
 					objtmp.transform.localScale = new Vector3(1,1,1);
 				}else{
 					if(i>0 && i<5){
-						GameObject objtmp = (GameObject)Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_buyHero")) as GameObject;
+						GameObject objtmp = Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_buyHero")) as GameObject;
 						objtmp.GetComponent<UISprite>().spriteName = "goupaiPay";
 						objtmp.GetComponent<UIButton>().normalSprite = "goupaiPay";
 						objtmp.GetComponentInChildren<UILabel>().text = SetBuyBoatDiamons(i).ToString();
@@ -1614,7 +1614,7 @@ public class UILogic : MonoBehaviour {
 							objtmp.gameObject.GetComponent<UIButton>().enabled = false;
 						}
 					}else if(i == 5){
-						GameObject objtmp = (GameObject)Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_buyHero")) as GameObject;							
+						GameObject objtmp = Instantiate(Resources.Load("Prefabs/PerGUI/ui_btn_buyHero")) as GameObject;							
 						objtmp.GetComponentInChildren<UILabel>().text = SetBuyBoatDiamons(i).ToString();
 						objtmp.name = "ui_btn_buyBoat#"+i;
 						objtmp.transform.parent = objChoseBoat.transform;
@@ -1637,7 +1637,7 @@ public class UILogic : MonoBehaviour {
 
 	//根据数据,加载角色的状态
 	void LoadHeroState(){
-		string strHeroCanUseNum = RunGameDatas.LoadGameStringDatas("hhnum").ToString();
+		string strHeroCanUseNum = RunGameDatas.LoadGameStringDatas("hhnum");
 		string strJieXiNum = string.Empty;
 		int nCurrHeroindex = RunGameDatas.LoadGameIntDatas("uhidx");
 		for(int i = 0;i<4;i++){
@@ -1651,21 +1651,21 @@ public class UILogic : MonoBehaviour {
 			}catch(System.Exception e){			
 			}	
 			if(nCurrHeroindex == i){
-				GameObject objtmp = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_btn_useingHero")) as GameObject;
+				GameObject objtmp = Instantiate(Resources.Load("Prefabs/perGUI/ui_btn_useingHero")) as GameObject;
 				objtmp.name = "ui_btn_useingHero#"+i;
 				objtmp.transform.parent = objChoseHero.transform;
 				objtmp.transform.localPosition = new Vector3(0,0,0);
 				objtmp.transform.localScale = new Vector3(1,1,1);
 			}else{
 				if(strJieXiNum == "1"){
-					GameObject objtmp = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_btn_haveHero")) as GameObject;
+					GameObject objtmp = Instantiate(Resources.Load("Prefabs/perGUI/ui_btn_haveHero")) as GameObject;
 					objtmp.name = "ui_btn_haveHero#"+i;
 					objtmp.transform.parent = objChoseHero.transform;
 					objtmp.transform.localPosition = new Vector3(0,0,0);
 					objtmp.transform.localScale = new Vector3(1,1,1);
 				}else{
 					if(i>0 && i<4){
-						GameObject objtmp = (GameObject)Instantiate(Resources.Load("Prefabs/perGUI/ui_btn_buyHero")) as GameObject;
+						GameObject objtmp = Instantiate(Resources.Load("Prefabs/perGUI/ui_btn_buyHero")) as GameObject;
 						objtmp.GetComponent<UISprite>().spriteName = "goupaiPay";
 						objtmp.GetComponent<UIButton>().normalSprite = "goupaiPay";
 						objtmp.GetComponentInChildren<UILabel>().text = SetBuyHeroDiamons(i).ToString();
