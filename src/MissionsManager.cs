@@ -42,8 +42,7 @@ public class MissionsManager {
 	// picked mission stays across runs.
 	if(strm1 == string.Empty) {
 		SecurityParser smpsar = new SecurityParser();
-		string strResoures = "Missions";
-        smpsar.LoadXml(Resources.Load(strResoures).ToString());
+        smpsar.LoadXml(Resources.Load("Missions").ToString());
 		SecurityElement sse = smpsar.ToXml();
 		// The int overload excludes the upper bound, so only tags m0 to m18 are picked. If no
 		// child has the tag, nothing is saved for the slot.
@@ -73,8 +72,7 @@ public class MissionsManager {
 		}
 		if(strm2 == string.Empty) {
 		SecurityParser smpsar = new SecurityParser();
-		string strResoures = "Missions";
-        smpsar.LoadXml(Resources.Load(strResoures).ToString());
+        smpsar.LoadXml(Resources.Load("Missions").ToString());
 		SecurityElement sse = smpsar.ToXml();
 		int nRan = Random.Range(0, 19);
 		foreach (SecurityElement xchild in sse.Children)
@@ -101,8 +99,7 @@ public class MissionsManager {
 		}
 		if(strm3 == string.Empty) {
 		SecurityParser smpsar = new SecurityParser();
-		string strResoures = "Missions";
-        smpsar.LoadXml(Resources.Load(strResoures).ToString());
+        smpsar.LoadXml(Resources.Load("Missions").ToString());
 		SecurityElement sse = smpsar.ToXml();
 		int nRan = Random.Range(0, 19);
 		foreach (SecurityElement xchild in sse.Children)
@@ -139,8 +136,7 @@ public class MissionsManager {
 		//40--60概率为特殊任务
 		if((nRan1 < 60 && nRan1 > 40) && misSpFinish <= 0) { 
 			SecurityParser smpsar = new SecurityParser();
-			string strResoures = "Missions";
-	        smpsar.LoadXml(Resources.Load(strResoures).ToString());
+	        smpsar.LoadXml(Resources.Load("Missions").ToString());
 			SecurityElement sse = smpsar.ToXml();
 			// Special tags range from m0 to m11.
 			int nRan = Random.Range(0, 12);
@@ -230,16 +226,13 @@ public class MissionsManager {
 				
 				break;
 			case "meter":
-				long lmt = RunGameDatas.LoadGameLongDatas("gmt");
-				llv += lmt;
+				llv += RunGameDatas.LoadGameLongDatas("gmt");
 				
 				break;
 			case "find":
 				switch(str1) {
 				case "gold":
-					long lgp = RunGameDatas.LoadGameLongDatas("ggp");
-					
-					llv += lgp;
+					llv += RunGameDatas.LoadGameLongDatas("ggp");
 				break;
 				
 				case "fish":
@@ -320,16 +313,13 @@ public class MissionsManager {
 				
 				break;
 			case "meter":
-				long lmt = RunGameDatas.LoadGameLongDatas("gmt");
-				llv += lmt;
+				llv += RunGameDatas.LoadGameLongDatas("gmt");
 				
 				break;
 			case "find":
 				switch(str1) {
 				case "gold":
-					long lgp = RunGameDatas.LoadGameLongDatas("ggp");
-					
-					llv += lgp;
+					llv += RunGameDatas.LoadGameLongDatas("ggp");
 				break;
 				
 				case "fish":
@@ -439,7 +429,6 @@ public class MissionsManager {
 	}
 	
 	public static bool MisFinish(int nMisIndex) {
-		bool bl = false;
 		string strUu = string.Empty;
 		switch(nMisIndex) {
 		case 1:
@@ -455,9 +444,7 @@ public class MissionsManager {
 		
 		// Any value other than the exact text "false" counts as finished, including an empty value
 		// or an index outside 1 to 3.
-		if(strUu == "false") {bl = false;}else {bl = true;}
-		
-		return bl;
+		return strUu != "false";
 	}
 	
 	/// <summary>

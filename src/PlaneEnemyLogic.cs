@@ -38,8 +38,8 @@ public class PlaneEnemyLogic : MonoBehaviour {
 			fFireTime += Time.deltaTime;
 			if (fFireTime >= 1.5f)
 			{
-				GameObject obj_bullet = Instantiate(Resources.Load(RunGameDatas.STR_BULLET_PRE + "EnemyBullet_plane_" + nThisEnemyIndex.ToString()),
-                    new Vector3(transform.position.x, transform.position.y - 0.4f, transform.position.z), Quaternion.identity) as GameObject;
+				Instantiate(Resources.Load(RunGameDatas.STR_BULLET_PRE + "EnemyBullet_plane_" + nThisEnemyIndex.ToString()),
+                    new Vector3(transform.position.x, transform.position.y - 0.4f, transform.position.z), Quaternion.identity);
 				fFireTime = 0;
 			}
 		}

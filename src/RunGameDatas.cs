@@ -365,10 +365,7 @@ public class RunGameDatas : MonoBehaviour
     /// </summary>
     public static void SaveGameDatas(string strKey, string strValue)
     {
-        string strSave = string.Empty;
-        strSave = strValue;
-        strSave = CommonClass.EncryptString(strSave);
-        PlayerPrefs.SetString(strKey, strSave);
+        PlayerPrefs.SetString(strKey, CommonClass.EncryptString(strValue));
     }
     /// <summary>
     /// Convert.ToInt32 throws when the decrypted text is not an integer. Callers use that throw on
@@ -376,11 +373,8 @@ public class RunGameDatas : MonoBehaviour
     /// </summary>
     public static int LoadGameIntDatas(string strKey)
     {
-        string strLoad = string.Empty;
-        strLoad = PlayerPrefs.GetString(strKey);
-        strLoad = CommonClass.DecryptString(strLoad);
-        int _n_saveValues = System.Convert.ToInt32(strLoad);
-        return _n_saveValues;
+        string strLoad = CommonClass.DecryptString(PlayerPrefs.GetString(strKey));
+        return System.Convert.ToInt32(strLoad);
     }
     /// <summary>
     /// Throws like the int version when the text is not a whole number. Counts that may pass the
@@ -388,30 +382,20 @@ public class RunGameDatas : MonoBehaviour
     /// </summary>
     public static long LoadGameLongDatas(string strKey)
     {
-        string strLoad = string.Empty;
-        strLoad = PlayerPrefs.GetString(strKey);
-        strLoad = CommonClass.DecryptString(strLoad);
-        long _n_saveValues = System.Convert.ToInt64(strLoad);
-        return _n_saveValues;
+        string strLoad = CommonClass.DecryptString(PlayerPrefs.GetString(strKey));
+        return System.Convert.ToInt64(strLoad);
     }
     public static double LoadGameDoubleDatas(string strKey)
     {
-        string strLoad = string.Empty;
-        strLoad = PlayerPrefs.GetString(strKey);
-        strLoad = CommonClass.DecryptString(strLoad);
-        double _n_saveValues = System.Convert.ToDouble(strLoad);
-        return _n_saveValues;
+        string strLoad = CommonClass.DecryptString(PlayerPrefs.GetString(strKey));
+        return System.Convert.ToDouble(strLoad);
     }
     /// <summary>
     /// Use this for the mission keys. They start as "", which the numeric loaders cannot parse.
     /// </summary>
     public static string LoadGameStringDatas(string strKey)
     {
-        string strLoad = string.Empty;
-        strLoad = PlayerPrefs.GetString(strKey);
-        strLoad = CommonClass.DecryptString(strLoad);
-        string _str_saveValues = System.Convert.ToString(strLoad);
-        return _str_saveValues;
+        return CommonClass.DecryptString(PlayerPrefs.GetString(strKey));
     }
     /// <summary>
     /// Writes default progress only when "firstgame" cannot be loaded. An existing save is never

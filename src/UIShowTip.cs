@@ -8,8 +8,7 @@ public class UIShowTip : MonoBehaviour
 	// Use this for initialization
 	void Start () {
         SecurityParser securityParser = new SecurityParser();
-        string xmlAddress = "Tip";
-        securityParser.LoadXml(Resources.Load(xmlAddress).ToString());
+        securityParser.LoadXml(Resources.Load("Tip").ToString());
         SecurityElement root = securityParser.ToXml();
         // The int overload of Random.Range excludes the maximum, so the index is 0 to nTipMax
         // inclusive, matching tags t0 to tN.
