@@ -137,13 +137,13 @@ public class CommonClass : MonoBehaviour
     }
 
     //缩放
-    public void ITWZoomInBox(GameObject box, Vector3 vecTagetPos, float speed)
+    public void ITWZoomInBox(GameObject box, Vector3 vecScaleTo, float speed)
     {
         Hashtable itwParms = new Hashtable();
         itwParms.Add("easeType", iTween.EaseType.linear);
         itwParms.Add("speed", speed);
         itwParms.Add("oncompletetarget", this.gameObject);
-        itwParms.Add("scale", vecTagetPos);
+        itwParms.Add("scale", vecScaleTo);
         iTween.ScaleTo(box, itwParms);
 
     }

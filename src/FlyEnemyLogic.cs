@@ -212,13 +212,13 @@ public class FlyEnemyLogic : MonoBehaviour {
                 new Vector3(obj_firePos.transform.position.x, obj_firePos.transform.position.y + 0.4f, obj_firePos.transform.position.z), Quaternion.identity) as GameObject;
             // Angle between the bullet's right axis and the hero, with the sign flipped by the
             // cross product, sets the bullet's heading before it moves along its local x.
-            float wjj = Vector3.Angle(obj_bullet.transform.right, objTarget.transform.position - obj_bullet.transform.position);
+            float fBulletAngle = Vector3.Angle(obj_bullet.transform.right, objTarget.transform.position - obj_bullet.transform.position);
             Vector3 direc = Vector3.Cross(obj_bullet.transform.right, objTarget.transform.position - obj_bullet.transform.position);
             if (direc.y > 0 && direc.z < 0)
             {
-                wjj = -wjj;
+                fBulletAngle = -fBulletAngle;
             }
-            obj_bullet.transform.localEulerAngles = new Vector3(0, 0, wjj);
+            obj_bullet.transform.localEulerAngles = new Vector3(0, 0, fBulletAngle);
             iTween.MoveBy(obj_bullet, iTween.Hash("x", 30, "speed", 0.2f));
         }
 	}

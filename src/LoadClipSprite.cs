@@ -27,7 +27,7 @@ public class LoadClipSprite : MonoBehaviour
     public Sprite LoadClipSpr(string strSpriteName, string strTextureAtlas)
     {
         resTexture = Resources.Load<Texture2D>(strTextureAtlas); ;
-        Sprite testSprite = new Sprite();
+        Sprite clipSprite = new Sprite();
         XmlDocument xmlDoc = new XmlDocument();
         // Disables external entity resolution while the atlas XML is parsed.
         xmlDoc.XmlResolver = null;
@@ -72,13 +72,13 @@ public class LoadClipSprite : MonoBehaviour
                 }
                 // Pixels written with SetPixel show up only after Apply.
                 newTexture.Apply();
-                testSprite = Sprite.Create(newTexture, new Rect(0.0f, 0.0f, newTexture.width, newTexture.height), new Vector2(0.5f, 0.5f));
+                clipSprite = Sprite.Create(newTexture, new Rect(0.0f, 0.0f, newTexture.width, newTexture.height), new Vector2(0.5f, 0.5f));
             }
 
         }
 
 
-        return testSprite;
+        return clipSprite;
     }
 
 

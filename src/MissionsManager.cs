@@ -174,7 +174,7 @@ public class MissionsManager {
 		string strM = string.Empty;
 		string strTy = string.Empty;
 		string strk = string.Empty;
-		string str1 = string.Empty;
+		string strEnemyType = string.Empty;
 		long ll = 0;
 		long llv = 0;
 		
@@ -184,21 +184,21 @@ public class MissionsManager {
 			strTy = RunGameDatas.LoadGameStringDatas("mis1ty");
 			ll = RunGameDatas.LoadGameLongDatas("mis1val");
 		llv = RunGameDatas.LoadGameLongDatas("mis1nvl");
-			str1 = RunGameDatas.LoadGameStringDatas("mis1enemytype");
+			strEnemyType = RunGameDatas.LoadGameStringDatas("mis1enemytype");
 			break;
 		case 2:
 			strM = RunGameDatas.LoadGameStringDatas("mis2cont");
 			strTy = RunGameDatas.LoadGameStringDatas("mis2ty");
 			ll = RunGameDatas.LoadGameLongDatas("mis2val");
 		llv = RunGameDatas.LoadGameLongDatas("mis2nvl");
-			str1 = RunGameDatas.LoadGameStringDatas("mis2enemytype");
+			strEnemyType = RunGameDatas.LoadGameStringDatas("mis2enemytype");
 			break;
 		case 3:
 			strM = RunGameDatas.LoadGameStringDatas("mis3cont");
 			strTy = RunGameDatas.LoadGameStringDatas("mis3ty");
 			ll = RunGameDatas.LoadGameLongDatas("mis3val");
 		llv = RunGameDatas.LoadGameLongDatas("mis3nvl");
-			str1 = RunGameDatas.LoadGameStringDatas("mis3enemytype");
+			strEnemyType = RunGameDatas.LoadGameStringDatas("mis3enemytype");
 			break;
 		}
 		
@@ -206,7 +206,7 @@ public class MissionsManager {
 		if(strM == "total") {
 			switch(strTy) {
 				case "kill":
-				switch(str1) {
+				switch(strEnemyType) {
 				case "fly":
 					llv += RunGameDatas.KILL_FLY_ENEMYS;
 				break;
@@ -230,7 +230,7 @@ public class MissionsManager {
 				
 				break;
 			case "find":
-				switch(str1) {
+				switch(strEnemyType) {
 				case "gold":
 					llv += RunGameDatas.LoadGameLongDatas("ggp");
 				break;
@@ -293,7 +293,7 @@ public class MissionsManager {
 		if(strM == "single") {
 			switch(strTy) {
 				case "kill":
-				switch(str1) {
+				switch(strEnemyType) {
 				case "fly":
 					llv += RunGameDatas.KILL_FLY_ENEMYS;
 				break;
@@ -317,7 +317,7 @@ public class MissionsManager {
 				
 				break;
 			case "find":
-				switch(str1) {
+				switch(strEnemyType) {
 				case "gold":
 					llv += RunGameDatas.LoadGameLongDatas("ggp");
 				break;

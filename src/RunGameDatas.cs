@@ -37,17 +37,17 @@ public class RunGameDatas : MonoBehaviour
         B_FLY = false;
         // This one local is reused as the stored count for every item in turn; each block zeroes
         // it and then reloads it.
-        long _B_ITEM_DBGOUPAI = 0;
+        long lItemCount = 0;
         if (!B_ITEM_DBGOUPAI)
         {
-            _B_ITEM_DBGOUPAI = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_DBGOUPAI);
+            lItemCount = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_DBGOUPAI);
             // A stored count of zero or less means nothing is used and the flag stays false.
-            if (_B_ITEM_DBGOUPAI > 0)
+            if (lItemCount > 0)
             {
-                _B_ITEM_DBGOUPAI--;
+                lItemCount--;
                 // The lowered count is written back before the flag and UI change, so a throw from
                 // the UI lookup below still leaves the charge spent and the flag set.
-                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_DBGOUPAI, _B_ITEM_DBGOUPAI.ToString());
+                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_DBGOUPAI, lItemCount.ToString());
                 B_ITEM_DBGOUPAI = true;
                 // GameObject.Find returns null when no active object has this name, and
                 // GetComponent would then throw. The object must exist and be active in the scene.
@@ -57,12 +57,12 @@ public class RunGameDatas : MonoBehaviour
         }
         if (!B_ITEM_FIRESPEED10)
         {
-            _B_ITEM_DBGOUPAI = 0;
-            _B_ITEM_DBGOUPAI = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_FIRESPEED10);
-            if (_B_ITEM_DBGOUPAI > 0)
+            lItemCount = 0;
+            lItemCount = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_FIRESPEED10);
+            if (lItemCount > 0)
             {
-                _B_ITEM_DBGOUPAI--;
-                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_FIRESPEED10, _B_ITEM_DBGOUPAI.ToString());
+                lItemCount--;
+                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_FIRESPEED10, lItemCount.ToString());
                 B_ITEM_FIRESPEED10 = true;
                 GameObject.Find("ui_State_Attspeenup").GetComponent<UIAlpha>().bIsShow = false;
                 GameObject.Find("ui_State_Attspeenup").GetComponent<UIAlpha>().bIsCansee = true;
@@ -70,12 +70,12 @@ public class RunGameDatas : MonoBehaviour
         }
         if (!B_ITEM_HUDUN)
         {
-            _B_ITEM_DBGOUPAI = 0;
-            _B_ITEM_DBGOUPAI = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_HUDUN);
-            if (_B_ITEM_DBGOUPAI > 0)
+            lItemCount = 0;
+            lItemCount = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_HUDUN);
+            if (lItemCount > 0)
             {
-                _B_ITEM_DBGOUPAI--;
-                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_HUDUN, _B_ITEM_DBGOUPAI.ToString());
+                lItemCount--;
+                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_HUDUN, lItemCount.ToString());
                 B_ITEM_HUDUN = true;
                 B_ISHUDUN = true;
                 // The shield sets both hero health and shield health to 3, even if the hero had
@@ -89,12 +89,12 @@ public class RunGameDatas : MonoBehaviour
         }
         if (!B_ITEM_POWERUP10)
         {
-            _B_ITEM_DBGOUPAI = 0;
-            _B_ITEM_DBGOUPAI = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_POWDERUP10);
-            if (_B_ITEM_DBGOUPAI > 0)
+            lItemCount = 0;
+            lItemCount = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_POWDERUP10);
+            if (lItemCount > 0)
             {
-                _B_ITEM_DBGOUPAI--;
-                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_POWDERUP10, _B_ITEM_DBGOUPAI.ToString());
+                lItemCount--;
+                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_POWDERUP10, lItemCount.ToString());
                 B_ITEM_POWERUP10 = true;
                 // Raises each damage value by a fifth, truncated to int: 100 -> 120, 500 -> 600,
                 // 1000 -> 1200, 300 -> 360. It builds on the current values, so any hero bonus
@@ -111,12 +111,12 @@ public class RunGameDatas : MonoBehaviour
         }
         if (!B_ITEM_STARTSPEED)
         {
-            _B_ITEM_DBGOUPAI = 0;
-            _B_ITEM_DBGOUPAI = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_STARTSPEED);
-            if (_B_ITEM_DBGOUPAI > 0)
+            lItemCount = 0;
+            lItemCount = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_STARTSPEED);
+            if (lItemCount > 0)
             {
-                _B_ITEM_DBGOUPAI--;
-                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_STARTSPEED, _B_ITEM_DBGOUPAI.ToString());
+                lItemCount--;
+                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_STARTSPEED, lItemCount.ToString());
                 B_ITEM_STARTSPEED = true;
                 // B_FLY is already false from the top of the method; here it is set again together
                 // with the boost flag.
@@ -128,12 +128,12 @@ public class RunGameDatas : MonoBehaviour
         }
         if (!B_ITEM_XITIESHI)
         {
-            _B_ITEM_DBGOUPAI = 0;
-            _B_ITEM_DBGOUPAI = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_XITIESHI);
-            if (_B_ITEM_DBGOUPAI > 0)
+            lItemCount = 0;
+            lItemCount = RunGameDatas.LoadGameLongDatas(RunGameDatas.USERDATA_ITEM_XITIESHI);
+            if (lItemCount > 0)
             {
-                _B_ITEM_DBGOUPAI--;
-                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_XITIESHI, _B_ITEM_DBGOUPAI.ToString());
+                lItemCount--;
+                RunGameDatas.SaveGameDatas(RunGameDatas.USERDATA_ITEM_XITIESHI, lItemCount.ToString());
                 B_ITEM_XITIESHI = true;
                 GameObject.Find("ui_State_citie").GetComponent<UIAlpha>().bIsShow = false;
                 GameObject.Find("ui_State_citie").GetComponent<UIAlpha>().bIsCansee = true;
@@ -191,14 +191,14 @@ public class RunGameDatas : MonoBehaviour
     {
         // The stored normal-gun level for the chosen hero. LoadGameDoubleDatas throws if the
         // stored text is not a number.
-        float _n_hero_addoldValue = 0;
+        float fPtGunLevel = 0;
         //1
         if (strHeroIndex == "1")
         {
-            _n_hero_addoldValue = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO1_PTGUNLEVEL);
+            fPtGunLevel = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO1_PTGUNLEVEL);
             // Each level adds 15% of the current normal-gun damage, truncated. At level 2: 100 +
             // (int)(100*2*0.15) = 130.
-            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * _n_hero_addoldValue * 0.15f);
+            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * fPtGunLevel * 0.15f);
             STR_HERO_BULLET_PUTONG = "Bullet_Hero_1_gun";
             // The hero's 16% bonus applies after the level bonus: 130 + (int)(130*0.16) = 150. The
             // other guns go 100 -> 116, 500 -> 580, 1000 -> 1160, 300 -> 348.
@@ -212,8 +212,8 @@ public class RunGameDatas : MonoBehaviour
         //2
         if (strHeroIndex == "2")
         {
-            _n_hero_addoldValue = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO2_PTGUNLEVEL);
-            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * _n_hero_addoldValue * 0.15f);
+            fPtGunLevel = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO2_PTGUNLEVEL);
+            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * fPtGunLevel * 0.15f);
             STR_HERO_BULLET_PUTONG = "Bullet_Hero_2_gun";
             // The 8% bonus builds on the level-boosted normal-gun value. The other guns go 100 ->
             // 108, 500 -> 540, 1000 -> 1080, 300 -> 324.
@@ -227,8 +227,8 @@ public class RunGameDatas : MonoBehaviour
         //3
         if (strHeroIndex == "3")
         {
-            _n_hero_addoldValue = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO3_PTGUNLEVEL);
-            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * _n_hero_addoldValue * 0.15f);
+            fPtGunLevel = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO3_PTGUNLEVEL);
+            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * fPtGunLevel * 0.15f);
             STR_HERO_BULLET_PUTONG = "Bullet_Hero_3_gun";
             // Hero 3 gets no damage bonus beyond the gun level; it only sets a fire-speed value.
             F_FIRE_SPEED = 0.1f;
@@ -236,8 +236,8 @@ public class RunGameDatas : MonoBehaviour
         //4
         if (strHeroIndex == "4")
         {
-            _n_hero_addoldValue = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO4_PTGUNLEVEL);
-            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * _n_hero_addoldValue * 0.15f);
+            fPtGunLevel = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO4_PTGUNLEVEL);
+            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * fPtGunLevel * 0.15f);
             STR_HERO_BULLET_PUTONG = "Bullet_Hero_4_gun";
             N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * 0.16f);
             N_HERO_BULLET_POWER_CHONGFENGQIANG += (int)(N_HERO_BULLET_POWER_CHONGFENGQIANG * 0.16f);
@@ -248,8 +248,8 @@ public class RunGameDatas : MonoBehaviour
         //5
         if (strHeroIndex == "5")
         {
-            _n_hero_addoldValue = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO5_PTGUNLEVEL);
-            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * _n_hero_addoldValue * 0.15f);
+            fPtGunLevel = (float)RunGameDatas.LoadGameDoubleDatas(RunGameDatas.USERDATA_HERO5_PTGUNLEVEL);
+            N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * fPtGunLevel * 0.15f);
             STR_HERO_BULLET_PUTONG = "Bullet_Hero_5_gun";
             N_HERO_BULLET_POWER_PUTONG += (int)(N_HERO_BULLET_POWER_PUTONG * 0.08f);
             N_HERO_BULLET_POWER_CHONGFENGQIANG += (int)(N_HERO_BULLET_POWER_CHONGFENGQIANG * 0.08f);

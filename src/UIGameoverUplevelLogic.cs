@@ -13,7 +13,7 @@ public class UIGameoverUplevelLogic : MonoBehaviour
 	bool bLevelUp;
 	bool bShowLevelUp;
 
-	GameObject objT;
+	GameObject obj_LevelSpr;
 
 	void Start () 
 	{
@@ -87,17 +87,17 @@ public class UIGameoverUplevelLogic : MonoBehaviour
 				{
 					if(child.gameObject.name == "ui_sld_LevelSpr")
 					{
-						objT = child.gameObject;
+						obj_LevelSpr = child.gameObject;
 					}
 				}
 				GetComponent<UISlider>().value = 0;
 				if(lNewLevel >=18)
 				{
-					objT.GetComponent<UISprite>().spriteName = "LevelIco_17";
+					obj_LevelSpr.GetComponent<UISprite>().spriteName = "LevelIco_17";
 				}
 				else
 				{
-					objT.GetComponent<UISprite>().spriteName = "LevelIco_"+(lNewLevel-1);
+					obj_LevelSpr.GetComponent<UISprite>().spriteName = "LevelIco_"+(lNewLevel-1);
 				}
 
 				foreach(TweenScale child in GetComponentsInChildren<TweenScale>()){child.enabled = true;}

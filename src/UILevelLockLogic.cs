@@ -94,7 +94,7 @@ public class UILevelLockLogic : MonoBehaviour
 	/// </summary>
 	public bool GetBuyButtonLock(bool isHero, int nIndex)
 	{
-		bool sReturn = false;
+		bool bReturn = false;
 
 		string sValueLock = string.Empty;
 		
@@ -109,10 +109,10 @@ public class UILevelLockLogic : MonoBehaviour
 		
 		if(sValueLock == "lock")
 		{
-			sReturn = true;
+			bReturn = true;
 		}
 
-		return sReturn;
+		return bReturn;
 	}
 
 	public void SetBuyButtonToOldPos()

@@ -1573,12 +1573,12 @@ public class UILogic : MonoBehaviour {
 
 	//根据数据,加载船的状态
 	void LoadBoatState(){
-		string strHeroCanUseNum = RunGameDatas.LoadGameStringDatas("hbnum");
+		string strBoatCanUseNum = RunGameDatas.LoadGameStringDatas("hbnum");
 		string strJieXiNum = string.Empty;
 		int nCurrshipindex = RunGameDatas.LoadGameIntDatas("ubidx");
 		for(int i = 0;i<6;i++){
-			strJieXiNum = strHeroCanUseNum.Substring(0,1);
-			strHeroCanUseNum = strHeroCanUseNum.Substring(1,strHeroCanUseNum.Length-1);
+			strJieXiNum = strBoatCanUseNum.Substring(0,1);
+			strBoatCanUseNum = strBoatCanUseNum.Substring(1,strBoatCanUseNum.Length-1);
 			GameObject objChoseBoat = GameObject.Find("ui _btn_chooseBoat_" + i.ToString());
 			try{
 				for(int j=0;j<objChoseBoat.transform.childCount;j++){

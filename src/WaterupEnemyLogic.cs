@@ -141,10 +141,10 @@ public class WaterupEnemyLogic : MonoBehaviour {
             {
                 Destroy(other.transform.parent.gameObject);
             }
-            GameObject playerDeathFx = Instantiate(Resources.Load("Prefabs/preEffects/Eff_Gunburst"), transform.position, Quaternion.identity) as GameObject;
-            Animator evt = playerDeathFx.GetComponentInChildren<Animator>();
-            evt.SetBool("ShowHitAnm", true);
-            Destroy(playerDeathFx, 0.278f);
+            GameObject obj_burst = Instantiate(Resources.Load("Prefabs/preEffects/Eff_Gunburst"), transform.position, Quaternion.identity) as GameObject;
+            Animator animator = obj_burst.GetComponentInChildren<Animator>();
+            animator.SetBool("ShowHitAnm", true);
+            Destroy(obj_burst, 0.278f);
         }
     }//ontritge
 }//claz
