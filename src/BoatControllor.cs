@@ -452,7 +452,7 @@ public class BoatControllor : MonoBehaviour
 	/// </summary>
 	void OnOnFingerStationary( int fingerIndex, Vector2 fingerPos, float elapsedTime )
     {
-		if (RunGameDatas.B_GAMERUN && fingerIndex == 0 && m_bIsGound&&fingerIndex==0)
+		if (RunGameDatas.B_GAMERUN && fingerIndex == 0 && m_bIsGound)
         {
             str_MoveState = "move";
             if (!m_bShowEff_Tailing) {

@@ -37,8 +37,7 @@ public class FlyEnemyLogic : MonoBehaviour {
         fY = transform.parent.position.y;
         
 		initEnemySprites();
-		// iTween expects looptype "pingPong"; this string has a trailing space.
-		iTween.RotateTo(transform.parent.gameObject,iTween.Hash("z",10,"time",1.0f,"looptype","pingPong ","easetype","linear"));
+		iTween.RotateTo(transform.parent.gameObject,iTween.Hash("z",10,"time",1.0f,"looptype","pingPong","easetype","linear"));
         foreach (Transform child in GetComponentsInChildren<Transform>()) {
             if (child.gameObject.name == "obj_enemyfirePos")
             {

@@ -26,7 +26,7 @@ public class LoadClipSprite : MonoBehaviour
     /// </summary>
     public Sprite LoadClipSpr(string strSpriteName, string strTextureAtlas)
     {
-        resTexture = Resources.Load<Texture2D>(strTextureAtlas); ;
+        resTexture = Resources.Load<Texture2D>(strTextureAtlas);
         Sprite clipSprite = new Sprite();
         XmlDocument xmlDoc = new XmlDocument();
         // Disables external entity resolution while the atlas XML is parsed.

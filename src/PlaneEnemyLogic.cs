@@ -24,7 +24,7 @@ public class PlaneEnemyLogic : MonoBehaviour {
         if (RunGameDatas.B_FLY && RunGameDatas.B_ITEM_STARTSPEED)
         {
             RunGameDatas.KILL_PLANE_ENEMYS += 1;
-            RunGameDatas.KILLENEMYS += 1; ;
+            RunGameDatas.KILLENEMYS += 1;
             RunGameDatas.listAllEnemy.Remove(transform.parent.gameObject);
             // Resetting the stage counter on every removal path allows the next plane to spawn.
             RunGameDatas.N_STAGE_PLANE_STAGEENEMYS = 0;

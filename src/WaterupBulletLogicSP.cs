@@ -35,7 +35,7 @@ public class WaterupBulletLogicSP : MonoBehaviour {
         {
             // The first frame locks the target boat's x; the arc aims there even if the boat later
             // moves.
-            target = GameObject.Find("Boat_" + RunGameDatas.STR_BOAT_INDEX); ;
+            target = GameObject.Find("Boat_" + RunGameDatas.STR_BOAT_INDEX);
 
             starttime = Time.time;
             startx = transform.position.x;

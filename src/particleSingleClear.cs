@@ -16,7 +16,7 @@ public class particleSingleClear : MonoBehaviour {
 		}
 		else
 		{
-		  if(!psThis.GetComponent<ParticleSystem>().IsAlive())
+		  if(!psThis.IsAlive())
 		  {
 			Destroy(gameObject);
 
